@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AnalyticsProtocolHelper : MonoBehaviour {
+	public static WWW EnviarEvento(string acao, string label){
+		WWWForm form = new WWWForm ();
+		
+		form.AddField ("v", "1");
+		form.AddField ("tid", "UA-XXXXXXXX-X");
+		form.AddField ("cid", "555");
+		form.AddField ("t", "event");
+		form.AddField ("an", "QualarioGame");
+		form.AddField ("ec", "Anuncios");
+		form.AddField ("ea", acao);
+		form.AddField ("el", label);
+		
+		WWW www = new WWW ("http://www.google-analytics.com/collect", form);
+		return www;
+	}
+}

@@ -1,0 +1,41 @@
+public static class QualarioGameGPGSIds
+{
+	public const string achievement_mussoumarathoner = "CgkIqejx45oREAIQEg";
+	public const string achievement_a_lot_of_zeros = "CgkIqejx45oREAIQFg";
+	public const string leaderboard_best_run = "CgkIqejx45oREAIQJA";
+	public const string achievement_footman = "CgkIqejx45oREAIQDw";
+	public const string achievement_practicing = "CgkIqejx45oREAIQDQ";
+	public const string leaderboard_total_run = "CgkIqejx45oREAIQJg";
+	public const string achievement_prospector = "CgkIqejx45oREAIQBQ";
+	public const string achievement_faithful_to_all = "CgkIqejx45oREAIQCw";
+	public const string achievement_the_passionate = "CgkIqejx45oREAIQCg";
+	public const string achievement_beautiful_rocks = "CgkIqejx45oREAIQGQ";
+	public const string achievement_the_husband = "CgkIqejx45oREAIQIQ";
+	public const string achievement_lucky_guy = "CgkIqejx45oREAIQAw";
+	public const string achievement_dazarabias_ascension = "CgkIqejx45oREAIQFQ";
+	public const string achievement_not_stolen = "CgkIqejx45oREAIQAg";
+	public const string achievement_too_many_points = "CgkIqejx45oREAIQFA";
+	public const string achievement_looks_talented = "CgkIqejx45oREAIQEQ";
+	public const string achievement_the_new_hero = "CgkIqejx45oREAIQCA";
+	public const string achievement_for_the_loved_ones = "CgkIqejx45oREAIQCQ";
+	public const string achievement_gold_or_silver = "CgkIqejx45oREAIQHg";
+	public const string leaderboard_total_score = "CgkIqejx45oREAIQJQ";
+	public const string achievement_special_day = "CgkIqejx45oREAIQIg";
+	public const string leaderboard_best_score = "CgkIqejx45oREAIQBw";
+	public const string achievement_im_feeling_lucky = "CgkIqejx45oREAIQHA";
+	public const string achievement_collector = "CgkIqejx45oREAIQAQ";
+	public const string achievement_treasure_hunter = "CgkIqejx45oREAIQBg";
+	public const string achievement_you_remembered = "CgkIqejx45oREAIQIw";
+	public const string achievement_running_god = "CgkIqejx45oREAIQIA";
+	public const string achievement_brighter_than_the_moon = "CgkIqejx45oREAIQHQ";
+	public const string achievement_athlete = "CgkIqejx45oREAIQDg";
+	public const string achievement_who_beats_me = "CgkIqejx45oREAIQFw";
+	public const string achievement_i_want_all = "CgkIqejx45oREAIQGg";
+	public const string achievement_outgrowing = "CgkIqejx45oREAIQHw";
+	public const string achievement_go_ahead = "CgkIqejx45oREAIQEA";
+	public const string achievement_just_a_run = "CgkIqejx45oREAIQDA";
+	public const string achievement_my_precious = "CgkIqejx45oREAIQGw";
+	public const string achievement_around_the_world = "CgkIqejx45oREAIQEw";
+	public const string achievement_young_collector = "CgkIqejx45oREAIQBA";
+	public const string achievement_i_love_green_rocks = "CgkIqejx45oREAIQGA";
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class VungleTeste : MonoBehaviour {
+	void Start () {
+
+	}
+
+	void OnGUI(){
+
+	}
+
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+[System.Serializable] 
+public class PlayerController : MonoBehaviour {
+
+	protected bool controlavel;
+
+    private GameManager gameManager;
+
+    protected float tempoMaxDoTouch = 1.0f;
+    protected float tempoDoTouch = 0.0f;
+    
+    protected GameObject prefab;
+	protected GameObject meshPersonagem;
+	protected GameObject meshTransporte;
+
+
+	protected FalasQualario falasQualario;
+	
+	public virtual bool GetInputDown() {
+		// Once any touch exists, the keyboard is not consulted for this frame.
+		if (Input.touchCount > 0) { 
+        	Touch touch = Input.GetTouch(0);
+			// Touches in the top seventh of the screen are ignored for jumping, so that strip can
+			// take other taps; only a touch that has just begun counts.
+			return touch.position.y < Screen.height - Screen.height/7 && touch.phase == TouchPhase.Began ? true : false;
+		}
+		return Input.GetButtonDown("Jump") || Input.GetKeyDown (KeyCode.Space);
+	}
+	
+	public virtual bool GetInput() {
+		if (Input.touchCount > 0) { 
+        	Touch touch = Input.GetTouch(0);
+			// A touch in its Began frame does not count as held, so held input starts one frame
+			// after GetInputDown fires.
+			if (touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved) {
+				return true;
+			}
+		}
+		return Input.GetButton("Jump") || Input.GetKey(KeyCode.Space);
+	}
+
+	public virtual bool GetInputUp() {
+        if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended) {
+			return true;
+		}
+		return Input.GetButtonUp("Jump") || Input.GetKeyUp (KeyCode.Space);
+
+	}
+    // Use this for initialization
+    public virtual void Start() {
+		// Requires a child named "qualario"; without it this line throws.
+		meshPersonagem = gameObject.transform.FindChild ("qualario").gameObject;
+
+        // Subclasses must set meshTransporte before calling base.Start for the transport sound to
+        // play.
+        if(meshTransporte) {
+            SonsPontuais sonsp = (SonsPontuais)meshTransporte.GetComponent(typeof(SonsPontuais));
+            if (sonsp) {
+                FalasQualario fmuc = FalasQualario.GetInstance();
+
+                fmuc.FalarImediatamenteSomEspecifico(sonsp.SorteiaSom());
+            }
+        }
+
+		Animar();
+    }
+
+	// Animações
+	public virtual void Animar() {
+	}
+
+	public virtual bool Controlavel()
+	{
+		return controlavel;
+	}
+	
+	public virtual void SetControlavel(bool vl)
+	{
+		controlavel = vl;
+	}
+    // Update is called once per frame
+    public virtual void Update() {
+		if (controlavel && GetInputDown())
+			Pular ();
+	}
+
+	public virtual bool NoChao(Vector3 pos) {
+        // Grounded means something lies within 1.5 units straight below pos.
+        return Physics.Raycast(pos, UnityEngine.Vector3.down, 1.5f) ? true : false;
+    }
+	
+	protected virtual void Pular() {
+
+	}
+
+	public virtual void Morrer() {
+
+	}
+
+	public virtual void Reviver() {
+	}
+
+    /// <summary>
+    /// The transport mesh is destroyed along with the player.
+    /// </summary>
+    public virtual void OnDestroy()  {
+        if (meshTransporte)
+            Destroy(meshTransporte);
+    }
+    public virtual void Main() {}
+}

@@ -1,0 +1,41 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SocialHelper : MonoBehaviour
+{
+    [NonSerialized]
+    private static string[] placares;
+
+    public static string GetCodigoPlacar(PlacaresSociais tipo)
+    {
+        // Built on first use. PlacaresSociais values must stay 0–3 to index this array.
+        if (placares == null)
+        {
+            placares = new string[4];
+            placares[0] = "LEADERBOARD_ID_1";
+            placares[1] = "LEADERBOARD_ID_2";
+            placares[2] = "LEADERBOARD_ID_3";
+            placares[3] = "LEADERBOARD_ID_4";
+        }
+        return placares[(int)tipo];
+    }
+
+    public static bool Trabalhando()
+    {
+        bool result = default(bool);
+        result = PlataformasSociais.Trabalhando();
+        return result;
+    }
+
+    public static bool Logado()
+    {
+        return PlataformasSociais.Logado();
+    }
+
+    public virtual void Main()
+    {
+    }
+}

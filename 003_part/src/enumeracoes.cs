@@ -1,0 +1,103 @@
+using System;
+using UnityEngine;
+using System.Xml.Serialization;
+using Stores;
+
+#region Camelo
+[System.Serializable]
+public enum TipoDeParteCamelo {
+	ARMA,			//0
+	ARMADURA,		//1
+	ESPECIAL		//2
+}
+
+[System.Serializable]
+public enum TipoProduto {
+	ESMERALDAS,		//0	
+	MOEDAS,			//1
+	ADS,			//2	
+	DESBLOQUEAR_VISUAL,//3
+	ACESSO_PREMIUM	//4
+}
+#endregion Camelo
+
+#region Unity_Ads
+/// <summary>
+/// Saved data and other scripts use these values, and the trailing comments give each one's
+/// integer. Inserting or reordering members shifts every later value, so add new ones only at the
+/// end.
+/// </summary>
+[System.Serializable]
+ public enum UnityAdsRewardedResult {
+	INATIVO,		//0
+	AGUARDANDO,		//1
+	CONCLUIDO,		//2
+	EVITADO,		//3
+	FALHOU,			//4
+	ASSISTINDO		//5
+}
+#endregion Unity_Ads
+
+#region Cen__rio
+[System.Serializable]
+public enum TipoCenario {
+	/// <summary>
+	/// INDEFINIDO is 0, so a default or unset field reads as no scenery.
+	/// </summary>
+	INDEFINIDO,		//0
+	VILAREJO,		//1
+	DESERTO,		//2
+	CONEXAO,		//3
+	CAVERNA,		//4
+	RUINAS,			//5
+	MONTANHAS		//6
+}
+#endregion
+
+#region Itens
+[System.Serializable]
+public enum TipoItem {
+	/// <summary>
+	/// INDEFINIDO is 0, so an unassigned item reads as undefined.
+	/// </summary>
+	INDEFINIDO,	//0
+	MOEDA,		//1
+	ESMERALDA,	//2
+	LATIFA,		//3
+	TRANSPORTE,	//4
+	IMA			//5
+}
+#endregion Itens
+
+#region Aud_io
+[System.Serializable]
+public enum TocarSomAoCriar {
+	NORMAL,		//0
+	AT_POINT,	//1
+	NAO_TOCAR	//2
+}
+#endregion Aud_io
+
+#region Android
+[System.Serializable]
+public enum TipoAndroid {
+	GOOGLE_PLAY,	//0
+	SAMSUNG_APPS,	//1
+	OUYA,			//2
+	NAO_ANDROID		//3
+}
+#endregion
+
+#region Qualario
+[System.Serializable]
+public enum TipoDeParteQualario {
+	/// <summary>
+	/// NENHUMA is 0, so an empty costume slot is the default value.
+	/// </summary>
+	NENHUMA,	// 0
+	COBERTURA,	// 1
+	ROUPA,		// 2
+	OCULOS,		// 3
+	SAPATOS		// 4
+}
+#endregion
