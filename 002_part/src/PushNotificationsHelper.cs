@@ -52,7 +52,7 @@ public class PushNotificationsHelper : MonoBehaviour {
                     additionalData.TryGetValue("esmeraldas", out esmeraldas);
 
                     if (esmeraldas != null){
-                        tipoDeBrinde = TipoDeBrinde.ESMERALDAS;
+                        tipoDeBrinde = TipoDeBrinde.ESMERALDA;
                         int qtd = 0;
                         // A non-numeric value makes TryParse fail and set qtd to 0, so the stored
                         // quantity becomes 0.

@@ -23,6 +23,10 @@ public class AtrairMoedas : MonoBehaviour
 		falasQualario = FalasQualario.GetInstance();
 	}
 	
+	// Hooks for an attractor that sets itself up (TransporteAtraiMoedas overrides both).
+	public virtual void Start () {}
+	public virtual void Iniciar () {}
+	
 	public virtual void Iniciar (float t, GameObject _alvo, GameObject _item)
 	{
 		tempo = t;

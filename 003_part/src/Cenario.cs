@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum TipoCenario{
-	INDEFINIDO, CONEXAO, BESTEIROS, MEXICANOS, INGLESES
-}
-
 [System.Serializable]
 public class Cenario : MonoBehaviour {
 	public TipoCenario tipoDoCenario;

@@ -21,7 +21,7 @@ public class ComprasPlugin : IStoreListener
 	
 	public static bool Inicializado ()
 	{
-		return instance.inicializado;
+		return instance != null && instance.inicializado;
 	}
 	
 	public static string GetCodigoUltimaCompra ()

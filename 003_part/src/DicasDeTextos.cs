@@ -48,7 +48,7 @@ public class TextosDicas : MonoBehaviour {
 		
 		// An unset language falls back to English, so the tables are filled before the first
 		// lookup.
-		if (idiomaAtivo == Idioma.INVALIDO)
+		if (idiomaAtivo == Idioma.INDEFINIDO)
 			idiomaAtivo = Idioma.ENGLISH;
 		
 		ConsomeTextos(idiomaAtivo);
@@ -57,7 +57,7 @@ public class TextosDicas : MonoBehaviour {
 	public string GetTitulo( CodigoDicas cod )
 	{
 		// Reloading here lets a language switch take effect on the next lookup without re-creating
-		// the component. If the option reads INVALIDO, idiomaAtivo becomes INVALIDO and
+		// the component. If the option reads INDEFINIDO, idiomaAtivo becomes INDEFINIDO and
 		// ConsomeTextos writes nothing, so the texts loaded earlier stay.
 		if (idiomaAtivo != Opcoes.GetOpcoes().GetIdioma())
 		{

@@ -4,6 +4,18 @@ using System.Collections;
 [System.Serializable]
 public class GUILoja : MenuLoja
 {
+	protected string tagAnalytics;
+	protected GUISkin guiSkin;
+	public GUISkin lojaGuiSkin;
+	protected GUISkin ouyaSkin;
+	protected GUIRects guiRects;
+	protected Textos textos;
+	protected UnityScript.Lang.Array arrayBotoes;
+
+	// Hooks of the in-game shop (GUILojaInGame overrides them).
+	public virtual void SetMenuInGame(MenuInGame m) {}
+	public virtual void PausarJogo() {}
+
 	public GUILoja()
 	{
 		// Set in the constructor so the tag exists before OnEnable sends the screen view.

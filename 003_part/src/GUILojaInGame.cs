@@ -3,6 +3,8 @@ using System;
 [Serializable]
 public class GUILojaInGame : GUILoja
 {
+	protected MenuInGame menuInGame;
+
 	//////////////////////////////////////////////////////////////////////// Configurando script
 
 	public override void SetMenuInGame(MenuInGame m) { menuInGame = m; }

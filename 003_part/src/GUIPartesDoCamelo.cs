@@ -63,7 +63,7 @@ public class TextosPartesCamelo : MonoBehaviour {
 		// shows only after it is disabled and enabled again.
 		Idioma idiomaAtivo = Opcoes.GetOpcoes().GetIdioma();
 		
-		if (idiomaAtivo == Idioma.INVALIDO)
+		if (idiomaAtivo == Idioma.INDEFINIDO)
 			idiomaAtivo = Idioma.ENGLISH;
 		
 		ConsomeTextos(idiomaAtivo);

@@ -38,7 +38,7 @@ public class TextosTransportes : MonoBehaviour {
 		// Read once per enable. A language change shows only after the component is enabled again.
 		Idioma idiomaAtivo = Opcoes.GetOpcoes().GetIdioma();
 		
-		if (idiomaAtivo == Idioma.INVALIDO)
+		if (idiomaAtivo == Idioma.INDEFINIDO)
 			idiomaAtivo = Idioma.ENGLISH;
 		
 		ConsomeTextos(idiomaAtivo);

@@ -41,7 +41,7 @@ public class MenuConquistas : SubMenuPrincipal
 
 	protected override void AbrirSocial()
 	{
-		PlataformasSociais.MostrarAchievements();
+		GoogleGames.MostrarAchievements();
 	}
 
 	

@@ -5,6 +5,16 @@ using System;
 [Serializable]
 public partial class MenuLoja : SubMenuPrincipal
 {
+	public enum EstadoLoja { INDISPONIVEL, CONECTANDO, BUSCANDO, AGUARDANDO_USUARIO, COMPRANDO, ENTREGANDO,
+		BUSCANDO_COMPRADOS, COMPRAS_NAO_ENCONTRADAS, COMPRAS_RESGATADAS, PRODUTO_JA_ADQUIRIDO }
+
+	public static int tipoItens;
+	public static bool lojaAberta;
+	public int tipoLoja;
+	public EstadoLoja estadoDaLoja, ultimoEstado;
+	public bool ocupada;
+	public Produto[] produtos;
+
 	static MenuLoja()
 	{
 		tipoItens = 0;
@@ -335,7 +345,7 @@ public partial class MenuLoja : SubMenuPrincipal
 	// Comprar desbloquear acesso premium
 	public override void DesbloquearAcessoPremium()
 	{		
-		ComprarProduto(produtos[21]);
+		ComprarProduto(produtos[11]);
 	}
 		
 
@@ -357,8 +367,8 @@ public partial class MenuLoja : SubMenuPrincipal
 	// Entregar brinde
 	public override void EntregarBrinde(TipoDeBrinde tipo, int qtd)
 	{
-		if(tipo == TipoDeBrinde.BRINDE_GEMAS) { EntregarEsmeraldas(qtd); }
-		if(tipo == TipoDeBrinde.BRINDE_MOEDAS) { EntregarMoedas(qtd); }
+		if(tipo == TipoDeBrinde.ESMERALDA) { EntregarEsmeraldas(qtd); }
+		if(tipo == TipoDeBrinde.MOEDA) { EntregarMoedas(qtd); }
 		PushNotificationsHelper.ResetarBrinde();
 
 		Fechar();
@@ -480,6 +490,12 @@ public partial class MenuLoja : SubMenuPrincipal
 		yield return new WaitForSeconds(1);
 		SetEstadoLoja(EstadoLoja.AGUARDANDO_USUARIO);
 	}
+
+	// Hooks of the shop's view (GUILoja overrides them).
+	public virtual void OnGUI() {}
+	public virtual void Update() {}
+	public virtual IEnumerator AcionarBotao(string _bt) { yield break; }
+	public virtual void OuyaGUI() {}
 
 	public override IEnumerator ComprasResgatadas(string msg)
 	{

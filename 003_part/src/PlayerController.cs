@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
+using System.Collections;
 
 [System.Serializable] 
 public class PlayerController : MonoBehaviour {
@@ -110,4 +111,28 @@ public class PlayerController : MonoBehaviour {
             Destroy(meshTransporte);
     }
     public virtual void Main() {}
+
+	// Hooks the rides override; a ride without resistance, weapon or climb keeps these neutral answers.
+	public virtual void Awake() {}
+	public virtual void FixedUpdate() {}
+	public virtual void OnCollisionEnter(Collision c) {}
+	public virtual int GetResistencia() { return 0; }
+	public virtual int GetMaxResistencia() { return 0; }
+	public virtual void PerdeResistencia() {}
+	public virtual void AddResistencia() {}
+	public virtual ArmaCamelo GetArma() { return null; }
+	public virtual GameObject GetProjetil() { return null; }
+	public virtual int GetNumTiros() { return 0; }
+	public virtual int GetMaxTiros() { return 0; }
+	public virtual IEnumerator Atirar(GameObject alvo) { yield break; }
+	public virtual IEnumerator Recarregar() { yield break; }
+	public virtual IEnumerator Carregar() { yield break; }
+	public virtual IEnumerator LancarBolaDeFogo(GameObject alvo) { yield break; }
+	public virtual float GetTempoRestanteParaCarregar() { return 0; }
+	public virtual int GetTempoParaCarregar() { return 0; }
+	public virtual void PararDeSubir() {}
+	public virtual void LiberarFogo() {}
+	public virtual void DesligarFogo() {}
+	public virtual IEnumerator Pisar() { yield break; }
+	public virtual void AnimacaoPulo() {}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 [Serializable]
@@ -48,4 +49,39 @@ public class SubMenuPrincipal : MonoBehaviour
 	public virtual void Main()
 	{
 	}
+
+	// Hooks of the submenus: the shop (MenuLoja) and the achievements (MenuConquistas) override them.
+	public virtual void Start() {}
+	public virtual void OnDisable() {}
+	public virtual void OnDestroy() {}
+	protected virtual void AbrirSocial() {}
+	public virtual void SetTipo(int tipo) {}
+	protected virtual void SetEstadoLoja(MenuLoja.EstadoLoja estado) {}
+	protected virtual MenuLoja.EstadoLoja GetEstadoLoja() { return MenuLoja.EstadoLoja.INDISPONIVEL; }
+	protected virtual MenuLoja.EstadoLoja GetUltimoEstadoDaLoja() { return MenuLoja.EstadoLoja.INDISPONIVEL; }
+	public virtual IEnumerator TimerConexao() { yield break; }
+	public virtual void SetupProdutos() {}
+	public virtual void ResgatarCompras() {}
+	public virtual void RemoverAds() {}
+	public virtual void DesbloquearVisual() {}
+	public virtual void DesbloquearAcessoPremium() {}
+	public virtual void ComprarProduto(Produto produto) {}
+	public virtual void EntregarBrinde(TipoDeBrinde tipo, int qtd) {}
+	public virtual void EntregarCompra(string codigoProduto) {}
+	public virtual void EntregarEsmeraldas(int qtd) {}
+	public virtual void EntregarMoedas(int qtd) {}
+	public virtual void SucessoNaCompra(string idProduto) {}
+	public virtual void FalhouNaCompra(string msg) {}
+	public virtual void Consumiu(string msg) {}
+	public virtual void NaoConsumiu(string msg) {}
+	public virtual void RecebeuDisponiveis(Produto[] prdts) {}
+	public virtual void NaoRecebeuDisponiveis(string msg) {}
+	public virtual void ConectouAoServico(string msg) {}
+	public virtual void NaoConectouAoServico(string msg) {}
+	public virtual void ErroNoPlugin(string msg) {}
+	public virtual IEnumerator ProdutoJaAdquirido(string msg) { yield break; }
+	public virtual void RecebeuComprados(string msg) {}
+	public virtual void NaoRecebeuComprados(string msg) {}
+	public virtual IEnumerator NenhumProdutoEncontrado() { yield break; }
+	public virtual IEnumerator ComprasResgatadas(string msg) { yield break; }
 }

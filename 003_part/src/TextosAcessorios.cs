@@ -20,7 +20,7 @@ public class TextosAcessorios : MonoBehaviour {
 		var temp_idioma = Opcoes.GetOpcoes().GetIdioma();
 		// An unset language falls back to English, so the array is always filled before GetNome is
 		// first called.
-		if(temp_idioma == Idioma.UNDEFINED)
+		if(temp_idioma == Idioma.INDEFINIDO)
 			temp_idioma = Idioma.ENGLISH;
 		ConsomeTextos(temp_idioma);
 	}

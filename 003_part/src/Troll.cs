@@ -256,12 +256,3 @@ public class Troll : MonoBehaviour
 			TocarSom (TipoSomTroll.RINDO, true);
 	}
 }
-
-public enum TipoSomTroll
-{
-	ACERTOU,
-	ERROU,
-	RINDO,
-	RESMUNGO,
-	CAIU
-}

@@ -101,3 +101,81 @@ public enum TipoDeParteQualario {
 	SAPATOS		// 4
 }
 #endregion
+
+#region Idioma
+/// <summary>
+/// Saved by name. INDEFINIDO is 0, so an unset language reads as none and the texts fall back to
+/// English.
+/// </summary>
+[System.Serializable]
+public enum Idioma {
+	INDEFINIDO,		//0
+	PORTUGUESE,		//1
+	ENGLISH			//2
+}
+#endregion Idioma
+
+#region Push_Notifications
+/// <summary>
+/// NENHUM is 0, so the default value means no gift.
+/// </summary>
+[System.Serializable]
+public enum TipoDeBrinde {
+	NENHUM = 0,		//0
+	ESMERALDA,		//1
+	MOEDA			//2
+}
+#endregion Push_Notifications
+
+#region Social
+[System.Serializable]
+public enum EstadoSincronizacao {
+	NAO_SINCRONIZADO,			//0
+	CONECTANDO,					//1
+	SINCRONIZANDO_PLACARES,		//2
+	SINCRONIZOU_PLACARES,		//3
+	SINCRONIZANDO_CONQUISTAS,	//4
+	SINCRONIZOU_CONQUISTAS,		//5
+	SINCRONIZANDO_SAVE,			//6
+	SINCRONIZADO				//7
+}
+
+/// <summary>
+/// Indexes the 4-slot array of leaderboard codes in SocialHelper, so the values must stay 0 to 3.
+/// </summary>
+[System.Serializable]
+public enum PlacaresSociais {
+	MELHOR_PONTUACAO,	//0
+	MELHOR_DISTANCIA,	//1
+	PONTUACAO_TOTAL,	//2
+	DISTANCIA_TOTAL		//3
+}
+
+/// <summary>
+/// Only the type of a field in PlataformasSociais that nothing sets; NENHUMA is its default.
+/// </summary>
+[System.Serializable]
+public enum AcaoSaveGame {
+	NENHUMA		//0
+}
+#endregion Social
+
+#region OUYA
+[System.Serializable]
+public enum BotoesOUYA {
+	NENHUM,	//0
+	O,		//1
+	U,		//2
+	Y,		//3
+	A		//4
+}
+#endregion OUYA
+
+#region Fim_De_Jogo
+[System.Serializable]
+public enum TelasFimDeJogo {
+	PLACARES,			//0
+	CONQUISTAS,			//1
+	CAMELO_BLINDADO		//2
+}
+#endregion Fim_De_Jogo

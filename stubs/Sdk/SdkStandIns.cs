@@ -1,0 +1,20 @@
+// Not a stand-in for any SDK: one call that puts every SDK stand-in back as at the start of a process
+// (stores, ads, social data, settings already used), for tests. The game's subscriptions to the SDKs'
+// static Actions are left as they are.
+public static class SdkStandIns
+{
+	public static void Reset()
+	{
+		UnityEngine.Purchasing.UnityPurchasing.ResetStandIn();
+		AndroidInAppPurchaseManager.ResetStandIn();
+		GoogleMobileAds.Api.InterstitialAd.ResetStandIn();
+		ChartboostSDK.Chartboost.ResetStandIn();
+		UnityEngine.Advertisements.Advertisement.ResetStandIn();
+		AndroidAdMobController.ResetStandIn();
+		UnityEngine.Social.ResetStandIn();
+		GooglePlayConnection.ResetStandIn();
+		GooglePlayManager.ResetStandIn();
+		GooglePlaySavedGamesManager.ResetStandIn();
+		GoogleCloudMessageService.ResetStandIn();
+	}
+}

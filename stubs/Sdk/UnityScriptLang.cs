@@ -1,0 +1,67 @@
+// Stand-in for the UnityScript runtime library: UnityScript.Lang.Array (the growable JavaScript-style array),
+// UnityBuiltins (parseInt) and UnityRuntimeServices (for-in enumeration with write-back).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using Boo.Lang.Runtime;
+
+namespace UnityScript.Lang
+{
+	public class Array
+	{
+		private readonly List<object> items = new List<object>();
+
+		public int length { get { return items.Count; } }
+
+		// Writing past the end grows the array (the gap holds null), as in JavaScript.
+		public object this[int index]
+		{
+			get { return items[index]; }
+			set { while (items.Count <= index) items.Add(null); items[index] = value; }
+		}
+
+		public int Push(object value) { items.Add(value); return items.Count; }
+
+		// A plain array of that element type holding the items.
+		public System.Array ToBuiltin(Type type)
+		{
+			System.Array result = System.Array.CreateInstance(type, items.Count);
+			for (int i = 0; i < items.Count; i++) result.SetValue(RuntimeServices.Coerce(items[i], type), i);
+			return result;
+		}
+	}
+
+	public static class UnityBuiltins
+	{
+		public static int parseInt(string s) { return int.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture); }
+		public static int parseInt(float f) { return (int)f; }
+	}
+
+	public static class UnityRuntimeServices
+	{
+		public static IEnumerator GetEnumerator(object obj)
+		{
+			if (obj == null) return new object[0].GetEnumerator();
+			if (obj is IEnumerator e) return e;
+			if (obj is IList list && !list.IsReadOnly) return new ListEnumerator(list);
+			return ((IEnumerable)obj).GetEnumerator();
+		}
+
+		// A for-in loop variable written in the body goes back into a list; other collections are left alone.
+		public static void Update(IEnumerator e, object newValue)
+		{
+			if (e is ListEnumerator le && le.index >= 0 && le.index < le.list.Count) le.list[le.index] = newValue;
+		}
+
+		private class ListEnumerator : IEnumerator
+		{
+			internal readonly IList list;
+			internal int index = -1;
+			internal ListEnumerator(IList list) { this.list = list; }
+			public object Current { get { return list[index]; } }
+			public bool MoveNext() { return ++index < list.Count; }
+			public void Reset() { index = -1; }
+		}
+	}
+}
