@@ -38,7 +38,7 @@ public static class Cenas
 		AudioSource musica = Com<AudioSource>(camera);
 		musica.clip = Som("Musica/trilha");
 		musica.loop = true;
-		musica.Play();
+		musica.Play();   // play on awake
 
 		GameObject jogador = Novo("Qualario", null, 0, 1.05f, 0);
 		jogador.tag = "Player";
@@ -75,6 +75,8 @@ public static class Cenas
 
 		GameObject pista = Novo("Pista");
 		Caixa(Novo("Chao", pista, 500, -0.5f, 0), 1100, 1, 20, false);
+		// The ceiling the flying rides, always lifted, rise to.
+		Caixa(Novo("Teto", pista, 500, 13.5f, 0), 1100, 1, 20, false);
 		for (int i = 0; i < 5; i++) Item(pista, "Moeda", TipoItem.MOEDA, 14 + 2 * i, 0.8f);
 		Item(pista, "Esmeralda", TipoItem.ESMERALDA, 25, 0.8f);
 		Item(pista, "Latifa", TipoItem.LATIFA, 28, 0.8f);
@@ -90,14 +92,14 @@ public static class Cenas
 			Com<Obstaculo>(obstaculo);
 		}
 
-		Troll(jogador, 30);
-		Caminhao(jogador);
+		MontarTroll(jogador, 30);
+		Caminhao();
 		GameObject neve = Novo("Neve");
 		Com<Neve>(neve).pe = Com<ParticleEmitter>(neve);
 		GameObject tempestade = Novo("TempestadeAreia");
 		Com<TempestadeAreia>(tempestade).pe = Com<ParticleEmitter>(tempestade);
-		Cenario("Vilarejo", TipoCenario.VILAREJO, 0);
-		Cenario("Deserto", TipoCenario.DESERTO, 160);
+		MontarCenario("Vilarejo", TipoCenario.VILAREJO, 0);
+		MontarCenario("Deserto", TipoCenario.DESERTO, 160);
 	}
 
 	// A pick-up of the track: a trigger with its look (filho) and glow (brilho).
@@ -134,7 +136,7 @@ public static class Cenas
 	}
 
 	// Beside the track: runs on the spot while the player runs, laughs when he dies.
-	static void Troll(GameObject jogador, float x)
+	static void MontarTroll(GameObject jogador, float x)
 	{
 		GameObject t = Novo("Troll", null, x, 1.5f, 4);
 		Com<Rigidbody>(t).freezeRotation = true;
@@ -161,7 +163,7 @@ public static class Cenas
 	}
 
 	// The hater's truck rides beside the track ahead of the player and throws barrels onto it.
-	static void Caminhao(GameObject jogador)
+	static void Caminhao()
 	{
 		GameObject c = Novo("CaminhaoHater", null, 30, 1.34f, 4);
 		CaminhaoHater caminhao = Com<CaminhaoHater>(c);
@@ -177,7 +179,7 @@ public static class Cenas
 	}
 
 	// A piece of scenery beside the track; the Destruidor removes it once passed.
-	static void Cenario(string nome, TipoCenario tipo, float x)
+	static void MontarCenario(string nome, TipoCenario tipo, float x)
 	{
 		GameObject raiz = Novo(nome, null, x, 0, 0);
 		Cenario cenario = Com<Cenario>(raiz);
@@ -200,29 +202,29 @@ public static class Cenas
 		Com<Textos>(EngineHost.CreatePrefab("Misc/Textos"));
 
 		// The rides, as their controllers load them and look up their parts.
-		Camelo(Transporte("Camelo"));
-		GameObject blindado = Transporte("CameloBlindado");
+		Camelo(MontarTransporte("Camelo"));
+		GameObject blindado = MontarTransporte("CameloBlindado");
 		Camelo(blindado);
 		Efeito(blindado, "Explosao");
 		CustomizacoesCamelo customizacao = Com<CustomizacoesCamelo>(blindado);
-		customizacao.slotArma = Novo("slotArma", blindado, 0.5f, 1, 0).transform;
+		customizacao.slotArma = Novo("slotArma", blindado, 0.5f, -0.5f, 0).transform;
 		customizacao.meshCamelo = Com<SkinnedMeshRenderer>(Novo("camelo", blindado));
-		GameObject zumbi = Transporte("CameloZumbi");
+		GameObject zumbi = MontarTransporte("CameloZumbi");
 		Com<SkinnedMeshRenderer>(Novo("camelo", zumbi));
 		Com<SkinnedMeshRenderer>(Novo("camelo", Camelo(zumbi)));
-		Transporte("TapeteVoador");
-		Efeito(Transporte("Nuvem"), "Brilho");
-		GameObject kibe = Transporte("KibeTunado");
+		MontarTransporte("TapeteVoador");
+		Efeito(MontarTransporte("Nuvem"), "Brilho");
+		GameObject kibe = MontarTransporte("KibeTunado");
 		Com<TrailRenderer>(Novo("fogo1", kibe)).enabled = false;
 		Com<TrailRenderer>(Novo("fogo2", kibe)).enabled = false;
 		Efeito(kibe, "Explosao");
-		Transporte("Esfiha");
-		Transporte("SkateVoador");
-		GameObject nave = Transporte("NaveMamilos");
+		MontarTransporte("Esfiha");
+		MontarTransporte("SkateVoador");
+		GameObject nave = MontarTransporte("NaveMamilos");
 		Efeito(nave, "Explosao");
 		Com<ParticleEmitter>(Novo("fumaca", nave)).emit = false;
-		Projetil(nave);
-		GameObject dragao = Transporte("Dragao");
+		MontarProjetil(nave);
+		GameObject dragao = MontarTransporte("Dragao");
 		DragaoHelper helper = Com<DragaoHelper>(dragao);
 		Sons(helper);
 		helper.animacao = dragao.GetComponent<Animation>();
@@ -230,7 +232,7 @@ public static class Cenas
 		helper.pescoco = Novo("pescoco", helper.raiz.gameObject, 1, 1, 0).transform;
 		helper.spawnpointDaBolaDeFogo = Novo("boca", helper.pescoco.gameObject, 0.5f, 0, 0).transform;
 		helper.bocaAudioC = Com<AudioSource>(helper.spawnpointDaBolaDeFogo.gameObject);
-		helper.bolaDeFogo = Projetil(dragao);
+		helper.bolaDeFogo = MontarProjetil(dragao);
 
 		// The armoured camel's parts, one prefab per code; the first code of each kind is the default.
 		foreach (string cod in Enum.GetNames(typeof(CodigosPartes)))
@@ -297,7 +299,7 @@ public static class Cenas
 		Com<BarrilVoador>(voador).aviso = aviso;
 	}
 
-	static GameObject Transporte(string nome)
+	static GameObject MontarTransporte(string nome)
 	{
 		GameObject t = EngineHost.CreatePrefab("Transportes/" + nome);
 		Com<Animation>(t);
@@ -322,7 +324,7 @@ public static class Cenas
 		if (i == 0) return arma;
 		arma.limiteDeTiro = 2 + i;
 		arma.tempoParaCarregar = 10;
-		arma.projetil = Projetil(p);
+		arma.projetil = MontarProjetil(p);
 		if (i == 2)
 		{
 			Minigun minigun = Com<Minigun>(p);
@@ -335,7 +337,7 @@ public static class Cenas
 	}
 
 	// A shot: kept inactive in its weapon, copied into a pool when the weapon starts.
-	static GameObject Projetil(GameObject arma)
+	static GameObject MontarProjetil(GameObject arma)
 	{
 		GameObject p = Inativo(Novo("Projetil", arma));
 		Caixa(p, 0.5f, 0.5f, 0.5f, true);

@@ -445,7 +445,8 @@ public class PlayerInfo {
     }
 
     //Setando Social
-    PlataformasSociais.Setup(opcoes.GetSocial());
+    GoogleGames.Setup(opcoes.GetSocial());
+    GoogleGames.Conectar();
   }
 
   /// <summary>
@@ -819,7 +820,7 @@ public class PlayerInfo {
     // The cloud copy is sent only when logged in. Otherwise it is skipped with no retry.
     if (forcarSaveNuvem)
         if(SocialHelper.Logado())
-            PlataformasSociais.SaveGame(saveData);
+            GoogleGames.SaveGame(saveData);
   }
 
   /// <summary>
@@ -830,6 +831,6 @@ public class PlayerInfo {
     String placarCod = SocialHelper.GetCodigoPlacar(tipo);
 
     if (SocialHelper.Logado())
-      PlataformasSociais.AtualizarLeaderboard(placarCod, vl);
+      GoogleGames.AtualizarLeaderboard(placarCod, vl);
   }
 }

@@ -184,7 +184,7 @@ public class SistemaConquistas : MonoBehaviour {
 		playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas, conquistas[indice].codigo);
 		conquistas[indice].conquistada = true;
 		if ( Opcoes.GetOpcoes().GetSocial() ) {
-			PlataformasSociais.DesbloquearConquista(conquistas[indice].GetCodigoSocial());
+			GoogleGames.DesbloquearConquista(conquistas[indice].GetCodigoSocial());
 		}
 	}
 	
@@ -206,7 +206,7 @@ public class SistemaConquistas : MonoBehaviour {
 						if ( !VerificaSeConquistada(codigo) ) PlayerInfo.GetPlayerInfo().conquistas = RuntimeServices.op_Addition(PlayerInfo.GetPlayerInfo().conquistas, codigo);
 					}
 					else if ( ( VerificaSeConquistada(codigo) && !conquistasString.Contains(codigoSocial) ) ) {
-						PlataformasSociais.DesbloquearConquista(codigoSocial);
+						GoogleGames.DesbloquearConquista(codigoSocial);
 					}
 				}
 			}

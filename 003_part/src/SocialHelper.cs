@@ -26,13 +26,13 @@ public class SocialHelper : MonoBehaviour
     public static bool Trabalhando()
     {
         bool result = default(bool);
-        result = PlataformasSociais.Trabalhando();
+        result = GoogleGames.Trabalhando();
         return result;
     }
 
     public static bool Logado()
     {
-        return PlataformasSociais.Logado();
+        return GoogleGames.Logado();
     }
 
     public virtual void Main()

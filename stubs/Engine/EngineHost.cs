@@ -50,6 +50,7 @@ namespace UnityEngine
 			Cursor.lockState = CursorLockMode.None;
 			QuitRequested = false;
 			ReadSettings();
+			SdkStandIns.Reset();
 		}
 
 		public static void RegisterScene(string name, Action build) { World.scenes[name] = build; }

@@ -86,23 +86,22 @@ namespace UnityEngine
 		// Calls a method by name with 0 or 1 argument; script exceptions are reported and the frame goes on, as in the engine.
 		internal static object Invoke(MonoBehaviour mb, string name, object arg, bool hasArg)
 		{
-			MethodInfo m = null;
+			MethodInfo m = hasArg ? FindMethod(mb.GetType(), name, 1) : null;
 			object[] args = null;
-			if (hasArg)
+			if (m == null) m = FindMethod(mb.GetType(), name, 0);
+			else args = new object[] { arg };
+			if (m == null) return null;
+			try
 			{
-				m = FindMethod(mb.GetType(), name, 1);
-				if (m != null)
+				if (args != null)
 				{
 					Type pt = m.GetParameters()[0].ParameterType;
-					object a = arg;
-					if (a != null && !pt.IsInstanceOfType(a) && a is IConvertible) a = Convert.ChangeType(a, pt);
-					args = new object[] { a };
+					if (arg != null && !pt.IsInstanceOfType(arg) && arg is IConvertible) args[0] = Convert.ChangeType(arg, pt);
 				}
+				return m.Invoke(mb, args);
 			}
-			if (m == null) { m = FindMethod(mb.GetType(), name, 0); args = null; }
-			if (m == null) return null;
-			try { return m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { Report(e.InnerException ?? e); return null; }
+			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is ArgumentException) { Report(e); return null; }
 		}
 
 		internal static void Report(Exception e)
@@ -337,7 +336,7 @@ namespace UnityEngine
 		// [SerializeField] fields of serializable types (others keep what their initialiser gave the copy).
 		private static bool Serialized(FieldInfo f, Type declaring)
 		{
-			if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsLiteral) return false;
+			if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsLiteral) return false;
 			if (StandIn(declaring)) return true;
 			if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) return false;
 			return SerializableType(f.FieldType);
@@ -378,7 +377,7 @@ namespace UnityEngine
 			object copy = Activator.CreateInstance(t, true);
 			for (Type x = t; x != null && x != typeof(object) && x != typeof(ValueType); x = x.BaseType)
 				foreach (FieldInfo f in x.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (standIn ? (f.Attributes & FieldAttributes.NotSerialized) == 0 : Serialized(f, x))
+					if (standIn ? !f.IsDefined(typeof(NonSerializedAttribute), false) : Serialized(f, x))
 						f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
 			return copy;
 		}

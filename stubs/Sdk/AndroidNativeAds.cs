@@ -21,7 +21,8 @@ public class GoogleMobileAdBanner
 	internal void Load()
 	{
 		loaded = true;
-		if (ShowOnLoad) Show();
+		if (ShowOnLoad) visible = true;
+		if (visible) Debug.Log("[AdMob] " + size + " banner shown at " + anchor);
 		if (OnLoadedAction != null) OnLoadedAction(this);
 	}
 

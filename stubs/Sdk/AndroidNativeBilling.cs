@@ -136,5 +136,5 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	private static BillingResult Unavailable() { return new BillingResult(3, "Billing service unavailable"); }
 
-	private static void Answer(Action<BillingResult> action, BillingResult r) { if (action != null) action(r); }
+	private static void Answer(Action<BillingResult> action, BillingResult r) { if (action != null) SdkAnswer.Run(() => action(r)); }
 }

@@ -36,7 +36,8 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 	{
 		connected = !refuse;
 		Debug.Log(connected ? "[Google Play] player signed in" : "[Google Play] sign-in failed");
-		if (ActionConnectionResultReceived != null) ActionConnectionResultReceived(new GooglePlayConnectionResult { IsSuccess = connected });
+		GooglePlayConnectionResult r = new GooglePlayConnectionResult { IsSuccess = connected };
+		if (ActionConnectionResultReceived != null) SdkAnswer.Run(() => ActionConnectionResultReceived(r));
 	}
 
 	internal static void ResetStandIn() { connected = refuse = false; }
@@ -128,7 +129,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	private static void Answer(Action<GooglePlayResult> action)
 	{
 		bool ok = GooglePlayConnection.connected;
-		if (action != null) action(new GooglePlayResult(ok, ok ? "Loaded" : "Not signed in"));
+		if (action != null) SdkAnswer.Run(() => action(new GooglePlayResult(ok, ok ? "Loaded" : "Not signed in")));
 	}
 }
 
@@ -203,13 +204,13 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 		if (s != null && conflicts.TryGetValue(name, out other))
 		{
 			conflicts.Remove(name);
-			if (ActionConflict != null) { ActionConflict(new GP_SnapshotConflict(name, s, other)); return; }
+			if (ActionConflict != null) { GP_SnapshotConflict c = new GP_SnapshotConflict(name, s, other); SdkAnswer.Run(() => ActionConflict(c)); return; }
 		}
 		Loaded(s, s != null ? "Loaded" : GooglePlayConnection.connected ? "Snapshot not found" : "Not signed in");
 	}
 
 	internal static void Loaded(GP_Snapshot s, string message)
 	{
-		if (ActionGameSaveLoaded != null) ActionGameSaveLoaded(new GP_SpanshotLoadResult(s, message));
+		if (ActionGameSaveLoaded != null) SdkAnswer.Run(() => ActionGameSaveLoaded(new GP_SpanshotLoadResult(s, message)));
 	}
 }

@@ -27,7 +27,7 @@ public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
 	public static void RaiseNotification(string message, Dictionary<string, object> additionalData, bool isActive)
 	{
 		Debug.Log("[Push] notification received: " + message);
-		if (ActionGameThriveNotificationReceived != null) ActionGameThriveNotificationReceived(message, additionalData, isActive);
+		if (ActionGameThriveNotificationReceived != null) SdkAnswer.Run(() => ActionGameThriveNotificationReceived(message, additionalData, isActive));
 	}
 
 	internal static void ResetStandIn() { settingRaised = false; }

@@ -44,11 +44,11 @@ namespace GoogleMobileAds.Api
 			if (failing)
 			{
 				loaded = false;
-				if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				SdkAnswer.Run(() => { if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" }); });
 				return;
 			}
 			loaded = true;
-			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+			SdkAnswer.Run(() => { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); });
 		}
 
 		public bool IsLoaded() { return loaded && !destroyed; }
@@ -59,7 +59,7 @@ namespace GoogleMobileAds.Api
 			if (!IsLoaded()) return;
 			loaded = false;
 			Debug.Log("[AdMob] interstitial " + adUnitId + " shown and closed");
-			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+			SdkAnswer.Run(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
 		}
 
 		public void Destroy() { destroyed = true; loaded = false; }

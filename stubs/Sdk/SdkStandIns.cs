@@ -18,3 +18,14 @@ public static class SdkStandIns
 		GoogleCloudMessageService.ResetStandIn();
 	}
 }
+
+// An SDK's answer reaches the game from outside the caller's code, as from the plugin's own message: an
+// exception in the game's handler is reported like one in a script and does not unwind into the caller.
+internal static class SdkAnswer
+{
+	internal static void Run(System.Action answer)
+	{
+		try { answer(); }
+		catch (System.Exception e) { UnityEngine.World.Report(e); }
+	}
+}

@@ -16,34 +16,24 @@ namespace UnityEngine.Advertisements
 	{
 		private static bool failing, skipNext;
 
-		public static bool isInitialized { get; private set; }
-		public static bool isShowing { get; private set; }
-
-		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
-
-		public static bool IsReady() { return !failing && !isShowing; }
-		public static bool IsReady(string placementId) { return IsReady(); }
-
-		public static void Show(ShowOptions options) { Show(null, options); }
+		public static bool IsReady(string placementId) { return !failing; }
 
 		public static void Show(string placementId, ShowOptions options)
 		{
 			ShowResult result = ShowResult.Failed;
-			if (IsReady())
+			if (IsReady(placementId))
 			{
-				isShowing = true;
 				result = skipNext ? ShowResult.Skipped : ShowResult.Finished;
 				skipNext = false;
-				Debug.Log("[Unity Ads] video " + (placementId ?? "(default)") + " played: " + result);
-				isShowing = false;
+				Debug.Log("[Unity Ads] video " + placementId + " played: " + result);
 			}
 			else Debug.Log("[Unity Ads] no video to show");
-			if (options != null && options.resultCallback != null) options.resultCallback(result);
+			if (options != null && options.resultCallback != null) SdkAnswer.Run(() => options.resultCallback(result));
 		}
 
 		// Test hooks.
 		public static void SetFailing(bool fail) { failing = fail; }
 		public static void SkipNextVideo() { skipNext = true; }
-		internal static void ResetStandIn() { failing = skipNext = isShowing = false; isInitialized = false; }
+		internal static void ResetStandIn() { failing = skipNext = false; }
 	}
 }

@@ -35,10 +35,10 @@ namespace UnityEngine.Purchasing
 		public static StandardPurchasingModule Instance() { return instance; }
 	}
 
+	// The stand-in store knows products by their product id, so the stores' own ids are not kept.
 	public class IDs
 	{
-		internal readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
-		public void Add(string id, params string[] stores) { foreach (string s in stores) byStore[s] = id; }
+		public void Add(string id, params string[] stores) { }
 	}
 
 	public class ConfigurationBuilder
@@ -106,7 +106,7 @@ namespace UnityEngine.Purchasing
 			{
 				failNextInitialize = false;
 				Debug.Log("[Unity IAP] store setup failed");
-				listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+				SdkAnswer.Run(() => listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable));
 				return;
 			}
 			Controller controller = new Controller(listener);
@@ -115,7 +115,7 @@ namespace UnityEngine.Purchasing
 				ProductMetadata m = new ProductMetadata { localizedTitle = d.id, localizedPriceString = "US$ " + d.id, localizedDescription = string.Empty };
 				controller.products.all.Add(new Product { definition = d, metadata = m });
 			}
-			listener.OnInitialized(controller, controller);
+			SdkAnswer.Run(() => listener.OnInitialized(controller, controller));
 		}
 
 		private class Controller : IStoreController, IExtensionProvider
@@ -127,16 +127,16 @@ namespace UnityEngine.Purchasing
 			public void InitiatePurchase(string productId)
 			{
 				Product p = products.WithID(productId);
-				if (p == null) { listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable); return; }
+				if (p == null) { SdkAnswer.Run(() => listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable)); return; }
 				if (!toPay.Remove(productId))
 				{
 					Debug.Log("[Unity IAP] purchase of " + productId + " not paid");
-					listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
+					SdkAnswer.Run(() => listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined));
 					return;
 				}
 				p.transactionID = "transaction-" + (++transactions);
 				Debug.Log("[Unity IAP] purchase of " + productId + " paid (" + p.transactionID + ")");
-				listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = p });
+				SdkAnswer.Run(() => listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = p }));
 			}
 		}
 	}
