@@ -104,15 +104,20 @@ public class RunTests : IDisposable
 		Assert.Equal(1, status.GetLatifas());
 		Assert.Equal(1, Latifa.GetLatifasSeguidas());
 
-		// Two of the player's colliders entering one coin in the same frame still take it once.
+		// A coin with a pick-up sound stays until the sound ends: entered twice meanwhile, it is taken once.
 		ItemColetavel moeda = EngineHost.Objects.Where(g => g.tag == "Moeda" && g.activeInHierarchy)
 			.Select(g => g.GetComponent<ItemColetavel>()).First();
+		AudioSource som = moeda.gameObject.AddComponent<AudioSource>();
+		som.clip = new AudioClip { length = 0.3f };
 		moeda.transform.position = Jogador().transform.position + new Vector3(3, 0, 0);
 		Collider capsula = Jogador().GetComponent<CapsuleCollider>();
 		moeda.StartCoroutine(moeda.OnTriggerEnter(capsula));
+		EngineHost.Frame();
+		Assert.True(moeda.gameObject.activeSelf);
 		moeda.StartCoroutine(moeda.OnTriggerEnter(capsula));
 		EngineHost.Run(0.5f);
 		Assert.Equal(6, status.GetMoedas());
+		Assert.False(moeda.gameObject.activeSelf);
 		SemErros();
 	}
 
@@ -124,10 +129,8 @@ public class RunTests : IDisposable
 		Assert.Equal(1, Latifa.GetLatifasSeguidas());
 		// A latifa placed where the player has passed goes to the Destruidor untaken.
 		GameObject latifa = EngineHost.Objects.First(g => g.tag == "Latifa");
-		ItemColetavel item = latifa.GetComponent<ItemColetavel>();
-		latifa.transform.position = Jogador().transform.position + new Vector3(-30, 10, 0);
-		latifa.SetActive(true);
 		latifa.transform.position = Jogador().transform.position + new Vector3(-24, 1, 0);
+		latifa.SetActive(true);
 		Assert.True(RodarAte(() => !latifa.activeSelf, 1));
 		Assert.Equal(1, Status().GetLatifas());
 		// A new one taken starts a row of one again: the best stays 1, not 2.
@@ -173,10 +176,45 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void TheArmouredCamelsGunDestroysTheObstacleAhead()
+	{
+		PlayerInfo.GetPlayerInfo();
+		CameloBlindado.SetCameloBlindado(new CameloBlindado("ARC000", "AC000AC001", "EC000", "ARC000", "AC001", "EC000", 1, 0));
+		PlayerInfo.GetPlayerInfo().SetTransportePadrao(Transporte.GetTransportePorCodigo("T05"));
+		Jogar();
+		GameObject obstaculo = Obstaculo(55);
+		Assert.True(RodarAte(() => !obstaculo.activeSelf, 5));
+		Assert.True(Jogador().transform.position.x < 55);
+		CameloBlindadoController camelo = Assert.IsType<CameloBlindadoController>(Status().GetPlayerController());
+		Assert.True(camelo.GetArma().GetNumTiros() < camelo.GetArma().GetMaxTiros());
+		Assert.True(RodarAte(() => Jogador().transform.position.x > 60, 2));
+		Assert.Equal(camelo.GetMaxResistencia(), camelo.GetResistencia());
+		SemErros();
+	}
+
+	[Fact]
+	public void PlayAgainStartsTheRunAtOnceOnlyOnce()
+	{
+		GameManager.SetTentarDeNovo(true);
+		EngineHost.LoadScene("Jogo");
+		EngineHost.Run(1);
+		Assert.True(Jogador().transform.position.x > 10);
+		Assert.False(MenuPrincipal.GetInstance().enabled);
+
+		// The next time the scene loads, the menu waits for the player again.
+		EngineHost.LoadScene("Jogo");
+		EngineHost.Run(1);
+		Assert.Equal(0, Jogador().transform.position.x, 2);
+		Assert.True(MenuPrincipal.GetInstance().enabled);
+		SemErros();
+	}
+
+	[Fact]
 	public void HitOnFootKillsAndTheEmeraldReviveTakesOneThenTwoGems()
 	{
 		PlayerInfo.GetPlayerInfo().AddEsmeraldas(3);
 		Jogar();
+		EngineHost.Objects.First(g => g.name == "TRANSPORTE").SetActive(false);
 		Assert.True(RodarAte(() => Status().Morrendo(), 6));
 		Assert.True(Jogador().transform.position.x < 56);
 		// The revive panel waits for the body to stop.
@@ -197,7 +235,7 @@ public class RunTests : IDisposable
 		EngineHost.Run(0.5f);
 		Assert.True(Jogador().transform.position.x > x + 4);
 
-		// The box gives a camel, the camel is lost at 110, and 130 kills on foot again.
+		// The obstacle at 110 kills on foot again.
 		Assert.True(RodarAte(() => Status().Morrendo(), 12));
 		Assert.True(RodarAte(() => TemBotao(Reviver()), 2));
 		Assert.True(EngineHost.Click(Reviver()));
@@ -231,7 +269,7 @@ public class RunTests : IDisposable
 		salvo.Carregar(PlayerPrefs.GetString("pij"));
 		Assert.Equal(distancia, salvo.GetMaxDistancia());
 		Assert.Equal(pontos, salvo.GetMaxPontos());
-		Assert.Equal(5, salvo.GetMaxMoedas());
+		Assert.Equal(Status().GetMoedas(), salvo.GetMaxMoedas());   // none saved before: all taken in this run
 		Assert.Equal(1, salvo.GetMaxLatifas());
 		Assert.Equal(pontos, salvo.GetPontosTotais());
 

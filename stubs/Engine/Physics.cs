@@ -179,6 +179,7 @@ namespace UnityEngine
 						if (c.isTrigger) continue;
 						if (bodyOf[c] == b) own.Add(c); else others.Add(c);
 					}
+					if (b.detectCollisions) Depenetrate(b, own, others, ref v);
 					for (int axis = 0; axis < 3; axis++)
 					{
 						float delta = v[axis] * dt;
@@ -225,6 +226,31 @@ namespace UnityEngine
 				Send(e.Key.collider, "OnCollisionEnter", e.Value);   // and the other side of the body
 			}
 			Triggers(LiveColliders());
+		}
+
+		// A body that already overlaps a solid collider (a collider grown or moved into it) is pushed out
+		// the shortest way, and loses its velocity into that collider.
+		private static void Depenetrate(Rigidbody b, List<Collider> own, List<Collider> others, ref Vector3 v)
+		{
+			foreach (Collider a in own)
+				foreach (Collider o in others)
+				{
+					Bounds A = a.bounds, B = o.bounds;
+					int axis = -1;
+					float push = 0;
+					for (int i = 0; i < 3; i++)
+					{
+						float up = B.max[i] - A.min[i], down = A.max[i] - B.min[i];
+						if (up <= eps || down <= eps) { axis = -1; break; }
+						float d = up < down ? up : -down;
+						if (axis < 0 || Math.Abs(d) < Math.Abs(push)) { axis = i; push = d; }
+					}
+					if (axis < 0) continue;
+					Vector3 p = b.transform.position;
+					p[axis] += push;
+					b.transform.position = p;
+					if (v[axis] * push < 0) v[axis] = 0;
+				}
 		}
 
 		private static bool OverlapOthers(Bounds a, Bounds b, int axis)

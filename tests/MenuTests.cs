@@ -1,0 +1,280 @@
+// The menus (issue 5): the main menu of scene "Jogo", the achievements screen, the end-of-run screen
+// and the ad scene, as the host builds them, driven through the controls they draw.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : IDisposable
+{
+	readonly string prefs;
+	readonly TextWriter saida = Console.Out;
+
+	public MenuTests()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		EngineHost.Reset();
+		prefs = Path.Combine(Path.GetTempPath(), "menu-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		EngineHost.PrefsPath = prefs;
+		// The game's static state, read once per program: each test starts from its own empty save.
+		Estatico(typeof(PlayerInfo), "playerInfo", null);
+		Estatico(typeof(SistemaConquistas), "conquistas", null);
+		Estatico(typeof(Opcoes), "opcoes", null);
+		Estatico(typeof(Anuncios), "temBanner", false);
+		Anuncios.SetRemoveuAds(false);
+		GameManager.SetTentarDeNovo(false);
+		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
+		PushNotificationsHelper.ResetarBrinde();
+		Cenas.Registrar();
+		Cenas.RegistrarPrefabs();
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(saida);
+		PlataformasSociais.SignOut();
+		EngineHost.Reset();
+		if (File.Exists(prefs)) File.Delete(prefs);
+	}
+
+	static void Estatico(Type t, string campo, object valor)
+	{
+		t.GetField(campo, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, valor);
+	}
+
+	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
+
+	static GuiControl Botao(string texto) { return EngineHost.Controls.FirstOrDefault(c => c.Kind == "Button" && c.Text == texto); }
+
+	static GuiControl BotaoEm(Rect r) { return EngineHost.Controls.FirstOrDefault(c => c.Kind == "Button" && c.Rect.Equals(r)); }
+
+	static bool Mostra(string texto) { return EngineHost.Controls.Any(c => c.Text == texto); }
+
+	static void Clicar(GuiControl c)
+	{
+		Assert.NotNull(c);
+		EngineHost.Click(c.Index);
+		EngineHost.Frame();
+	}
+
+	static bool RodarAte(Func<bool> condicao, float segundos)
+	{
+		for (int i = 0; i < segundos * 60; i++)
+		{
+			if (condicao()) return true;
+			EngineHost.Frame();
+		}
+		return condicao();
+	}
+
+	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
+
+	static void AbrirMenu()
+	{
+		EngineHost.LoadScene("Jogo");
+		EngineHost.Frame();
+		EngineHost.Frame();
+	}
+
+	// Through the menu's play button (Qualario himself) to the end-of-run screen: the track's first
+	// obstacle ends the run once the revive countdown runs out.
+	static GUITelaDePontos JogarAteOFim()
+	{
+		AbrirMenu();
+		Clicar(BotaoEm(GUIRects.GetInstance().btJogar));
+		GUITelaDePontos tela = null;
+		Assert.True(RodarAte(() => (tela = UnityEngine.Object.FindObjectOfType(typeof(GUITelaDePontos)) as GUITelaDePontos) != null, 90), "no end screen");
+		Assert.True(RodarAte(() => Botao(T(TextosEnum.AVANCAR)) != null || Botao(T(TextosEnum.JOGAR_DE_NOVO)) != null, 5), "end screen draws no buttons");
+		return tela;
+	}
+
+	// Past the achievements and camel pages to the last one.
+	static void UltimaPagina()
+	{
+		for (int i = 0; i < 3 && Botao(T(TextosEnum.AVANCAR)) != null; i++)
+		{
+			Clicar(Botao(T(TextosEnum.AVANCAR)));
+			RodarAte(() => Botao(T(TextosEnum.AVANCAR)) != null || Botao(T(TextosEnum.JOGAR_DE_NOVO)) != null, 5);
+		}
+		Assert.NotNull(Botao(T(TextosEnum.JOGAR_DE_NOVO)));
+	}
+
+	[Fact]
+	public void OBotaoJogarComecaACorrida()
+	{
+		AbrirMenu();
+		Assert.True(MenuPrincipal.GetInstance().enabled);
+		Assert.NotNull(Botao(T(TextosEnum.CONQUISTAS)));
+		float x = Jogador().transform.position.x;
+
+		Clicar(BotaoEm(GUIRects.GetInstance().btJogar));
+		EngineHost.Run(1);
+
+		Assert.False(MenuPrincipal.GetInstance().enabled);
+		Assert.Null(Botao(T(TextosEnum.CONQUISTAS)));
+		Assert.True(Jogador().transform.position.x > x + 5, "the player did not run");
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ATelaDeConquistasListaAsConquistasComSeuEstado()
+	{
+		// CQ01 done, the others not.
+		PlayerInfo.GetPlayerInfo().conquistas = "CQ01";
+		AbrirMenu();
+		Clicar(Botao(T(TextosEnum.CONQUISTAS)));
+		EngineHost.Frame();
+
+		GUIConquistas tela = (GUIConquistas)MenuPrincipal.GetInstance().GetComponent(typeof(GUIConquistas));
+		Assert.True(tela.enabled);
+		Assert.True(MenuPrincipal.GetInstance().TemSubMenuAberto());
+		Assert.Null(BotaoEm(GUIRects.GetInstance().btJogar));
+
+		TextosConquistas textos = (TextosConquistas)tela.GetComponent(typeof(TextosConquistas));
+		var estados = EngineHost.Controls.Where(c => c.Style == "conquistaConcluida" || c.Style == "conquistaBloqueada").Select(c => c.Style).ToList();
+		Assert.Equal(new[] { "conquistaBloqueada", "conquistaConcluida", "conquistaBloqueada", "conquistaBloqueada", "conquistaBloqueada" }, estados);
+		Assert.True(Mostra(textos.GetNome("CQ00")));
+		Assert.True(Mostra(textos.GetDescricaoReplace("CQ01", 250)));
+		Assert.False(Mostra(textos.GetNome("CQ05")));
+
+		// The next page holds the next five.
+		Clicar(EngineHost.Controls.First(c => c.Kind == "Button" && c.Rect.x == 960));
+		EngineHost.Frame();
+		Assert.True(Mostra(textos.GetNome("CQ05")));
+		Assert.False(Mostra(textos.GetNome("CQ00")));
+
+		// Back to the main menu.
+		Clicar(BotaoEm(GUIRects.GetInstance().btVoltar));
+		EngineHost.Frame();
+		Assert.False(tela.enabled);
+		Assert.NotNull(BotaoEm(GUIRects.GetInstance().btJogar));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ATelaFinalMostraOsNumerosDaCorridaEVoltaAoMenu()
+	{
+		JogarAteOFim();
+
+		Placar[] placar = Placar.GetPlacarFinal();
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+		Assert.True(info.distancia > 0);
+		Assert.Equal(info.pontos, placar[0].GetValor());
+		Assert.True(Mostra(T(TextosEnum.FIM_DE_JOGO)));
+		Assert.True(Mostra(info.pontos.ToString()));
+		Assert.True(Mostra(info.distancia + " m"));
+		// A first run sets every record it scores.
+		Assert.True(Mostra(T(TextosEnum.NOVO_RECORDE)));
+		Assert.NotNull(Botao(T(TextosEnum.TWEETAR)));
+
+		UltimaPagina();
+		Clicar(Botao(T(TextosEnum.IR_AO_MENU)));
+		Assert.Equal("Anuncios", EngineHost.Scene);
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
+		EngineHost.Run(0.5f);
+
+		Assert.True(MenuPrincipal.GetInstance().enabled);
+		Assert.NotNull(Botao(T(TextosEnum.CONQUISTAS)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void APaginaDoCameloBlindadoMostraONivelSubindo()
+	{
+		// 3000 m on the armoured camel: level 1 (0 xp) to level 2 (2400 xp).
+		PlayerInfo.GetPlayerInfo();
+		CameloBlindado.GetCameloBlindado().SetDistanciaCorrida(3000);
+		JogarAteOFim();
+		Assert.Equal(2, CameloBlindado.GetCameloBlindado().GetNivel());
+
+		for (int i = 0; i < 2 && !Mostra(T(TextosEnum.CAMELO_BLINDADO)); i++)
+		{
+			Clicar(Botao(T(TextosEnum.AVANCAR)));
+			EngineHost.Frame();
+		}
+		Assert.True(Mostra(T(TextosEnum.CAMELO_BLINDADO)));
+		Assert.True(Mostra(T(TextosEnum.NIVEL) + " 1"));
+		// While the experience rises the screen waits.
+		EngineHost.Run(1);
+		Assert.Null(Botao(T(TextosEnum.JOGAR_DE_NOVO)));
+
+		Assert.True(RodarAte(() => Botao(T(TextosEnum.JOGAR_DE_NOVO)) != null, 5));
+		Assert.True(Mostra(T(TextosEnum.NIVEL) + " 2"));
+		Assert.NotNull(Botao(T(TextosEnum.IR_AO_MENU)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void JogarDeNovoPassaPeloAnuncioEComecaSemMenu()
+	{
+		// From the first scene, which leaves the ad helper in place.
+		EngineHost.LoadScene("Splash");
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 10));
+		JogarAteOFim();
+		UltimaPagina();
+
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Clicar(Botao(T(TextosEnum.JOGAR_DE_NOVO)));
+		Assert.Equal("Anuncios", EngineHost.Scene);
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
+		Assert.Contains("interstitial", log.ToString());
+
+		float x = Jogador().transform.position.x;
+		EngineHost.Run(1);
+		Assert.False(MenuPrincipal.GetInstance().enabled);
+		Assert.Null(Botao(T(TextosEnum.CONQUISTAS)));
+		Assert.True(Jogador().transform.position.x > x + 5, "the new run did not start");
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SemAnunciosACenaDeAnunciosNaoMostraNada()
+	{
+		EngineHost.LoadScene("Splash");
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 10));
+		Anuncios.SetRemoveuAds(true);
+		EngineHost.Frame();
+		// Nothing to remove any more.
+		Assert.Null(Botao(T(TextosEnum.REMOVER_ADS)));
+
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		EngineHost.LoadScene("Anuncios");
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
+		Assert.DoesNotContain("interstitial", log.ToString());
+	}
+
+	[Fact]
+	public void ASincronizacaoSocialGuardaOMaiorValor()
+	{
+		AbrirMenu();
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+		info.SetMaxPontos(100);
+		info.SetMaxDistancia(300);
+		Social.PreloadScore(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
+		Social.PreloadScore(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), 10);
+		Social.PreloadAchievement("CgkIqejx45oREAIQAg", true);
+
+		PlataformasSociais.SignIn();
+
+		Assert.Equal(5000, info.GetMaxPontos());
+		Assert.Equal(300, info.GetMaxDistancia());
+		// The local record went to the platform in place of the smaller one.
+		ValorNoPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), 300);
+		// The achievement done on the platform is done here too.
+		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static void ValorNoPlacar(string id, long esperado)
+	{
+		UnityEngine.SocialPlatforms.ILeaderboard placar = Social.CreateLeaderboard();
+		placar.id = id;
+		placar.LoadScores(ok => Assert.True(ok));
+		Assert.Equal(esperado, placar.localUserScore.value);
+	}
+}
