@@ -1,39 +1,280 @@
+// Social sign-in, sync and cloud save (issue 8): the main menu's Google button and GoogleGames on the
+// Google Play stand-in, the cloud-save merge of PlayerInfo, GameCenterHelper on the Social API stand-in,
+// and the language a save holds.
 using System;
-using System.Linq;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-public class SocialTests
+public class SocialTests : IDisposable
 {
-	readonly ITestOutputHelper o;
-	public SocialTests(ITestOutputHelper o) { this.o = o; }
+	string prefs;
 
-	static string Save(int mp, string idioma, bool social)
+	public SocialTests()
 	{
-		return "{\"pi\": {\"lt\":0,\"et\":0,\"mt\":0,\"pt\":10,\"dt\":10,\"mm\":0,\"ml\":0,\"me\":0,\"md\":50,\"mp\":" + mp + ",\"m\":100,\"e\":5,\"ta\":\"T01\",\"ca\":\"\",\"v\":\"1.4.3\",\"nv\":43,\"dr\":\"\"},"
-			+ "\"tp\":{\"c\":\"T01\"},\"op\":{\"v\":true,\"a\":true,\"i\":\"" + idioma + "\",\"d\":true,\"m\":false,\"g\":" + (social ? "true" : "false") + "},"
-			+ "\"cb\":{\"aa\":\"ARC000\",\"ad\":\"AC000\",\"ea\":\"EC000\",\"ap\":\"AC000\",\"au\":\"ARC000\",\"ep\":\"EC000\",\"n\":\"1\",\"e\":\"0\"},"
-			+ "\"pp\":{\"av\":false,\"cp\":\"c000\",\"rp\":\"r000\",\"va\":\"c000r000oc000\",\"ra\":false,\"ig\":false,\"vop\":\"oc000\"}}";
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		EngineHost.Reset();
+		// GoogleGames keeps its state and its subscriptions for the whole program: each test starts as a fresh launch.
+		foreach (string campo in new[] { "setupOk", "logado", "falhouAoConectar", "signIniciadoPorUsuario", "salvando" })
+			Estatico(typeof(GoogleGames), campo, false);
+		Estatico(typeof(GoogleGames), "estado", EstadoSincronizacao.NAO_SINCRONIZADO);
+		foreach (string campo in new[] { "setupOk", "logado" })
+			Estatico(typeof(GameCenterHelper), campo, false);
+		Estatico(typeof(GameCenterHelper), "estado", EstadoSincronizacao.NAO_SINCRONIZADO);
+		GooglePlayConnection.ActionConnectionResultReceived = null;
+		GooglePlayManager.ActionLeaderboardsLoaded = null;
+		GooglePlayManager.ActionAchievementsLoaded = null;
+		GooglePlaySavedGamesManager.ActionGameSaveLoaded = null;
+		GooglePlaySavedGamesManager.ActionConflict = null;
+		Estatico(typeof(Opcoes), "opcoes", null);
+		Estatico(typeof(SistemaConquistas), "conquistas", null);
+		Estatico(typeof(PlayerInfo), "playerInfo", null);
+		GameManager.SetTentarDeNovo(false);
 	}
 
-	void Dump()
+	public void Dispose()
 	{
-		foreach (var c in EngineHost.Controls) o.WriteLine(c.ToString());
-		foreach (var e in EngineHost.Errors) o.WriteLine("ERR " + e);
+		GoogleGames.SignOut();
+		EngineHost.Reset();
+		if (File.Exists(prefs)) File.Delete(prefs);
+	}
+
+	static void Estatico(Type t, string campo, object valor)
+	{
+		t.GetField(campo, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, valor);
+	}
+
+	// A save as PlayerInfo.Salvar writes it ("ap" is the armour worn, "au" the weapon).
+	static string Save(int mp = 100, int md = 300, int pt = 1000, int m = 100, int e = 5, string ta = "", string ca = "",
+		string idioma = "ENGLISH", bool social = false, string tp = "", string cp = "c000", string va = "c000r000oc000",
+		string ad = "AC000", string au = "AC000", int nivel = 1)
+	{
+		return "{\"pi\": {\"lt\": 0, \"et\": 0, \"mt\": 0, \"pt\": " + pt + ", \"dt\": 0, \"mm\": 0, \"ml\": 0, \"me\": 0, "
+			+ "\"md\": " + md + ", \"mp\": " + mp + ", \"m\": " + m + ", \"e\": " + e + ", \"ta\": \"" + ta + "\", \"ca\": \"" + ca + "\", "
+			+ "\"v\": \"1.4.3\", \"nv\": 43, \"dr\": \"\"}, \"tp\": {\"c\": \"" + tp + "\"}, "
+			+ "\"op\": {\"v\": true, \"a\": true, \"i\": \"" + idioma + "\", \"d\": true, \"m\": false, \"g\": " + (social ? "true" : "false") + "}, "
+			+ "\"cb\": {\"aa\": \"ARC000\", \"ad\": \"" + ad + "\", \"ea\": \"EC000\", \"ap\": \"ARC000\", \"au\": \"" + au + "\", \"ep\": \"EC000\", \"n\": \"" + nivel + "\", \"e\": \"0\"}, "
+			+ "\"pp\": {\"av\": false, \"cp\": \"" + cp + "\", \"rp\": \"r000\", \"va\": \"" + va + "\", \"ra\": false, \"ig\": false, \"vop\": \"oc000\"}}";
+	}
+
+	// Launches into scene "Jogo" on that save; what the test preloaded on the platforms stays there.
+	void Abrir(string save)
+	{
+		prefs = Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N") + ".txt");
+		EngineHost.PrefsPath = prefs;
+		PlayerPrefs.SetString("pij", save);
+		Cenas.Registrar();
+		Cenas.RegistrarPrefabs();
+		EngineHost.LoadScene("Jogo");
+		EngineHost.Frame();
+		EngineHost.Frame();
+	}
+
+	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
+
+	// The main menu's Google button.
+	static void Entrar()
+	{
+		Partida.Clicar(T(TextosEnum.ENTRAR_GOOGLE));
+		EngineHost.Frame();
+	}
+
+	static string Placar(PlacaresSociais p) { return SocialHelper.GetCodigoPlacar(p); }
+
+	static long NaNuvem(PlacaresSociais p)
+	{
+		return SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(Placar(p)).GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
+	}
+
+	static bool DesbloqueadaNaNuvem(string gpsId)
+	{
+		GPAchievement a = SA_Singleton<GooglePlayManager>.Instance.GetAchievement(gpsId);
+		return a != null && a.state == GPAchievementState.STATE_UNLOCKED;
 	}
 
 	[Fact]
-	public void Probe()
+	public void EntrarPeloMenuGuardaOMaiorValorDeCadaPlacar()
 	{
-		Partida.Abrir(Save(100, "PORTUGUESE", false));
+		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
+		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_DISTANCIA), 10);
+		Abrir(Save(mp: 100, md: 300, pt: 1000));
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+
+		Entrar();
+
+		Assert.True(GoogleGames.Logado());
+		Assert.Equal(5000, info.GetMaxPontos());                       // the larger remote value is copied here
+		Assert.Equal(300, info.GetMaxDistancia());                     // the larger local values are submitted
+		Assert.Equal(300, NaNuvem(PlacaresSociais.MELHOR_DISTANCIA));
+		Assert.Equal(1000, NaNuvem(PlacaresSociais.PONTUACAO_TOTAL));
+		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void EntrarSincronizaAsConquistasNosDoisSentidos()
+	{
+		GooglePlayManager.PreloadAchievement("CgkIqejx45oREAIQAg", true);    // CQ01, done on another device
+		GooglePlayManager.PreloadAchievement("CgkIqejx45oREAIQAw", false);   // CQ02, not done anywhere
+		Abrir(Save(ca: "CQ00"));
+
+		Entrar();
+
+		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
+		Assert.True(DesbloqueadaNaNuvem("CgkIqejx45oREAIQAQ"));             // CQ00, done here only
+		Assert.False(SistemaConquistas.VerificaSeConquistada("CQ02"));
+		Assert.False(DesbloqueadaNaNuvem("CgkIqejx45oREAIQAw"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void OSaveDaNuvemSeJuntaAoLocalERecarregaOJogador()
+	{
+		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 7000, md: 20, m: 50, e: 40, ta: "T01T05", ca: "CQ03",
+			tp: "T05", cp: "c001", va: "c000r000oc000c001", ad: "AC000AC001", au: "AC001", nivel: 3), 1000);
+		Abrir(Save(mp: 100, md: 300, m: 100, e: 5, ta: "T01", ca: "CQ00CQ01"));
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+		PlayerStatus status = GameObject.FindWithTag("Player").GetComponent<PlayerStatus>();
+
+		Entrar();
+
+		// Larger numbers win whichever side holds them.
+		Assert.Equal(7000, info.GetMaxPontos());
+		Assert.Equal(300, info.GetMaxDistancia());
+		Assert.Equal(100, info.moedas);
+		Assert.Equal(40, info.esmeraldas);
+		// Code lists: the longer string.
+		Assert.Equal("T01T05", info.GetTransportesAdquiridos());
+		Assert.Equal("CQ00CQ01", info.conquistas);
+		// What is worn or ridden comes from the cloud, and what was worn here stays owned.
+		Assert.Equal("c001", info.GetVisualAtivo(TipoDeParteQualario.COBERTURA));
+		Assert.Contains("c000", info.GetVisualAdquirido());
+		Assert.Equal("T05", info.GetTransportePadrao().codigo);
+		CameloBlindado camelo = CameloBlindado.GetCameloBlindado();
+		Assert.Equal("AC001", camelo.GetParteCod(TipoDeParteCamelo.ARMA));
+		Assert.Equal("AC000AC001", camelo.GetPartesCompradas(TipoDeParteCamelo.ARMA));
+		Assert.Equal(3, camelo.GetNivel());
+		// The player on the track shows the merged numbers at once.
+		Assert.Equal(40, status.GetEsmeraldas());
+		Assert.Equal(300, status.GetMelhores("d"));
+		Assert.False(GoogleGames.Trabalhando());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Theory]
+	[InlineData(2000, 1000, 500)]   // the saved snapshot is the newer one
+	[InlineData(1000, 2000, 9000)]  // the conflicting one is newer
+	public void NumConflitoFicaOSaveMaisNovo(long quandoSalvo, long quandoConflito, int recorde)
+	{
+		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 500), quandoSalvo);
+		GooglePlaySavedGamesManager.PreloadConflict("slot_1", Save(mp: 9000), quandoConflito);
+		Abrir(Save(mp: 100));
+
+		Entrar();
+
+		Assert.Equal(recorde, PlayerInfo.GetPlayerInfo().GetMaxPontos());
+		Assert.False(GoogleGames.Trabalhando());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void UmaEntradaRecusadaNaoTrazNadaEDeixaOBotao()
+	{
+		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
+		GooglePlayConnection.RefuseConnection(true);
+		Abrir(Save(mp: 100));
+
+		Entrar();
+
+		Assert.False(GoogleGames.Logado());
+		Assert.True(GoogleGames.Falhou());
+		Assert.Equal(100, PlayerInfo.GetPlayerInfo().GetMaxPontos());
+		Assert.True(Partida.Mostra(T(TextosEnum.ENTRAR_GOOGLE)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SairEEntrarDeNovoSincronizaOutraVez()
+	{
+		Abrir(Save(mp: 100));
+		Entrar();
+		Partida.Clicar(T(TextosEnum.SAIR_GOOGLE));
 		EngineHost.Frame();
-		Dump();
-		GooglePlayManager.PreloadScore(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
-		Partida.Clicar(Textos.GetInstance().GetTexto(TextosEnum.ENTRAR_GOOGLE));
+		Assert.False(GoogleGames.Logado());
+		Assert.False(Opcoes.GetOpcoes().GetSocial());
+		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 8000);
+
+		Entrar();
+
+		Assert.Equal(8000, PlayerInfo.GetPlayerInfo().GetMaxPontos());
+		Assert.False(GoogleGames.Trabalhando());
+		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void UmaCorridaDeQuemJaEntrouEnviaRecordesConquistasESave()
+	{
+		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 50);
+		Abrir(Save(mp: 0, md: 0, pt: 0, social: true));
+		Assert.True(GoogleGames.Logado());                    // the player signed in before: the launch connects
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+
+		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		// Qualario himself, the button in the middle of the menu, starts the run.
+		GuiControl jogar = System.Linq.Enumerable.First(EngineHost.Controls, c => c.Kind == "Button" && c.Rect.Equals(GUIRects.GetInstance().btJogar));
+		EngineHost.Click(jogar.Index);
 		EngineHost.Frame();
-		o.WriteLine("maxpontos " + PlayerInfo.GetPlayerInfo().GetMaxPontos() + " logado " + GoogleGames.Logado() + " trab " + GoogleGames.Trabalhando());
-		Dump();
+		for (int i = 0; i < 90 * 60 && !UnityEngine.Object.FindObjectOfType(typeof(GUITelaDePontos)); i++) EngineHost.Frame();
+		EngineHost.Run(3);
+
+		Assert.True(info.GetMaxPontos() > 50);
+		Assert.Equal(info.GetMaxPontos(), NaNuvem(PlacaresSociais.MELHOR_PONTUACAO));
+		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ06"));   // one latifa in a run
+		Assert.True(DesbloqueadaNaNuvem("CgkIqejx45oREAIQCA"));
+		// The snapshot written at the end of the run brings the record back.
+		int recorde = info.GetMaxPontos();
+		info.SetMaxPontos(0);
+		GoogleGames.LoadGame();
+		Assert.Equal(recorde, info.GetMaxPontos());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void GameCenterGuardaOMaiorValorETrazAsConquistas()
+	{
+		Social.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
+		Social.PreloadScore(Placar(PlacaresSociais.MELHOR_DISTANCIA), 10);
+		Social.PreloadAchievement("CgkIqejx45oREAIQAg", true);
+		Abrir(Save(mp: 100, md: 300));
+
+		GameCenterHelper.Setup();
+
+		Assert.True(GameCenterHelper.Logado());
+		Assert.False(GameCenterHelper.Trabalhando());
+		Assert.Equal(5000, PlayerInfo.GetPlayerInfo().GetMaxPontos());
+		UnityEngine.SocialPlatforms.ILeaderboard placar = Social.CreateLeaderboard();
+		placar.id = Placar(PlacaresSociais.MELHOR_DISTANCIA);
+		placar.LoadScores(ok => Assert.True(ok));
+		Assert.Equal(300, placar.localUserScore.value);
+		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Theory]
+	[InlineData("PORTUGUESE", "Conquistas", "Conectar", "catador")]
+	[InlineData("ENGLISH", "Achievements", "Sign in", "collector")]
+	public void OIdiomaDoSaveEOQueOsTextosMostram(string idioma, string conquistas, string entrar, string primeiraConquista)
+	{
+		Abrir(Save(idioma: idioma));
+
+		Assert.True(Partida.Mostra(conquistas));
+		Assert.True(Partida.Mostra(entrar));
+		Partida.Clicar(conquistas);
+		EngineHost.Frame();
+		Assert.True(Partida.Mostra(primeiraConquista));
+		Assert.Empty(EngineHost.Errors);
 	}
 }

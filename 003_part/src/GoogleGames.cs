@@ -183,6 +183,12 @@ public class GoogleGames : MonoBehaviour
 			case EstadoSincronizacao.NAO_SINCRONIZADO:
 				{
 					estado = EstadoSincronizacao.SINCRONIZANDO_PLACARES;
+					// The load handlers drop themselves after one answer: a later sign-in subscribes
+					// them again (once), or its sync would wait for them forever.
+					GooglePlayManager.ActionLeaderboardsLoaded -= OnLeaderBoardsLoaded;
+					GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
+					GooglePlayManager.ActionAchievementsLoaded -= OnAchivmentsLoaded;
+					GooglePlayManager.ActionAchievementsLoaded += OnAchivmentsLoaded;
 					GetPlacares();
 					break;
 				}
@@ -228,7 +234,7 @@ public class GoogleGames : MonoBehaviour
 
 	private static void OnLeaderBoardsLoaded(GooglePlayResult result)
 	{
-		// Unsubscribes at once, so only the first leaderboard load after Setup is merged.
+		// Unsubscribes at once, so only the first leaderboard load of a sync is merged.
 		GooglePlayManager.ActionLeaderboardsLoaded -= OnLeaderBoardsLoaded;
 		if (result.isSuccess)
 		{

@@ -60,6 +60,9 @@ public class MenuPrincipal : MonoBehaviour
 		guiRects = GUIRects.GetInstance();
 		textos = Textos.GetInstance();
 		AnalyticsHelper.SendScreenView(tagAnalytics);
+		// A player who signed in before connects at launch, once the scene (and PlayerStatus) is up.
+		if(!GoogleGames.Logado())
+			GoogleGames.Conectar();
 	}
 
 	/// <summary>
@@ -160,6 +163,9 @@ public class MenuPrincipal : MonoBehaviour
 		{
 			Utilidades.SomDeClique();
 			GoogleGames.SignIn();
+			// The next start connects by itself.
+			Opcoes.GetOpcoes().SetSocial(true);
+			PlayerInfo.GetPlayerInfo().Salvar(true, false);
 		}
 
 		GUI.BeginGroup(guiRects.grMenuPrincipal);

@@ -446,7 +446,6 @@ public class PlayerInfo {
 
     //Setando Social
     GoogleGames.Setup(opcoes.GetSocial());
-    GoogleGames.Conectar();
   }
 
   /// <summary>

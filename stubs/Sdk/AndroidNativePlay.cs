@@ -1,7 +1,8 @@
 // Stand-in for the Android Native plugin's Google Play Games services: sign-in (GooglePlayConnection,
 // GooglePlusAPI), leaderboards and achievements (GooglePlayManager), saved games (GooglePlaySavedGamesManager)
 // and the native dialog (AndroidMessage). Like a local platform: the player signs in, submitted scores (the best
-// per leaderboard), unlocked achievements and saved snapshots are kept in memory and come back from the loads.
+// per leaderboard), unlocked achievements and saved snapshots are kept in memory and come back from the loads;
+// each submission prints a line.
 // Answers come through the static Actions before the call returns.
 // Test hooks: GooglePlayConnection.RefuseConnection(bool), GooglePlayManager.PreloadScore(id, score),
 // GooglePlayManager.PreloadAchievement(id, unlocked), GooglePlaySavedGamesManager.PreloadSnapshot(name, data, time),
@@ -105,16 +106,27 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	}
 	internal static void ResetStandIn() { scores.Clear(); unlocked.Clear(); }
 
-	// Null for a leaderboard the player has no score on.
-	public GPLeaderBoard GetLeaderBoard(string id) { return scores.ContainsKey(id) ? new GPLeaderBoard { id = id } : null; }
+	// Every board the game names exists; the player's score on one he never scored on is 0.
+	public GPLeaderBoard GetLeaderBoard(string id) { return id != null ? new GPLeaderBoard { id = id } : null; }
 
 	public GPAchievement GetAchievement(string id) { GPAchievement a; return unlocked.TryGetValue(id, out a) ? a : null; }
 
 	public void LoadLeaderBoards() { Answer(ActionLeaderboardsLoaded); }
 	public void LoadAchievements() { Answer(ActionAchievementsLoaded); }
 
-	public void SubmitScoreById(string id, long score) { if (GooglePlayConnection.connected) Keep(id, score); }
-	public void UnlockAchievementById(string id) { if (GooglePlayConnection.connected) PreloadAchievement(id, true); }
+	public void SubmitScoreById(string id, long score)
+	{
+		if (!GooglePlayConnection.connected) return;
+		Keep(id, score);
+		Debug.Log("[Google Play] score " + score + " submitted to " + id);
+	}
+
+	public void UnlockAchievementById(string id)
+	{
+		if (!GooglePlayConnection.connected) return;
+		PreloadAchievement(id, true);
+		Debug.Log("[Google Play] achievement " + id + " unlocked");
+	}
 
 	public void ShowAchievementsUI() { Debug.Log("[Google Play] achievements screen (" + unlocked.Count + " achievements)"); }
 	public void ShowLeaderBoardsUI() { Debug.Log("[Google Play] leaderboards screen (" + scores.Count + " leaderboards)"); }

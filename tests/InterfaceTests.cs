@@ -1,0 +1,171 @@
+// The interface rules the jobs rest on (issue 3): the GUI layout (GUIRects) fitted to the screen and
+// its saved adjustment, the pause of a run (GUIMenuInGame / MenuInGame) and the rewarded video of the
+// revive panel (PlayerHUD / RewardedAdsManager), through scene "Jogo" as the host builds it.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class InterfaceTests : IDisposable
+{
+	public InterfaceTests()
+	{
+		// Statics live as long as the program: each test starts as a new one.
+		Anuncios.SetRemoveuAds(false);
+		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		GameInfo.tipoAndroidDaVersao = TipoAndroid.GOOGLE_PLAY;
+		// The layout is made once per program from the saved adjustment: later tests get one without it.
+		GUIRects.NewInstance();
+	}
+
+	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
+	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
+	static PlayerStatus Status() { return Jogador().GetComponent<PlayerStatus>(); }
+	static Rect RectDe(string texto) { return EngineHost.Controls.First(c => c.Text == texto).Rect; }
+
+	// The play button is Qualario himself, the menu's button drawn with no text and no style.
+	static Rect BotaoJogar() { return EngineHost.Controls.First(c => c.Kind == "Button" && c.Style == "none").Rect; }
+
+	static void Jogar()
+	{
+		EngineHost.Click(EngineHost.Controls.First(c => c.Kind == "Button" && c.Style == "none").Index);
+		EngineHost.Frame();
+	}
+
+	static bool RodarAte(Func<bool> condicao, float segundos)
+	{
+		for (int i = 0; i < segundos * 60; i++)
+		{
+			if (condicao()) return true;
+			EngineHost.Frame();
+		}
+		return condicao();
+	}
+
+	static void Igual(Rect esperado, Rect r)
+	{
+		Assert.True(Math.Abs(r.x - esperado.x) < 0.5f && Math.Abs(r.y - esperado.y) < 0.5f
+			&& Math.Abs(r.width - esperado.width) < 0.5f && Math.Abs(r.height - esperado.height) < 0.5f,
+			"expected " + esperado + ", drawn " + r);
+	}
+
+	[Fact]
+	public void MenuFitsTheScreenAndASavedAdjustmentScalesItAboutTheCentre()
+	{
+		Partida.Abrir();
+		// 16:10 on 1280x800: the design units are the screen's; "Remove Ads" sits in the menu row (y 630).
+		Igual(new Rect(958, 630, 324, 74), RectDe(T(TextosEnum.REMOVER_ADS)));
+		Igual(new Rect(523, 300, 234, 344), BotaoJogar());
+
+		// A start with 0.9 saved: the area is nine tenths, centred (64, 40 from the corner).
+		PlayerPrefs.SetFloat("ajusteTela", 0.9f);
+		GUIRects.NewInstance();
+		EngineHost.LoadScene("Jogo");
+		EngineHost.Frame();
+		Igual(new Rect(64 + 958 * 0.9f, 40 + 630 * 0.9f, 324 * 0.9f, 74 * 0.9f), RectDe(T(TextosEnum.REMOVER_ADS)));
+		Rect jogar = BotaoJogar();
+		Assert.Equal(640, jogar.x + jogar.width / 2, 1);   // the centred button stays centred
+		Assert.Equal(344 * 0.9f, jogar.height, 1);
+	}
+
+	[Fact]
+	public void OuyaSplashAdjustsTheScreenAndTheMenuIsDrawnScaled()
+	{
+		Partida.Abrir();
+		EngineHost.Platform = RuntimePlatform.Android;
+		GameInfo.tipoAndroidDaVersao = TipoAndroid.OUYA;
+		EngineHost.LoadScene("Splash");
+		EngineHost.Run(4.2f);
+		Assert.Equal("Splash", EngineHost.Scene);   // waiting for the adjustment
+		// Down on the stick for a second shrinks the area by a tenth; Jump keeps it.
+		EngineHost.SetAxis("Vertical", -1);
+		EngineHost.Run(1);
+		EngineHost.SetAxis("Vertical", 0);
+		EngineHost.Press("Jump");
+		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 1));
+		EngineHost.Frame();
+		Assert.Equal(0.9f, PlayerPrefs.GetFloat("ajusteTela"), 2);
+		Rect r = RectDe(T(TextosEnum.REMOVER_ADS));
+		Assert.Equal(64 + 958 * 0.9f, r.x, 0);
+		Assert.Equal(324 * 0.9f, r.width, 0);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void PauseButtonStopsTheRunAndTheSecondPressResumes()
+	{
+		Partida.Abrir();
+		Jogar();
+		EngineHost.Run(1);
+		Partida.Clicar(T(TextosEnum.PAUSAR));
+		Assert.True(MenuInGame.Pausado());
+		float x = Jogador().transform.position.x, t = Time.time;
+		EngineHost.Run(1);
+		Assert.Equal(t, Time.time);
+		Assert.Equal(x, Jogador().transform.position.x);
+		Assert.True(Partida.Mostra(T(TextosEnum.RECORDES)));   // the bests while paused
+
+		Partida.Clicar(T(TextosEnum.RETOMAR));
+		Assert.False(MenuInGame.Pausado());
+		Assert.Equal(1, Time.timeScale);
+		EngineHost.Run(0.5f);
+		Assert.True(Jogador().transform.position.x > x + 4);
+		Assert.True(Partida.Mostra(T(TextosEnum.PAUSAR)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Dies on the first obstacle with a video on offer (the last one far enough behind).
+	static void MorrerComVideo()
+	{
+		Partida.Abrir();
+		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(-1000);
+		Jogar();
+		Assert.True(RodarAte(() => Partida.Mostra(T(TextosEnum.FR035)), 8), "no video offered");
+		Assert.True(Status().Morrendo());
+	}
+
+	[Fact]
+	public void CompletedVideoRevivesForFree()
+	{
+		MorrerComVideo();
+		int gemas = Status().GetEsmeraldas();
+		float x = Jogador().transform.position.x;
+		Partida.Clicar(T(TextosEnum.SIM));
+		EngineHost.Frame();
+		Assert.False(Status().Morrendo());
+		Assert.Equal(gemas, Status().GetEsmeraldas());
+		// The next video is offered only 1000 units further on.
+		Assert.Equal(x, RewardedAdsManager.GetUltimaPosXQueCompletouVideo(), 1);
+		Assert.True(RodarAte(() => !Status().Revivendo(), 5));
+		Assert.Equal(UnityAdsRewardedResult.AGUARDANDO, RewardedAdsManager.GetResultado());
+		EngineHost.Run(1);
+		Assert.False(Status().EstaMorto());
+		Assert.True(Jogador().transform.position.x > x + 5);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SkippedOrFailedVideoDoesNotRevive()
+	{
+		MorrerComVideo();
+		Advertisement.SkipNextVideo();
+		Partida.Clicar(T(TextosEnum.SIM));
+		Assert.Equal(UnityAdsRewardedResult.EVITADO, RewardedAdsManager.GetResultado());
+		EngineHost.Run(3);   // longer than the revive countdown: the offer waits, no revive
+		Assert.True(Status().Morrendo());
+		Assert.True(Partida.Mostra(T(TextosEnum.FR035)));
+
+		// No video to show: the offer goes, the countdown runs out and the run ends unrevived.
+		Advertisement.SetFailing(true);
+		Assert.True(RodarAte(() => Status().EstaMorto(), 4));
+		Assert.False(Status().Revivendo());
+		Assert.Equal(-1000, RewardedAdsManager.GetUltimaPosXQueCompletouVideo());
+		Assert.Empty(EngineHost.Errors);
+	}
+}
