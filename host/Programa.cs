@@ -63,6 +63,7 @@ public static class Programa
 			}
 			if (EngineHost.Scene != cena) Console.WriteLine("scene " + EngineHost.Scene);
 			erros = Erros(erros);
+			if (EngineHost.QuitRequested) break;   // the game called Application.Quit
 		}
 		Console.WriteLine("quit");
 		return 0;

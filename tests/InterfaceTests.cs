@@ -3,50 +3,11 @@
 // revive panel (PlayerHUD / RewardedAdsManager), through scene "Jogo" as the host builds it.
 using System;
 using System.Linq;
-using UnityEngine;
 using UnityEngine.Advertisements;
-using Xunit;
 
-public class InterfaceTests : IDisposable
+public class InterfaceTests : PartidaNova
 {
-	public InterfaceTests()
-	{
-		// Statics live as long as the program: each test starts as a new one.
-		Anuncios.SetRemoveuAds(false);
-		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		GameInfo.tipoAndroidDaVersao = TipoAndroid.GOOGLE_PLAY;
-		// The layout is made once per program from the saved adjustment: later tests get one without it.
-		GUIRects.NewInstance();
-	}
-
-	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
-	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
-	static PlayerStatus Status() { return Jogador().GetComponent<PlayerStatus>(); }
 	static Rect RectDe(string texto) { return EngineHost.Controls.First(c => c.Text == texto).Rect; }
-
-	// The play button is Qualario himself, the menu's button drawn with no text and no style.
-	static Rect BotaoJogar() { return EngineHost.Controls.First(c => c.Kind == "Button" && c.Style == "none").Rect; }
-
-	static void Jogar()
-	{
-		EngineHost.Click(EngineHost.Controls.First(c => c.Kind == "Button" && c.Style == "none").Index);
-		EngineHost.Frame();
-	}
-
-	static bool RodarAte(Func<bool> condicao, float segundos)
-	{
-		for (int i = 0; i < segundos * 60; i++)
-		{
-			if (condicao()) return true;
-			EngineHost.Frame();
-		}
-		return condicao();
-	}
 
 	static void Igual(Rect esperado, Rect r)
 	{
@@ -58,18 +19,17 @@ public class InterfaceTests : IDisposable
 	[Fact]
 	public void MenuFitsTheScreenAndASavedAdjustmentScalesItAboutTheCentre()
 	{
-		Partida.Abrir();
+		Abrir();
 		// 16:10 on 1280x800: the design units are the screen's; "Remove Ads" sits in the menu row (y 630).
 		Igual(new Rect(958, 630, 324, 74), RectDe(T(TextosEnum.REMOVER_ADS)));
-		Igual(new Rect(523, 300, 234, 344), BotaoJogar());
+		Igual(new Rect(523, 300, 234, 344), BotaoJogar().Rect);
 
 		// A start with 0.9 saved: the area is nine tenths, centred (64, 40 from the corner).
 		PlayerPrefs.SetFloat("ajusteTela", 0.9f);
 		GUIRects.NewInstance();
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Frame();
+		Abrir();
 		Igual(new Rect(64 + 958 * 0.9f, 40 + 630 * 0.9f, 324 * 0.9f, 74 * 0.9f), RectDe(T(TextosEnum.REMOVER_ADS)));
-		Rect jogar = BotaoJogar();
+		Rect jogar = BotaoJogar().Rect;
 		Assert.Equal(640, jogar.x + jogar.width / 2, 1);   // the centred button stays centred
 		Assert.Equal(344 * 0.9f, jogar.height, 1);
 	}
@@ -77,7 +37,7 @@ public class InterfaceTests : IDisposable
 	[Fact]
 	public void OuyaSplashAdjustsTheScreenAndTheMenuIsDrawnScaled()
 	{
-		Partida.Abrir();
+		Abrir();
 		EngineHost.Platform = RuntimePlatform.Android;
 		GameInfo.tipoAndroidDaVersao = TipoAndroid.OUYA;
 		EngineHost.LoadScene("Splash");
@@ -100,33 +60,33 @@ public class InterfaceTests : IDisposable
 	[Fact]
 	public void PauseButtonStopsTheRunAndTheSecondPressResumes()
 	{
-		Partida.Abrir();
+		Abrir();
 		Jogar();
 		EngineHost.Run(1);
-		Partida.Clicar(T(TextosEnum.PAUSAR));
+		Clicar(T(TextosEnum.PAUSAR));
 		Assert.True(MenuInGame.Pausado());
 		float x = Jogador().transform.position.x, t = Time.time;
 		EngineHost.Run(1);
 		Assert.Equal(t, Time.time);
 		Assert.Equal(x, Jogador().transform.position.x);
-		Assert.True(Partida.Mostra(T(TextosEnum.RECORDES)));   // the bests while paused
+		Assert.True(Mostra(T(TextosEnum.RECORDES)));   // the bests while paused
 
-		Partida.Clicar(T(TextosEnum.RETOMAR));
+		Clicar(T(TextosEnum.RETOMAR));
 		Assert.False(MenuInGame.Pausado());
 		Assert.Equal(1, Time.timeScale);
 		EngineHost.Run(0.5f);
 		Assert.True(Jogador().transform.position.x > x + 4);
-		Assert.True(Partida.Mostra(T(TextosEnum.PAUSAR)));
+		Assert.True(Mostra(T(TextosEnum.PAUSAR)));
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	// Dies on the first obstacle with a video on offer (the last one far enough behind).
 	static void MorrerComVideo()
 	{
-		Partida.Abrir();
+		Abrir();
 		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(-1000);
 		Jogar();
-		Assert.True(RodarAte(() => Partida.Mostra(T(TextosEnum.FR035)), 8), "no video offered");
+		Assert.True(RodarAte(() => Mostra(T(TextosEnum.FR035)), 8), "no video offered");
 		Assert.True(Status().Morrendo());
 	}
 
@@ -136,7 +96,7 @@ public class InterfaceTests : IDisposable
 		MorrerComVideo();
 		int gemas = Status().GetEsmeraldas();
 		float x = Jogador().transform.position.x;
-		Partida.Clicar(T(TextosEnum.SIM));
+		Clicar(T(TextosEnum.SIM));
 		EngineHost.Frame();
 		Assert.False(Status().Morrendo());
 		Assert.Equal(gemas, Status().GetEsmeraldas());
@@ -155,11 +115,11 @@ public class InterfaceTests : IDisposable
 	{
 		MorrerComVideo();
 		Advertisement.SkipNextVideo();
-		Partida.Clicar(T(TextosEnum.SIM));
+		Clicar(T(TextosEnum.SIM));
 		Assert.Equal(UnityAdsRewardedResult.EVITADO, RewardedAdsManager.GetResultado());
 		EngineHost.Run(3);   // longer than the revive countdown: the offer waits, no revive
 		Assert.True(Status().Morrendo());
-		Assert.True(Partida.Mostra(T(TextosEnum.FR035)));
+		Assert.True(Mostra(T(TextosEnum.FR035)));
 
 		// No video to show: the offer goes, the countdown runs out and the run ends unrevived.
 		Advertisement.SetFailing(true);

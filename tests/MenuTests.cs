@@ -1,94 +1,28 @@
 // The menus (issue 5): the main menu of scene "Jogo", the achievements screen, the end-of-run screen
 // and the ad scene, as the host builds them, driven through the controls they draw.
-using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using UnityEngine;
-using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : PartidaNova
 {
-	readonly string prefs;
-	readonly TextWriter saida = Console.Out;
-
-	public MenuTests()
-	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		EngineHost.Reset();
-		prefs = Path.Combine(Path.GetTempPath(), "menu-tests-" + Guid.NewGuid().ToString("N") + ".txt");
-		EngineHost.PrefsPath = prefs;
-		// The game's static state, read once per program: each test starts from its own empty save.
-		Estatico(typeof(PlayerInfo), "playerInfo", null);
-		Estatico(typeof(SistemaConquistas), "conquistas", null);
-		Estatico(typeof(Opcoes), "opcoes", null);
-		Estatico(typeof(Anuncios), "temBanner", false);
-		Anuncios.SetRemoveuAds(false);
-		GameManager.SetTentarDeNovo(false);
-		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
-		PushNotificationsHelper.ResetarBrinde();
-		Cenas.Registrar();
-		Cenas.RegistrarPrefabs();
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(saida);
-		PlataformasSociais.SignOut();
-		EngineHost.Reset();
-		if (File.Exists(prefs)) File.Delete(prefs);
-	}
-
-	static void Estatico(Type t, string campo, object valor)
-	{
-		t.GetField(campo, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, valor);
-	}
-
-	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
-
-	static GuiControl Botao(string texto) { return EngineHost.Controls.FirstOrDefault(c => c.Kind == "Button" && c.Text == texto); }
-
-	static GuiControl BotaoEm(Rect r) { return EngineHost.Controls.FirstOrDefault(c => c.Kind == "Button" && c.Rect.Equals(r)); }
-
-	static bool Mostra(string texto) { return EngineHost.Controls.Any(c => c.Text == texto); }
-
-	static void Clicar(GuiControl c)
-	{
-		Assert.NotNull(c);
-		EngineHost.Click(c.Index);
-		EngineHost.Frame();
-	}
-
-	static bool RodarAte(Func<bool> condicao, float segundos)
-	{
-		for (int i = 0; i < segundos * 60; i++)
-		{
-			if (condicao()) return true;
-			EngineHost.Frame();
-		}
-		return condicao();
-	}
-
-	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
-
-	static void AbrirMenu()
-	{
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Frame();
-		EngineHost.Frame();
-	}
-
 	// Through the menu's play button (Qualario himself) to the end-of-run screen: the track's first
 	// obstacle ends the run once the revive countdown runs out.
-	static GUITelaDePontos JogarAteOFim()
+	static void JogarAteOFim()
 	{
-		AbrirMenu();
-		Clicar(BotaoEm(GUIRects.GetInstance().btJogar));
-		GUITelaDePontos tela = null;
-		Assert.True(RodarAte(() => (tela = UnityEngine.Object.FindObjectOfType(typeof(GUITelaDePontos)) as GUITelaDePontos) != null, 90), "no end screen");
+		Abrir(quadros: 2);
+		Jogar();
+		Assert.True(AteATelaFinal() != null, "no end screen");
 		Assert.True(RodarAte(() => Botao(T(TextosEnum.AVANCAR)) != null || Botao(T(TextosEnum.JOGAR_DE_NOVO)) != null, 5), "end screen draws no buttons");
-		return tela;
+	}
+
+	// A second on from a start, the menu is gone and the player has run on from x.
+	static void CorreSemMenu(float x, string falha)
+	{
+		EngineHost.Run(1);
+		Assert.False(MenuPrincipal.GetInstance().enabled);
+		Assert.Null(Botao(T(TextosEnum.CONQUISTAS)));
+		Assert.True(Jogador().transform.position.x > x + 5, falha);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	// Past the achievements and camel pages to the last one.
@@ -105,18 +39,13 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void OBotaoJogarComecaACorrida()
 	{
-		AbrirMenu();
+		Abrir(quadros: 2);
 		Assert.True(MenuPrincipal.GetInstance().enabled);
 		Assert.NotNull(Botao(T(TextosEnum.CONQUISTAS)));
 		float x = Jogador().transform.position.x;
 
-		Clicar(BotaoEm(GUIRects.GetInstance().btJogar));
-		EngineHost.Run(1);
-
-		Assert.False(MenuPrincipal.GetInstance().enabled);
-		Assert.Null(Botao(T(TextosEnum.CONQUISTAS)));
-		Assert.True(Jogador().transform.position.x > x + 5, "the player did not run");
-		Assert.Empty(EngineHost.Errors);
+		Jogar();
+		CorreSemMenu(x, "the player did not run");
 	}
 
 	[Fact]
@@ -124,7 +53,7 @@ public class MenuTests : IDisposable
 	{
 		// CQ01 done, the others not.
 		PlayerInfo.GetPlayerInfo().conquistas = "CQ01";
-		AbrirMenu();
+		Abrir(quadros: 2);
 		Clicar(Botao(T(TextosEnum.CONQUISTAS)));
 		EngineHost.Frame();
 
@@ -147,8 +76,7 @@ public class MenuTests : IDisposable
 		Assert.False(Mostra(textos.GetNome("CQ00")));
 
 		// Back to the main menu.
-		Clicar(BotaoEm(GUIRects.GetInstance().btVoltar));
-		EngineHost.Frame();
+		Voltar();
 		Assert.False(tela.enabled);
 		Assert.NotNull(BotaoEm(GUIRects.GetInstance().btJogar));
 		Assert.Empty(EngineHost.Errors);
@@ -216,19 +144,13 @@ public class MenuTests : IDisposable
 		JogarAteOFim();
 		UltimaPagina();
 
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
+		StringWriter log = Escutar();
 		Clicar(Botao(T(TextosEnum.JOGAR_DE_NOVO)));
 		Assert.Equal("Anuncios", EngineHost.Scene);
 		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
 		Assert.Contains("interstitial", log.ToString());
 
-		float x = Jogador().transform.position.x;
-		EngineHost.Run(1);
-		Assert.False(MenuPrincipal.GetInstance().enabled);
-		Assert.Null(Botao(T(TextosEnum.CONQUISTAS)));
-		Assert.True(Jogador().transform.position.x > x + 5, "the new run did not start");
-		Assert.Empty(EngineHost.Errors);
+		CorreSemMenu(Jogador().transform.position.x, "the new run did not start");
 	}
 
 	[Fact]
@@ -241,8 +163,7 @@ public class MenuTests : IDisposable
 		// Nothing to remove any more.
 		Assert.Null(Botao(T(TextosEnum.REMOVER_ADS)));
 
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
+		StringWriter log = Escutar();
 		EngineHost.LoadScene("Anuncios");
 		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
 		Assert.DoesNotContain("interstitial", log.ToString());
@@ -251,7 +172,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void ASincronizacaoSocialGuardaOMaiorValor()
 	{
-		AbrirMenu();
+		Abrir(quadros: 2);
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 		info.SetMaxPontos(100);
 		info.SetMaxDistancia(300);
@@ -268,13 +189,5 @@ public class MenuTests : IDisposable
 		// The achievement done on the platform is done here too.
 		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
 		Assert.Empty(EngineHost.Errors);
-	}
-
-	static void ValorNoPlacar(string id, long esperado)
-	{
-		UnityEngine.SocialPlatforms.ILeaderboard placar = Social.CreateLeaderboard();
-		placar.id = id;
-		placar.LoadScores(ok => Assert.True(ok));
-		Assert.Equal(esperado, placar.localUserScore.value);
 	}
 }

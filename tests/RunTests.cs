@@ -1,62 +1,20 @@
 // The run (issue 4): scene "Jogo" as the host builds it, started through the main menu, with the
 // player running into the track's coins, items and obstacles.
 using System;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using UnityEngine;
-using Xunit;
 
-public class RunTests : IDisposable
+public class RunTests : PartidaNova
 {
-	readonly string prefs;
-
-	public RunTests()
-	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		EngineHost.Reset();
-		prefs = Path.Combine(Path.GetTempPath(), "run-tests-" + Guid.NewGuid().ToString("N") + ".txt");
-		EngineHost.PrefsPath = prefs;
-		// The game keeps its progress in a static PlayerInfo read once from PlayerPrefs: each test reads its own.
-		typeof(PlayerInfo).GetField("playerInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GameManager.SetTentarDeNovo(false);
-		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
-		Cenas.Registrar();
-		Cenas.RegistrarPrefabs();
-	}
-
-	public void Dispose()
-	{
-		EngineHost.Reset();
-		if (File.Exists(prefs)) File.Delete(prefs);
-	}
-
-	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
-	static PlayerStatus Status() { return Jogador().GetComponent<PlayerStatus>(); }
 	static Rigidbody Corpo() { return Jogador().GetComponent<Rigidbody>(); }
 
 	// Scene "Jogo" and its play button (the main menu hands the start to GameManager).
-	static void Jogar()
+	static void Comecar()
 	{
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Frame();
+		Abrir();
 		MenuPrincipal.GetInstance().Jogar();
 	}
 
-	static bool RodarAte(Func<bool> condicao, float segundos)
-	{
-		for (int i = 0; i < segundos * 60; i++)
-		{
-			if (condicao()) return true;
-			EngineHost.Frame();
-		}
-		return condicao();
-	}
-
-	static bool TemBotao(string texto) { return EngineHost.Controls.Any(c => c.Kind == "Button" && c.Text == texto); }
-
-	static string Reviver() { return Textos.GetInstance().GetTexto(TextosEnum.REVIVER); }
+	static string Reviver() { return T(TextosEnum.REVIVER); }
 
 	static GameObject Obstaculo(float x)
 	{
@@ -64,6 +22,15 @@ public class RunTests : IDisposable
 	}
 
 	static void SemErros() { Assert.Empty(EngineHost.Errors); }
+
+	// Not dying: half a second on, the player still runs at speed.
+	static void SegueCorrendo()
+	{
+		Assert.False(Status().Morrendo());
+		EngineHost.Run(0.5f);
+		Assert.True(Corpo().velocity.x > 10);
+		SemErros();
+	}
 
 	[Fact]
 	public void StartedRunMovesThePlayerFasterAndCountsDistanceAndPoints()
@@ -96,7 +63,7 @@ public class RunTests : IDisposable
 	[Fact]
 	public void CoinsEmeraldAndLatifaAreCountedOnceEach()
 	{
-		Jogar();
+		Comecar();
 		Assert.True(RodarAte(() => Jogador().transform.position.x > 30, 4));
 		PlayerStatus status = Status();
 		Assert.Equal(5, status.GetMoedas());
@@ -124,7 +91,7 @@ public class RunTests : IDisposable
 	[Fact]
 	public void LatifaLeftBehindBreaksTheRowButKeepsTheBest()
 	{
-		Jogar();
+		Comecar();
 		Assert.True(RodarAte(() => Jogador().transform.position.x > 30, 4));
 		Assert.Equal(1, Latifa.GetLatifasSeguidas());
 		// A latifa placed where the player has passed goes to the Destruidor untaken.
@@ -145,7 +112,7 @@ public class RunTests : IDisposable
 	[Fact]
 	public void ItemBoxGivesTheCamelAndAHitCostsTheRideNotTheLife()
 	{
-		Jogar();
+		Comecar();
 		Obstaculo(55).SetActive(false);
 		Assert.True(RodarAte(() => Status().GetPlayerController() is CameloController, 6));
 		Assert.True(Jogador().transform.position.x > 60);
@@ -153,26 +120,20 @@ public class RunTests : IDisposable
 		// The obstacle at 110 takes the camel; the player goes on on foot.
 		Assert.True(RodarAte(() => Status().GetPlayerController() is QualarioController, 6));
 		Assert.InRange(Jogador().transform.position.x, 105, 115);
-		Assert.False(Status().Morrendo());
-		EngineHost.Run(0.5f);
-		Assert.True(Corpo().velocity.x > 10);
-		SemErros();
+		SegueCorrendo();
 	}
 
 	[Fact]
 	public void ARideWithResistanceLosesOnePointPerHitAndRidesOn()
 	{
 		PlayerInfo.GetPlayerInfo().SetTransportePadrao(Transporte.GetTransportePorCodigo("T08"));
-		Jogar();
+		Comecar();
 		Assert.True(RodarAte(() => Status().GetPlayerController() is CameloZumbiController, 2));
 		Assert.Equal(4, Status().GetPlayerController().GetResistencia());
 		Assert.True(RodarAte(() => Jogador().transform.position.x > 58, 5));
 		Assert.IsType<CameloZumbiController>(Status().GetPlayerController());
 		Assert.Equal(3, Status().GetPlayerController().GetResistencia());
-		Assert.False(Status().Morrendo());
-		EngineHost.Run(0.5f);
-		Assert.True(Corpo().velocity.x > 10);
-		SemErros();
+		SegueCorrendo();
 	}
 
 	[Fact]
@@ -181,7 +142,7 @@ public class RunTests : IDisposable
 		PlayerInfo.GetPlayerInfo();
 		CameloBlindado.SetCameloBlindado(new CameloBlindado("ARC000", "AC000AC001", "EC000", "ARC000", "AC001", "EC000", 1, 0));
 		PlayerInfo.GetPlayerInfo().SetTransportePadrao(Transporte.GetTransportePorCodigo("T05"));
-		Jogar();
+		Comecar();
 		GameObject obstaculo = Obstaculo(55);
 		Assert.True(RodarAte(() => !obstaculo.activeSelf, 5));
 		Assert.True(Jogador().transform.position.x < 55);
@@ -213,12 +174,12 @@ public class RunTests : IDisposable
 	public void HitOnFootKillsAndTheEmeraldReviveTakesOneThenTwoGems()
 	{
 		PlayerInfo.GetPlayerInfo().AddEsmeraldas(3);
-		Jogar();
+		Comecar();
 		EngineHost.Objects.First(g => g.name == "TRANSPORTE").SetActive(false);
 		Assert.True(RodarAte(() => Status().Morrendo(), 6));
 		Assert.True(Jogador().transform.position.x < 56);
 		// The revive panel waits for the body to stop.
-		Assert.True(RodarAte(() => TemBotao(Reviver()), 2));
+		Assert.True(RodarAte(() => Botao(Reviver()) != null, 2));
 		Assert.True(Corpo().velocity.magnitude < 1);
 		int gemas = Status().GetEsmeraldas();
 		Assert.Equal(4, gemas);   // 3 saved + the one on the track
@@ -237,7 +198,7 @@ public class RunTests : IDisposable
 
 		// The obstacle at 110 kills on foot again.
 		Assert.True(RodarAte(() => Status().Morrendo(), 12));
-		Assert.True(RodarAte(() => TemBotao(Reviver()), 2));
+		Assert.True(RodarAte(() => Botao(Reviver()) != null, 2));
 		Assert.True(EngineHost.Click(Reviver()));
 		EngineHost.Frame();
 		Assert.Equal(gemas - 3, Status().GetEsmeraldas());
@@ -250,21 +211,21 @@ public class RunTests : IDisposable
 	[Fact]
 	public void RefusingTheReviveEndsTheRunWithRecordsSavedAndTheEndScreenUp()
 	{
-		Jogar();
+		Comecar();
 		Assert.True(RodarAte(() => Status().Morrendo(), 6));
-		Assert.True(RodarAte(() => TemBotao(Reviver()), 2));
+		Assert.True(RodarAte(() => Botao(Reviver()) != null, 2));
 		// Not paying: the countdown runs out.
 		Assert.True(RodarAte(() => Status().EstaMorto(), 4));
 		EngineHost.Frame();
 
 		Assert.NotNull(GameManager.GetGameManager().GetComponent<GUITelaDePontos>());
-		Assert.False(TemBotao(Reviver()));
+		Assert.Null(Botao(Reviver()));
 		int distancia = Status().GetDistanciaPercorridaEmInt();
 		int pontos = Status().CalcularPontos();
 		Assert.True(distancia > 50);
 
 		// Saved to the prefs file: read it back as the next start would.
-		EngineHost.PrefsPath = prefs;
+		RelerPrefs();
 		PlayerInfo salvo = new PlayerInfo();
 		salvo.Carregar(PlayerPrefs.GetString("pij"));
 		Assert.Equal(distancia, salvo.GetMaxDistancia());
@@ -300,7 +261,7 @@ public class RunTests : IDisposable
 		a.Salvar(true, false);
 		string salvo = PlayerPrefs.GetString("pij");
 
-		EngineHost.PrefsPath = prefs;   // read from the file
+		RelerPrefs();   // read from the file
 		PlayerInfo b = new PlayerInfo();
 		b.Carregar(PlayerPrefs.GetString("pij"));
 		Assert.Equal(1234, b.moedas);

@@ -1,53 +1,19 @@
 // The shop (issue 7): MenuLoja with its views GUILoja (main menu) and GUILojaInGame (run) on
 // ComprasPlugin and the billing stand-in, which pays only where a test's own call says so.
-using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json;
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.Purchasing;
-using Xunit;
 
-public class ShopTests : IDisposable
+public class ShopTests : PartidaNova
 {
-	readonly TextWriter saida = Console.Out;
-
-	public ShopTests()
-	{
-		// The game's statics live as long as the program: each test starts as a new one.
-		typeof(ComprasPlugin).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Anuncios.SetRemoveuAds(false);
-		PushNotificationsHelper.ResetarBrinde();
-		MenuLoja.tipoItens = 0;
-		RewardedAdsManager.SetUltimaPosXQueCompletouVideo(0);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(saida);
-		EngineHost.Reset();
-		Anuncios.SetRemoveuAds(false);
-		PushNotificationsHelper.ResetarBrinde();
-	}
-
-	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
-	static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
-	static PlayerStatus Status() { return Jogador().GetComponent<PlayerStatus>(); }
 	static PlayerInfo Info() { return PlayerInfo.GetPlayerInfo(); }
 
-	static void ClicarEstilo(string estilo)
+	// The run's shop button.
+	static void AbrirLoja()
 	{
-		EngineHost.Click(EngineHost.Controls.First(c => c.Kind == "Button" && c.Text == "" && c.Style == estilo).Index);
-		EngineHost.Frame();
-	}
-
-	// The shop's back button, at btVoltar; one more frame for what draws after it.
-	static void Voltar()
-	{
-		Rect r = GUIRects.GetInstance().btVoltar;
-		EngineHost.Click(EngineHost.Controls.First(c => c.Kind == "Button" && c.Rect.Equals(r)).Index);
+		EngineHost.Click(EngineHost.Controls.First(c => c.Kind == "Button" && c.Text == "" && c.Style == "botaoLoja").Index);
 		EngineHost.Frame();
 		EngineHost.Frame();
 	}
@@ -55,34 +21,24 @@ public class ShopTests : IDisposable
 	// A shop opened from the main menu: the frame of the click still drew the menu under it.
 	static void AbrirDoMenu(string botao)
 	{
-		Partida.Clicar(botao);
+		Clicar(botao);
 		EngineHost.Frame();
-	}
-
-	static bool RodarAte(Func<bool> condicao, float segundos)
-	{
-		for (int i = 0; i < segundos * 60; i++)
-		{
-			if (condicao()) return true;
-			EngineHost.Frame();
-		}
-		return condicao();
 	}
 
 	static JsonElement Save() { return JsonDocument.Parse(PlayerPrefs.GetString("pij")).RootElement; }
 
-	// A run from the menu's play button (Qualario himself, no text, no style).
+	// A run from the menu's play button.
 	static void Correr()
 	{
-		Partida.Abrir();
-		ClicarEstilo("none");
+		Abrir();
+		Jogar();
 		EngineHost.Run(1.2f);   // the HUD comes a second into the run
 	}
 
 	// From the first scene, which keeps the ad and push helpers.
 	static void PelaAbertura()
 	{
-		Partida.Abrir();
+		Abrir();
 		EngineHost.LoadScene("Splash");
 		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 6));
 		EngineHost.Frame();
@@ -92,8 +48,7 @@ public class ShopTests : IDisposable
 	public void InGameShopPausesListsThePacksRefusesUnpaidAndResumesOnClose()
 	{
 		Correr();
-		ClicarEstilo("botaoLoja");
-		EngineHost.Frame();
+		AbrirLoja();
 		GUILojaInGame loja = Jogador().GetComponent<GUILojaInGame>();
 		Assert.True(MenuInGame.Pausado());
 		Assert.Equal(MenuLoja.EstadoLoja.AGUARDANDO_USUARIO, loja.estadoDaLoja);
@@ -105,7 +60,7 @@ public class ShopTests : IDisposable
 		float x = Jogador().transform.position.x;
 		int moedas = Status().GetMoedas();
 		string save = PlayerPrefs.GetString("pij");
-		Partida.Clicar("US$ p0001");
+		Clicar("US$ p0001");
 		Assert.Equal(MenuLoja.EstadoLoja.AGUARDANDO_USUARIO, loja.estadoDaLoja);
 		Assert.Equal(moedas, Status().GetMoedas());
 		Assert.Equal(0, Info().moedas);
@@ -120,8 +75,7 @@ public class ShopTests : IDisposable
 		Assert.True(Jogador().transform.position.x > x + 2);
 
 		// Opened again, it pauses again.
-		ClicarEstilo("botaoLoja");
-		EngineHost.Frame();
+		AbrirLoja();
 		Assert.True(loja.enabled);
 		Assert.True(MenuInGame.Pausado());
 		Assert.Empty(EngineHost.Errors);
@@ -131,11 +85,10 @@ public class ShopTests : IDisposable
 	public void PaidCoinPackAddsItsCoinsToThePlayerAndTheSave()
 	{
 		Correr();
-		ClicarEstilo("botaoLoja");
-		EngineHost.Frame();
+		AbrirLoja();
 		int naCorrida = Status().GetMoedas();
 		UnityPurchasing.PayNextPurchase("p0002");
-		Partida.Clicar("US$ p0002");
+		Clicar("US$ p0002");
 		Assert.Equal(50000, Info().moedas);
 		Assert.Equal(naCorrida + 50000, Status().GetMoedas());
 		Assert.Equal(50000, Save().GetProperty("pi").GetProperty("m").GetInt32());
@@ -146,24 +99,24 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void EmeraldsBoughtFromTheRevivePanelPayTheRevive()
 	{
-		Partida.Abrir();
+		Abrir();
 		EngineHost.Objects.First(g => g.tag == "Esmeralda").SetActive(false);
-		ClicarEstilo("none");
-		Assert.True(RodarAte(() => Partida.Mostra(T(TextosEnum.ADQUIRIR_ESMERALDAS)), 8));
-		Partida.Clicar(T(TextosEnum.ADQUIRIR_ESMERALDAS));
+		Jogar();
+		Assert.True(RodarAte(() => Mostra(T(TextosEnum.ADQUIRIR_ESMERALDAS)), 8));
+		Clicar(T(TextosEnum.ADQUIRIR_ESMERALDAS));
 		EngineHost.Frame();
 		// The shop opens on the emerald packs, paused, so the revive countdown waits.
-		Assert.True(Partida.Mostra("US$ p0005"));
-		Assert.False(Partida.Mostra("US$ p0001"));
+		Assert.True(Mostra("US$ p0005"));
+		Assert.False(Mostra("US$ p0001"));
 		UnityPurchasing.PayNextPurchase("p0005");
-		Partida.Clicar("US$ p0005");
+		Clicar("US$ p0005");
 		EngineHost.Run(3);
 		Assert.Equal(30, Status().GetEsmeraldas());
 		Assert.True(Status().Morrendo());
 
 		Voltar();
-		Assert.True(RodarAte(() => Partida.Mostra(T(TextosEnum.REVIVER)), 1));
-		Partida.Clicar(T(TextosEnum.REVIVER));
+		Assert.True(RodarAte(() => Mostra(T(TextosEnum.REVIVER)), 1));
+		Clicar(T(TextosEnum.REVIVER));
 		Assert.False(Status().Morrendo());
 		Assert.Equal(29, Status().GetEsmeraldas());
 		Assert.Empty(EngineHost.Errors);
@@ -174,19 +127,18 @@ public class ShopTests : IDisposable
 	{
 		PelaAbertura();
 		AbrirDoMenu(T(TextosEnum.REMOVER_ADS));
-		Assert.True(Partida.Mostra("US$ p0011"));
+		Assert.True(Mostra("US$ p0011"));
 		UnityPurchasing.PayNextPurchase("p0011");
-		Partida.Clicar("US$ p0011");
+		Clicar("US$ p0011");
 		Assert.True(Info().removeuAds);
 		Assert.True(Save().GetProperty("pp").GetProperty("ra").GetBoolean());
 		EngineHost.Frame();
 		// The shop closed itself and the menu has nothing to remove any more.
 		Assert.False(MenuLoja.LojaAberta());
-		Assert.False(Partida.Mostra(T(TextosEnum.REMOVER_ADS)));
-		Assert.True(Partida.Mostra(T(TextosEnum.CONQUISTAS)));
+		Assert.False(Mostra(T(TextosEnum.REMOVER_ADS)));
+		Assert.True(Mostra(T(TextosEnum.CONQUISTAS)));
 
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
+		StringWriter log = Escutar();
 		EngineHost.LoadScene("Anuncios");
 		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
 		Assert.DoesNotContain("interstitial", log.ToString());
@@ -197,20 +149,20 @@ public class ShopTests : IDisposable
 	public void PushGiftIsDeliveredOnceAndCleared()
 	{
 		PelaAbertura();
-		Assert.False(Partida.Mostra(T(TextosEnum.PEGAR_BRINDE)));
+		Assert.False(Mostra(T(TextosEnum.PEGAR_BRINDE)));
 		GoogleCloudMessageService.RaiseNotification("Presente", new Dictionary<string, object> { { "brinde", "1" }, { "esmeraldas", 10 } }, true);
 		EngineHost.Frame();
 		AbrirDoMenu(T(TextosEnum.PEGAR_BRINDE));
-		Assert.True(Partida.Mostra(T(TextosEnum.GRATIS)));
-		Assert.True(Partida.Mostra("10 " + T(TextosEnum.ESMERALDAS)));
+		Assert.True(Mostra(T(TextosEnum.GRATIS)));
+		Assert.True(Mostra("10 " + T(TextosEnum.ESMERALDAS)));
 
-		Partida.Clicar(T(TextosEnum.GRATIS));
+		Clicar(T(TextosEnum.GRATIS));
 		Assert.Equal(10, Info().esmeraldas);
 		Assert.Equal(10, Save().GetProperty("pi").GetProperty("e").GetInt32());
 		Assert.False(PushNotificationsHelper.TemBrinde());
 		EngineHost.Run(0.5f);
 		Assert.False(MenuLoja.LojaAberta());
-		Assert.False(Partida.Mostra(T(TextosEnum.PEGAR_BRINDE)));
+		Assert.False(Mostra(T(TextosEnum.PEGAR_BRINDE)));
 		Assert.Equal(10, Info().esmeraldas);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -218,14 +170,14 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void FailedStoreSetupLeavesTheShopUnavailableWithoutAnError()
 	{
-		Partida.Abrir();
+		Abrir();
 		UnityPurchasing.FailNextInitialize();
 		AbrirDoMenu(T(TextosEnum.REMOVER_ADS));
 		GUILoja loja = MenuPrincipal.GetInstance().GetComponent<GUILoja>();
 		Assert.Equal(MenuLoja.EstadoLoja.INDISPONIVEL, loja.estadoDaLoja);
 		EngineHost.Run(16);   // past the connection timer
 		Assert.Equal(MenuLoja.EstadoLoja.INDISPONIVEL, loja.estadoDaLoja);
-		Assert.True(Partida.Mostra(T(TextosEnum.FR011)));
+		Assert.True(Mostra(T(TextosEnum.FR011)));
 		Assert.Empty(EngineHost.Errors);
 
 		// Closed and opened again, the store is set up anew.

@@ -1,51 +1,9 @@
 // Social sign-in, sync and cloud save (issue 8): the main menu's Google button and GoogleGames on the
 // Google Play stand-in, the cloud-save merge of PlayerInfo, GameCenterHelper on the Social API stand-in,
 // and the language a save holds.
-using System;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
-using UnityEngine;
-using Xunit;
 
-public class SocialTests : IDisposable
+public class SocialTests : PartidaNova
 {
-	string prefs;
-
-	public SocialTests()
-	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		EngineHost.Reset();
-		// GoogleGames keeps its state and its subscriptions for the whole program: each test starts as a fresh launch.
-		foreach (string campo in new[] { "setupOk", "logado", "falhouAoConectar", "signIniciadoPorUsuario", "salvando" })
-			Estatico(typeof(GoogleGames), campo, false);
-		Estatico(typeof(GoogleGames), "estado", EstadoSincronizacao.NAO_SINCRONIZADO);
-		foreach (string campo in new[] { "setupOk", "logado" })
-			Estatico(typeof(GameCenterHelper), campo, false);
-		Estatico(typeof(GameCenterHelper), "estado", EstadoSincronizacao.NAO_SINCRONIZADO);
-		GooglePlayConnection.ActionConnectionResultReceived = null;
-		GooglePlayManager.ActionLeaderboardsLoaded = null;
-		GooglePlayManager.ActionAchievementsLoaded = null;
-		GooglePlaySavedGamesManager.ActionGameSaveLoaded = null;
-		GooglePlaySavedGamesManager.ActionConflict = null;
-		Estatico(typeof(Opcoes), "opcoes", null);
-		Estatico(typeof(SistemaConquistas), "conquistas", null);
-		Estatico(typeof(PlayerInfo), "playerInfo", null);
-		GameManager.SetTentarDeNovo(false);
-	}
-
-	public void Dispose()
-	{
-		GoogleGames.SignOut();
-		EngineHost.Reset();
-		if (File.Exists(prefs)) File.Delete(prefs);
-	}
-
-	static void Estatico(Type t, string campo, object valor)
-	{
-		t.GetField(campo, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, valor);
-	}
-
 	// A save as PlayerInfo.Salvar writes it ("ap" is the armour worn, "au" the weapon).
 	static string Save(int mp = 100, int md = 300, int pt = 1000, int m = 100, int e = 5, string ta = "", string ca = "",
 		string idioma = "ENGLISH", bool social = false, string tp = "", string cp = "c000", string va = "c000r000oc000",
@@ -59,25 +17,10 @@ public class SocialTests : IDisposable
 			+ "\"pp\": {\"av\": false, \"cp\": \"" + cp + "\", \"rp\": \"r000\", \"va\": \"" + va + "\", \"ra\": false, \"ig\": false, \"vop\": \"oc000\"}}";
 	}
 
-	// Launches into scene "Jogo" on that save; what the test preloaded on the platforms stays there.
-	void Abrir(string save)
-	{
-		prefs = Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N") + ".txt");
-		EngineHost.PrefsPath = prefs;
-		PlayerPrefs.SetString("pij", save);
-		Cenas.Registrar();
-		Cenas.RegistrarPrefabs();
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Frame();
-		EngineHost.Frame();
-	}
-
-	static string T(TextosEnum t) { return Textos.GetInstance().GetTexto(t); }
-
 	// The main menu's Google button.
 	static void Entrar()
 	{
-		Partida.Clicar(T(TextosEnum.ENTRAR_GOOGLE));
+		Clicar(T(TextosEnum.ENTRAR_GOOGLE));
 		EngineHost.Frame();
 	}
 
@@ -99,7 +42,7 @@ public class SocialTests : IDisposable
 	{
 		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
 		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_DISTANCIA), 10);
-		Abrir(Save(mp: 100, md: 300, pt: 1000));
+		Abrir(Save(mp: 100, md: 300, pt: 1000), 2);
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 
 		Entrar();
@@ -109,7 +52,7 @@ public class SocialTests : IDisposable
 		Assert.Equal(300, info.GetMaxDistancia());                     // the larger local values are submitted
 		Assert.Equal(300, NaNuvem(PlacaresSociais.MELHOR_DISTANCIA));
 		Assert.Equal(1000, NaNuvem(PlacaresSociais.PONTUACAO_TOTAL));
-		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		Assert.True(Mostra(T(TextosEnum.SAIR_GOOGLE)));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -118,7 +61,7 @@ public class SocialTests : IDisposable
 	{
 		GooglePlayManager.PreloadAchievement("CgkIqejx45oREAIQAg", true);    // CQ01, done on another device
 		GooglePlayManager.PreloadAchievement("CgkIqejx45oREAIQAw", false);   // CQ02, not done anywhere
-		Abrir(Save(ca: "CQ00"));
+		Abrir(Save(ca: "CQ00"), 2);
 
 		Entrar();
 
@@ -134,7 +77,7 @@ public class SocialTests : IDisposable
 	{
 		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 7000, md: 20, m: 50, e: 40, ta: "T01T05", ca: "CQ03",
 			tp: "T05", cp: "c001", va: "c000r000oc000c001", ad: "AC000AC001", au: "AC001", nivel: 3), 1000);
-		Abrir(Save(mp: 100, md: 300, m: 100, e: 5, ta: "T01", ca: "CQ00CQ01"));
+		Abrir(Save(mp: 100, md: 300, m: 100, e: 5, ta: "T01", ca: "CQ00CQ01"), 2);
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 		PlayerStatus status = GameObject.FindWithTag("Player").GetComponent<PlayerStatus>();
 
@@ -170,7 +113,7 @@ public class SocialTests : IDisposable
 	{
 		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 500), quandoSalvo);
 		GooglePlaySavedGamesManager.PreloadConflict("slot_1", Save(mp: 9000), quandoConflito);
-		Abrir(Save(mp: 100));
+		Abrir(Save(mp: 100), 2);
 
 		Entrar();
 
@@ -184,23 +127,23 @@ public class SocialTests : IDisposable
 	{
 		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
 		GooglePlayConnection.RefuseConnection(true);
-		Abrir(Save(mp: 100));
+		Abrir(Save(mp: 100), 2);
 
 		Entrar();
 
 		Assert.False(GoogleGames.Logado());
 		Assert.True(GoogleGames.Falhou());
 		Assert.Equal(100, PlayerInfo.GetPlayerInfo().GetMaxPontos());
-		Assert.True(Partida.Mostra(T(TextosEnum.ENTRAR_GOOGLE)));
+		Assert.True(Mostra(T(TextosEnum.ENTRAR_GOOGLE)));
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void SairEEntrarDeNovoSincronizaOutraVez()
 	{
-		Abrir(Save(mp: 100));
+		Abrir(Save(mp: 100), 2);
 		Entrar();
-		Partida.Clicar(T(TextosEnum.SAIR_GOOGLE));
+		Clicar(T(TextosEnum.SAIR_GOOGLE));
 		EngineHost.Frame();
 		Assert.False(GoogleGames.Logado());
 		Assert.False(Opcoes.GetOpcoes().GetSocial());
@@ -210,7 +153,7 @@ public class SocialTests : IDisposable
 
 		Assert.Equal(8000, PlayerInfo.GetPlayerInfo().GetMaxPontos());
 		Assert.False(GoogleGames.Trabalhando());
-		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		Assert.True(Mostra(T(TextosEnum.SAIR_GOOGLE)));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -218,16 +161,14 @@ public class SocialTests : IDisposable
 	public void UmaCorridaDeQuemJaEntrouEnviaRecordesConquistasESave()
 	{
 		GooglePlayManager.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 50);
-		Abrir(Save(mp: 0, md: 0, pt: 0, social: true));
+		Abrir(Save(mp: 0, md: 0, pt: 0, social: true), 2);
 		Assert.True(GoogleGames.Logado());                    // the player signed in before: the launch connects
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 
-		Assert.True(Partida.Mostra(T(TextosEnum.SAIR_GOOGLE)));
+		Assert.True(Mostra(T(TextosEnum.SAIR_GOOGLE)));
 		// Qualario himself, the button in the middle of the menu, starts the run.
-		GuiControl jogar = System.Linq.Enumerable.First(EngineHost.Controls, c => c.Kind == "Button" && c.Rect.Equals(GUIRects.GetInstance().btJogar));
-		EngineHost.Click(jogar.Index);
-		EngineHost.Frame();
-		for (int i = 0; i < 90 * 60 && !UnityEngine.Object.FindObjectOfType(typeof(GUITelaDePontos)); i++) EngineHost.Frame();
+		Jogar();
+		AteATelaFinal();
 		EngineHost.Run(3);
 
 		Assert.True(info.GetMaxPontos() > 50);
@@ -248,17 +189,14 @@ public class SocialTests : IDisposable
 		Social.PreloadScore(Placar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
 		Social.PreloadScore(Placar(PlacaresSociais.MELHOR_DISTANCIA), 10);
 		Social.PreloadAchievement("CgkIqejx45oREAIQAg", true);
-		Abrir(Save(mp: 100, md: 300));
+		Abrir(Save(mp: 100, md: 300), 2);
 
 		GameCenterHelper.Setup();
 
 		Assert.True(GameCenterHelper.Logado());
 		Assert.False(GameCenterHelper.Trabalhando());
 		Assert.Equal(5000, PlayerInfo.GetPlayerInfo().GetMaxPontos());
-		UnityEngine.SocialPlatforms.ILeaderboard placar = Social.CreateLeaderboard();
-		placar.id = Placar(PlacaresSociais.MELHOR_DISTANCIA);
-		placar.LoadScores(ok => Assert.True(ok));
-		Assert.Equal(300, placar.localUserScore.value);
+		ValorNoPlacar(Placar(PlacaresSociais.MELHOR_DISTANCIA), 300);
 		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -268,13 +206,13 @@ public class SocialTests : IDisposable
 	[InlineData("ENGLISH", "Achievements", "Sign in", "collector")]
 	public void OIdiomaDoSaveEOQueOsTextosMostram(string idioma, string conquistas, string entrar, string primeiraConquista)
 	{
-		Abrir(Save(idioma: idioma));
+		Abrir(Save(idioma: idioma), 2);
 
-		Assert.True(Partida.Mostra(conquistas));
-		Assert.True(Partida.Mostra(entrar));
-		Partida.Clicar(conquistas);
+		Assert.True(Mostra(conquistas));
+		Assert.True(Mostra(entrar));
+		Clicar(conquistas);
 		EngineHost.Frame();
-		Assert.True(Partida.Mostra(primeiraConquista));
+		Assert.True(Mostra(primeiraConquista));
 		Assert.Empty(EngineHost.Errors);
 	}
 }
