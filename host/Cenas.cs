@@ -92,7 +92,7 @@ public static class Cenas
 			Com<Obstaculo>(obstaculo);
 		}
 
-		MontarTroll(jogador, 30);
+		MontarTroll(jogador, 150);
 		Caminhao();
 		GameObject neve = Novo("Neve");
 		Com<Neve>(neve).pe = Com<ParticleEmitter>(neve);
@@ -135,9 +135,15 @@ public static class Cenas
 		helper.particulas = Com<ParticleEmitter>(ajudante);
 	}
 
-	// Beside the track: runs on the spot while the player runs, laughs when he dies.
+	// Beside the track: runs on the spot while the player runs, swings his bat across the track when
+	// the player comes within reach, laughs when he dies. The level's "AtaqueTroll" trigger, which the
+	// troll runs into, rides ahead of the player here, since nothing moves the troll.
 	static void MontarTroll(GameObject jogador, float x)
 	{
+		GameObject alcance = Novo("AtaqueTroll", jogador, 5, 0, 0);
+		alcance.tag = "AtaqueTroll";
+		alcance.layer = 2;   // Ignore Raycast: a zone, not a body the shots hit
+		Caixa(alcance, 6, 4, 10, true);
 		GameObject t = Novo("Troll", null, x, 1.5f, 4);
 		Com<Rigidbody>(t).freezeRotation = true;
 		Caixa(t, 1.5f, 3, 1.5f, false);
@@ -156,7 +162,7 @@ public static class Cenas
 		GameObject bastao = Novo("Bastao", t, 1, 0.5f, -2);
 		BastaoDoTroll script = Com<BastaoDoTroll>(bastao);
 		Sons(script);
-		script.cc = Caixa(bastao, 1, 3, 3, true);
+		script.cc = Caixa(bastao, 1, 3, 6, true);
 		script.cc.enabled = false;
 		script.audioS = Com<AudioSource>(bastao);
 		troll.bastaoDoTroll = script;

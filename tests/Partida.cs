@@ -75,6 +75,16 @@ static class Partida
 	// PlayerPrefs read back from this launch's file, as the next start would.
 	public static void RelerPrefs() { EngineHost.PrefsPath = prefs; }
 
+	// The program's next start: a fresh launch that finds this launch's PlayerPrefs file.
+	public static void NovoInicio()
+	{
+		string arquivo = prefs;
+		Novo();
+		prefs = arquivo;
+		RelerPrefs();
+		GUIRects.NewInstance();
+	}
+
 	// What the program writes to the console from now on (the ad stand-ins tell what they show).
 	public static StringWriter Escutar()
 	{

@@ -21,9 +21,13 @@ public class GUIMenuInGame : MenuInGame
 	public virtual void Update()
 	{
 		// The HUD shows the gamepad's Y on its shop button, and Y (Fire2) buys emeralds on the
-		// revive panel.
+		// revive panel: there the shop opens on the emerald packs, as the panel's button does.
 		if (GameInfo.UtilizandoGamepad() && Input.GetButtonDown("Fire2"))
+		{
+			if (((PlayerStatus)GetComponent(typeof(PlayerStatus))).Morrendo())
+				MenuLoja.SetTipoItens(1);
 			AbrirLoja();
+		}
 	}
 
 	public virtual void OnGUI()

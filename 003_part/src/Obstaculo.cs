@@ -82,7 +82,11 @@ public class Obstaculo : MonoBehaviour
 		destruido = false;
 		Collider col = GetComponent<Collider>();
 		if (col)
+		{
+			// A hit turned it into a trigger (PlayerStatus.OnCollisionEnter); placed anew, it is solid.
 			col.enabled = true;
+			col.isTrigger = false;
+		}
 		gameObject.SetActive(false);
 	}
 }

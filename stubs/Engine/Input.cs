@@ -42,6 +42,9 @@ namespace UnityEngine
 			{ "Fire2", new[] { "LeftAlt", "Mouse1" } },
 			{ "Submit", new[] { "Return" } },
 			{ "Cancel", new[] { "Escape" } },
+			// An axis is also a button: its negative and positive keys (the d-pad's directions).
+			{ "Horizontal", new[] { "LeftArrow", "RightArrow", "A", "D" } },
+			{ "Vertical", new[] { "DownArrow", "UpArrow", "S", "W" } },
 		};
 
 		internal static void Queue(string key, int kind) { queued.Add(new KeyValuePair<string, int>(key, kind)); }
