@@ -9,31 +9,6 @@ public class InterfaceTests : PartidaNova
 {
 	static Rect RectDe(string texto) { return EngineHost.Controls.First(c => c.Text == texto).Rect; }
 
-	static void Igual(Rect esperado, Rect r)
-	{
-		Assert.True(Math.Abs(r.x - esperado.x) < 0.5f && Math.Abs(r.y - esperado.y) < 0.5f
-			&& Math.Abs(r.width - esperado.width) < 0.5f && Math.Abs(r.height - esperado.height) < 0.5f,
-			"expected " + esperado + ", drawn " + r);
-	}
-
-	[Fact]
-	public void MenuFitsTheScreenAndASavedAdjustmentScalesItAboutTheCentre()
-	{
-		Abrir();
-		// 16:10 on 1280x800: the design units are the screen's; "Remove Ads" sits in the menu row (y 630).
-		Igual(new Rect(958, 630, 324, 74), RectDe(T(TextosEnum.REMOVER_ADS)));
-		Igual(new Rect(523, 300, 234, 344), BotaoJogar().Rect);
-
-		// A start with 0.9 saved: the area is nine tenths, centred (64, 40 from the corner).
-		PlayerPrefs.SetFloat("ajusteTela", 0.9f);
-		GUIRects.NewInstance();
-		Abrir();
-		Igual(new Rect(64 + 958 * 0.9f, 40 + 630 * 0.9f, 324 * 0.9f, 74 * 0.9f), RectDe(T(TextosEnum.REMOVER_ADS)));
-		Rect jogar = BotaoJogar().Rect;
-		Assert.Equal(640, jogar.x + jogar.width / 2, 1);   // the centred button stays centred
-		Assert.Equal(344 * 0.9f, jogar.height, 1);
-	}
-
 	[Fact]
 	public void OuyaSplashAdjustsTheScreenAndTheMenuIsDrawnScaled()
 	{

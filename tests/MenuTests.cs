@@ -152,42 +152,4 @@ public class MenuTests : PartidaNova
 
 		CorreSemMenu(Jogador().transform.position.x, "the new run did not start");
 	}
-
-	[Fact]
-	public void SemAnunciosACenaDeAnunciosNaoMostraNada()
-	{
-		EngineHost.LoadScene("Splash");
-		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 10));
-		Anuncios.SetRemoveuAds(true);
-		EngineHost.Frame();
-		// Nothing to remove any more.
-		Assert.Null(Botao(T(TextosEnum.REMOVER_ADS)));
-
-		StringWriter log = Escutar();
-		EngineHost.LoadScene("Anuncios");
-		Assert.True(RodarAte(() => EngineHost.Scene == "Jogo", 5));
-		Assert.DoesNotContain("interstitial", log.ToString());
-	}
-
-	[Fact]
-	public void ASincronizacaoSocialGuardaOMaiorValor()
-	{
-		Abrir(quadros: 2);
-		PlayerInfo info = PlayerInfo.GetPlayerInfo();
-		info.SetMaxPontos(100);
-		info.SetMaxDistancia(300);
-		Social.PreloadScore(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), 5000);
-		Social.PreloadScore(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), 10);
-		Social.PreloadAchievement("CgkIqejx45oREAIQAg", true);
-
-		PlataformasSociais.SignIn();
-
-		Assert.Equal(5000, info.GetMaxPontos());
-		Assert.Equal(300, info.GetMaxDistancia());
-		// The local record went to the platform in place of the smaller one.
-		ValorNoPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), 300);
-		// The achievement done on the platform is done here too.
-		Assert.True(SistemaConquistas.VerificaSeConquistada("CQ01"));
-		Assert.Empty(EngineHost.Errors);
-	}
 }

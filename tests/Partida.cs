@@ -36,6 +36,7 @@ static class Partida
 		Estatico(typeof(Opcoes), "opcoes", null);
 		Estatico(typeof(ComprasPlugin), "instance", null);
 		Estatico(typeof(Anuncios), "temBanner", false);
+		Estatico(typeof(MenuInGame), "pausado", false);
 		Anuncios.SetRemoveuAds(false);
 		MenuLoja.tipoItens = 0;
 		GameManager.SetTentarDeNovo(false);

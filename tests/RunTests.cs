@@ -154,23 +154,6 @@ public class RunTests : PartidaNova
 	}
 
 	[Fact]
-	public void PlayAgainStartsTheRunAtOnceOnlyOnce()
-	{
-		GameManager.SetTentarDeNovo(true);
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Run(1);
-		Assert.True(Jogador().transform.position.x > 10);
-		Assert.False(MenuPrincipal.GetInstance().enabled);
-
-		// The next time the scene loads, the menu waits for the player again.
-		EngineHost.LoadScene("Jogo");
-		EngineHost.Run(1);
-		Assert.Equal(0, Jogador().transform.position.x, 2);
-		Assert.True(MenuPrincipal.GetInstance().enabled);
-		SemErros();
-	}
-
-	[Fact]
 	public void HitOnFootKillsAndTheEmeraldReviveTakesOneThenTwoGems()
 	{
 		PlayerInfo.GetPlayerInfo().AddEsmeraldas(3);

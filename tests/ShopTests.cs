@@ -146,7 +146,7 @@ public class ShopTests : PartidaNova
 	}
 
 	[Fact]
-	public void PushGiftIsDeliveredOnceAndCleared()
+	public void PushGiftsOfEmeraldsAndCoinsAreDeliveredOnceAndCleared()
 	{
 		PelaAbertura();
 		Assert.False(Mostra(T(TextosEnum.PEGAR_BRINDE)));
@@ -164,6 +164,15 @@ public class ShopTests : PartidaNova
 		Assert.False(MenuLoja.LojaAberta());
 		Assert.False(Mostra(T(TextosEnum.PEGAR_BRINDE)));
 		Assert.Equal(10, Info().esmeraldas);
+
+		int moedas = Info().moedas;
+		GoogleCloudMessageService.RaiseNotification("Presente", new Dictionary<string, object> { { "brinde", "1" }, { "moedas", "500" } }, true);
+		EngineHost.Frame();
+		AbrirDoMenu(T(TextosEnum.PEGAR_BRINDE));
+		Assert.True(Mostra("500 " + T(TextosEnum.MOEDAS)));
+		Clicar(T(TextosEnum.GRATIS));
+		Assert.Equal(moedas + 500, Info().moedas);
+		Assert.Equal(moedas + 500, Save().GetProperty("pi").GetProperty("m").GetInt32());
 		Assert.Empty(EngineHost.Errors);
 	}
 

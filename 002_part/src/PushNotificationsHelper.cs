@@ -45,7 +45,7 @@ public class PushNotificationsHelper : MonoBehaviour {
                 temBrinde = true;
 
 
-                // A gift without "esmeraldas" leaves tipoDeBrinde and quantidade as they were.
+                // A gift without "esmeraldas" or "moedas" leaves tipoDeBrinde and quantidade as they were.
                 if (additionalData.ContainsKey("esmeraldas"))
                 {
                     object esmeraldas = null;
@@ -59,6 +59,13 @@ public class PushNotificationsHelper : MonoBehaviour {
                         Int32.TryParse(esmeraldas.ToString(), out qtd);
                         quantidade = qtd;
                     }
+                }
+                else if (additionalData.ContainsKey("moedas") && additionalData["moedas"] != null)
+                {
+                    tipoDeBrinde = TipoDeBrinde.MOEDA;
+                    int qtd = 0;
+                    Int32.TryParse(additionalData["moedas"].ToString(), out qtd);
+                    quantidade = qtd;
                 }
                 mensagem = message;
             }

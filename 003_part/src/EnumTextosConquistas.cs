@@ -4,6 +4,7 @@
 /// are stored joined in PlayerInfo.conquistas and found there by substring, so no code may
 /// contain another.
 /// </summary>
+[System.Serializable]
 public enum EnumTextosConquistas
 {
 	CQ00,		// 0: moedas na partida

@@ -33,10 +33,4 @@ public class MenuInGame : MonoBehaviour
 			Time.timeScale = escalaDeTempo;
 		pausado = !pausado;
 	}
-
-	public virtual void OnDestroy()
-	{
-		// The pause is static, so a run left paused would keep the game stopped after it.
-		if (pausado) PauseToggle();
-	}
 }

@@ -345,7 +345,7 @@ public partial class MenuLoja : SubMenuPrincipal
 	// Comprar desbloquear acesso premium
 	public override void DesbloquearAcessoPremium()
 	{		
-		ComprarProduto(produtos[11]);
+		ComprarProduto(produtos[21]);
 	}
 		
 
