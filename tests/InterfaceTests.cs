@@ -3,6 +3,7 @@
 // revive panel (PlayerHUD / RewardedAdsManager), through scene "Jogo" as the host builds it.
 using System;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine.Advertisements;
 
 public class InterfaceTests : PartidaNova
@@ -52,6 +53,28 @@ public class InterfaceTests : PartidaNova
 		EngineHost.Run(0.5f);
 		Assert.True(Jogador().transform.position.x > x + 4);
 		Assert.True(Mostra(T(TextosEnum.PAUSAR)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void PausedPanelSavesTheAudioSwitchAndGivesUpTheRun()
+	{
+		Abrir();
+		Jogar();
+		EngineHost.Run(1);
+		Clicar(T(TextosEnum.PAUSAR));
+		EngineHost.Frame();
+		Assert.True(Mostra(T(TextosEnum.JOGO_EM_PAUSA)));
+		bool audio = Opcoes.GetOpcoes().GetAudio();
+		Clicar(T(TextosEnum.FR006));
+		Assert.Equal(!audio, JsonDocument.Parse(PlayerPrefs.GetString("pij")).RootElement.GetProperty("op").GetProperty("a").GetBoolean());
+
+		Clicar(T(TextosEnum.DESISTIR));
+		Assert.Equal(1, Time.timeScale);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GUITelaDePontos)));
+		Assert.True(PlayerInfo.GetPlayerInfo().GetMaxDistancia() > 0);   // the run's records are kept
+		Assert.True(RodarAte(() => Jogador().GetComponent<Rigidbody>().velocity.magnitude < 0.1f, 3));
+		Assert.True(RodarAte(() => Botao(T(TextosEnum.JOGAR_DE_NOVO)) != null, 5));
 		Assert.Empty(EngineHost.Errors);
 	}
 

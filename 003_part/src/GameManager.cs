@@ -148,11 +148,12 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called once the player is dead and the run saved: the run stops and the end screen comes up.
+	/// Called once the player is dead and the run saved: the body brakes to a stop and the end
+	/// screen comes up.
 	/// </summary>
 	public virtual void FimDeJogo()
 	{
-		correndo = false;
+		acelerando = false;
 		gameObject.AddComponent(typeof(GUITelaDePontos));
 	}
 }
