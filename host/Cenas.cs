@@ -2,6 +2,7 @@
 // scenes "Splash", "Jogo" and "Anuncios" and the prefabs the code loads from Resources. Only the
 // objects, components and inspector fields the code reads; art (meshes, textures, sounds) is blank.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -74,9 +75,9 @@ public static class Cenas
 		Com<GUIConquistas>(menu).enabled = false;
 
 		GameObject pista = Novo("Pista");
-		Caixa(Novo("Chao", pista, 500, -0.5f, 0), 1100, 1, 20, false);
+		Caixa(Novo("Chao", pista, 1000, -0.5f, 0), 2100, 1, 20, false);
 		// The ceiling the flying rides, always lifted, rise to.
-		Caixa(Novo("Teto", pista, 500, 13.5f, 0), 1100, 1, 20, false);
+		Caixa(Novo("Teto", pista, 1000, 13.5f, 0), 2100, 1, 20, false);
 		for (int i = 0; i < 5; i++) Item(pista, "Moeda", TipoItem.MOEDA, 14 + 2 * i, 0.8f);
 		Item(pista, "Esmeralda", TipoItem.ESMERALDA, 25, 0.8f);
 		Item(pista, "Latifa", TipoItem.LATIFA, 28, 0.8f);
@@ -84,7 +85,8 @@ public static class Cenas
 		for (int i = 0; i < 5; i++) Item(pista, "Moeda", TipoItem.MOEDA, 38 + 2 * i, 4);
 		Item(pista, "CaixaSurpresa", TipoItem.TRANSPORTE, 68, 1);
 		Presente(pista, 116);
-		foreach (float x in new float[] { 55, 110, 130, 200, 280, 360, 450, 550, 650, 750, 850, 950 })
+		// From 450 on, one every 100 units to the end of the ground, past the 1000 the revive video needs.
+		foreach (float x in new float[] { 55, 110, 130, 200, 280, 360 }.Concat(Enumerable.Range(0, 16).Select(i => 450f + 100 * i)))
 		{
 			GameObject obstaculo = Novo("Obstaculo", pista, x, 0.5f, 0);
 			obstaculo.tag = "Obstaculo";

@@ -1,6 +1,8 @@
 // The start: does the engine's part (scenes, prefabs, frames) and takes commands on standard input,
 // one a line, printing what each did. Settings: GAME_PREFS (PlayerPrefs file), GAME_PLATFORM
-// (RuntimePlatform name), and the push stand-in's GAME_PUSH.
+// (RuntimePlatform name), GAME_ANDROID (the store the Android build is made for, a TipoAndroid
+// name), and the push stand-in's GAME_PUSH. PlayerPrefs are written when it ends, as the engine
+// writes them when the player quits.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -11,6 +13,9 @@ public static class Programa
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		string android = Environment.GetEnvironmentVariable("GAME_ANDROID");
+		if (!string.IsNullOrEmpty(android))
+			GameInfo.tipoAndroidDaVersao = (TipoAndroid)Enum.Parse(typeof(TipoAndroid), android);
 		Cenas.Registrar();
 		Cenas.RegistrarPrefabs();
 		EngineHost.LoadScene("Splash");
@@ -65,6 +70,7 @@ public static class Programa
 			erros = Erros(erros);
 			if (EngineHost.QuitRequested) break;   // the game called Application.Quit
 		}
+		PlayerPrefs.Save();
 		Console.WriteLine("quit");
 		return 0;
 	}
