@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time, Application, Screen, Debug, Handheld, Cursor, SceneManager and the inspector attributes.
+// Stand-in for the Unity engine: Time, Application, Screen, Debug, Handheld, Cursor, SceneManager and the inspector attribute.
 using System;
 
 namespace UnityEngine
@@ -8,24 +8,19 @@ namespace UnityEngine
 		internal const float frameStep = 1f / 60f;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return frameStep * timeScale; } set { } }
 		public static float timeScale { get; set; } = 1f;
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
-		private static double clock, realClock;   // summed in double so whole seconds stay whole
+		private static double clock;   // summed in double so whole seconds stay whole
 
 		internal static void BeginFrame()
 		{
 			frameCount++;
 			deltaTime = frameStep * timeScale;
 			clock += deltaTime;
-			realClock += frameStep;
 			time = (float)clock;
-			unscaledTime = (float)realClock;
 		}
 
-		internal static void Reset() { clock = realClock = 0; time = 0; deltaTime = 0; unscaledTime = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { clock = 0; time = 0; deltaTime = 0; frameCount = 0; timeScale = 1; }
 	}
 
 	public enum RuntimePlatform
@@ -70,13 +65,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
-		public static void LogException(Exception e) { Console.Error.WriteLine(e); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public void Apply() { }
 		// There is no rendered screen: the read pixels are blank.
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 
 	public class AudioClip : Object
@@ -32,10 +31,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		private readonly string content;
-		public TextAsset() { content = ""; }
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 	}
 
 	public class Material : Object
@@ -55,7 +52,6 @@ namespace UnityEngine
 		internal static void Reset() { placeholders.Clear(); }
 
 		public static Object Load(string path) { return Load(path, null); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type type)
 		{
@@ -117,14 +113,6 @@ namespace UnityEngine
 			foreach (var p in World.prefabs) if (p.Key.StartsWith(prefix, StringComparison.Ordinal)) l.Add(p.Value);
 			return l.ToArray();
 		}
-		public static Object[] LoadAll(string folder, Type type)
-		{
-			List<Object> l = new List<Object>();
-			foreach (Object o in LoadAll(folder)) if (type.IsInstanceOfType(o)) l.Add(o);
-			return l.ToArray();
-		}
-
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public class WWWForm
@@ -132,31 +120,20 @@ namespace UnityEngine
 		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 		public WWWForm() { }
 		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
-		public void AddField(string fieldName, int value) { fields[fieldName] = value.ToString(); }
 	}
 
-	// No network here: a request is printed and finishes at once with no data.
+	// No network here: a request is printed.
 	public class WWW
 	{
-		public readonly string url;
-		public WWW(string url) { this.url = url; Console.WriteLine("[WWW] " + url); }
-		public WWW(string url, WWWForm form) { this.url = url; Console.WriteLine("[WWW] POST " + url + " " + string.Join("&", form.fields.Keys)); }
-		public bool isDone { get { return true; } }
-		public string error { get { return "no network"; } }
-		public string text { get { return ""; } }
+		public WWW(string url, WWWForm form) { Console.WriteLine("[WWW] POST " + url + " " + string.Join("&", form.fields.Keys)); }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
 	}
 
 	// No Java here: calls go nowhere.
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
 		protected AndroidJavaObject() { }
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
 		public void Dispose() { }
 	}
 

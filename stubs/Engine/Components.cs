@@ -5,15 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
-	public class AnimationClip : Object
-	{
-		public float length;
-		public WrapMode wrapMode;
-	}
+	public class AnimationClip : Object { }
 
 	public class AnimationState
 	{
@@ -21,10 +15,7 @@ namespace UnityEngine
 		public float speed = 1;
 		public float weight = 1;
 		public float time;
-		public float length;
 		public bool enabled;
-		public int layer;
-		public WrapMode wrapMode;
 		internal readonly List<Transform> mixing = new List<Transform>();
 		public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
 		public void AddMixingTransform(Transform mix, bool recursive) { if (mix != null && !mixing.Contains(mix)) mixing.Add(mix); }
@@ -35,8 +26,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		private List<AnimationState> states = new List<AnimationState>();
 		private List<string> playing = new List<string>();
 
@@ -51,10 +40,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Beyond the engine: the clips playing now, for the host and tests.
-		public IList<string> Playing { get { return playing.AsReadOnly(); } }
-
-		public bool isPlaying { get { return playing.Count > 0; } }
 		public bool IsPlaying(string name) { return playing.Contains(name); }
 
 		public bool Play() { return clip != null && Play(clip.name); }
@@ -68,13 +53,8 @@ namespace UnityEngine
 		}
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
 		// Without clip lengths the queued clip starts at once.
 		public AnimationState CrossFadeQueued(string name) { Play(name); return this[name]; }
-		public AnimationState CrossFadeQueued(string name, float fadeLength) { return CrossFadeQueued(name); }
-		public AnimationState PlayQueued(string name) { return CrossFadeQueued(name); }
-		public void Blend(string name) { Blend(name, 1, 0.3f); }
-		public void Blend(string name, float targetWeight) { Blend(name, targetWeight, 0.3f); }
 		public void Blend(string name, float targetWeight, float fadeLength)
 		{
 			AnimationState s = this[name];
@@ -84,7 +64,6 @@ namespace UnityEngine
 			else playing.Remove(name);
 		}
 		public void Stop() { foreach (string n in playing) this[n].enabled = false; playing.Clear(); }
-		public void Stop(string name) { this[name].enabled = false; playing.Remove(name); }
 
 		private void StopAllBut(string name)
 		{
@@ -107,8 +86,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public float pitch = 1;
 		public float volume = 1;
 		private bool playingFlag;
@@ -124,9 +101,7 @@ namespace UnityEngine
 			}
 		}
 		public void Play() { playingFlag = true; startTime = Time.time; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { playingFlag = false; }
-		public void Pause() { playingFlag = false; }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
 	}
@@ -134,15 +109,11 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float orthographicSize = 5;
-		public bool orthographic;
-		public Color backgroundColor = Color.black;
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		private Material mat;
 		[NonSerialized] private bool ownMat;
 		// As in the engine, material gives this renderer its own copy of the shared material on first use.
@@ -152,38 +123,27 @@ namespace UnityEngine
 			set { mat = value; ownMat = true; }
 		}
 		public Material sharedMaterial { get { return mat ?? (mat = new Material { name = name }); } set { mat = value; ownMat = false; } }
-		public Material[] materials { get { return new[] { material }; } set { material = value != null && value.Length > 0 ? value[0] : null; } }
 	}
 
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5;
-		public float startWidth = 1, endWidth = 1;
-	}
+	public class TrailRenderer : Renderer { }
 
 	// Emits nothing visible; counts what Emit asked for.
 	public class ParticleEmitter : Component
 	{
-		public bool enabled = true;
 		public bool emit = true;
 		public float minSize = 0.1f, maxSize = 0.1f;
 		public float minEnergy = 3, maxEnergy = 3;
 		public float minEmission = 50, maxEmission = 50;
-		public Vector3 worldVelocity, localVelocity;
+		public Vector3 worldVelocity;
 		public int particleCount;
 		public void Emit() { particleCount++; }
-		public void Emit(int count) { particleCount += count; }
-		public void ClearParticles() { particleCount = 0; }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1;
-		public TextAnchor anchor;
 	}
 }

@@ -115,8 +115,6 @@ namespace UnityEngine
 		public static void Release(string key) { Input.Queue(key, 2); }
 		public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
 
-		// Beyond the contract: the mouse position Input.mousePosition answers (screen pixels, y up).
-		public static void SetMouse(float x, float y) { Input.mouse = new Vector3(x, y, 0); }
 		// Beyond the contract: exceptions thrown by scripts since the last Reset (the frame goes on, as in the engine).
 		public static IReadOnlyList<Exception> Errors { get { return World.errors; } }
 		// Beyond the contract: set once the game called Application.Quit.

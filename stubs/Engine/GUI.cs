@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// One control drawn in OnGUI: kind (Button, Label, Box, Texture), text or texture name, rect on screen, style name.
+	// One control drawn in OnGUI: kind (Button, Label, Box), text or texture name, rect on screen, style name.
 	public class GuiControl
 	{
 		public int Index;
@@ -20,35 +20,18 @@ namespace UnityEngine
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle
 	{
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
-		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap;
-		public bool richText = true;
-		public float fixedWidth, fixedHeight;
+		public GUIStyleState normal = new GUIStyleState();
 
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			if (other == null) return;
-			name = other.name; normal = other.normal; hover = other.hover; active = other.active; focused = other.focused;
-			fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
-			fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
-		}
 
 		public static GUIStyle none { get { return new GUIStyle { name = "none" }; } }
 		// A style named in the current skin.
@@ -80,16 +63,6 @@ namespace UnityEngine
 			customStyles = l.ToArray();
 			return s;
 		}
-	}
-
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
 	}
 
 	public static class GUI
@@ -149,26 +122,13 @@ namespace UnityEngine
 			return enabled;
 		}
 
-		public static bool Button(Rect r, string text) { return Button(r, text, skin.button); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Clicked(Record("Button", r, text, null, style)); }
-		public static bool Button(Rect r, Texture image) { return Button(r, image, skin.button); }
 		public static bool Button(Rect r, Texture image, GUIStyle style) { return Clicked(Record("Button", r, null, image, style)); }
-		public static bool Button(Rect r, GUIContent content) { return Button(r, content, skin.button); }
-		public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Clicked(Record("Button", r, content?.text, content?.image, style)); }
 
-		public static void Label(Rect r, string text) { Label(r, text, skin.label); }
 		public static void Label(Rect r, string text, GUIStyle style) { Record("Label", r, text, null, style); }
-		public static void Label(Rect r, Texture image) { Label(r, image, skin.label); }
-		public static void Label(Rect r, Texture image, GUIStyle style) { Record("Label", r, null, image, style); }
-		public static void Label(Rect r, GUIContent content, GUIStyle style) { Record("Label", r, content?.text, content?.image, style); }
 
 		public static void Box(Rect r, string text) { Box(r, text, skin.box); }
 		public static void Box(Rect r, string text, GUIStyle style) { Record("Box", r, text, null, style); }
-		public static void Box(Rect r, Texture image) { Box(r, image, skin.box); }
-		public static void Box(Rect r, Texture image, GUIStyle style) { Record("Box", r, null, image, style); }
-
-		public static void DrawTexture(Rect r, Texture image) { Record("Texture", r, null, image, null); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { Record("Texture", r, null, image, null); }
 
 		public static void BeginGroup(Rect r)
 		{
@@ -191,8 +151,6 @@ namespace UnityEngine
 
 	public class GUITexture : GUIElement
 	{
-		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 		internal override Rect ScreenRect()
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (keys, buttons, axes and mouse set by EngineHost; no touches), KeyCode, Touch.
+// Stand-in for the Unity engine: Input (keys, buttons, axes and mouse buttons set by EngineHost; no touches), KeyCode, Touch.
 using System;
 using System.Collections.Generic;
 
@@ -20,9 +20,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 

@@ -14,9 +14,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return World.StartCoroutine(this, routine); }
-		public void StopCoroutine(IEnumerator routine) { World.StopCoroutines(this, c => c.Root == routine); }
-		public void StopCoroutine(Coroutine routine) { World.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { World.StopCoroutines(this, c => true); }
 	}
 
 	public class YieldInstruction { }
@@ -32,7 +29,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal IEnumerator Root;
 		internal float waitUntil;
 		internal Coroutine waitFor;
 		internal bool done;

@@ -68,10 +68,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public float mass = 1;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
@@ -80,7 +78,6 @@ namespace UnityEngine
 		internal Vector3 pendingAcceleration, pendingVelocity;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			switch (mode)
@@ -91,7 +88,6 @@ namespace UnityEngine
 				case ForceMode.VelocityChange: pendingVelocity += force; break;
 			}
 		}
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 	}
 
 	public struct ContactPoint
@@ -109,7 +105,6 @@ namespace UnityEngine
 		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
@@ -118,15 +113,12 @@ namespace UnityEngine
 		public Vector3 point;
 		public Vector3 normal;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -318,10 +310,7 @@ namespace UnityEngine
 			if (rb != null && rb.gameObject != g) World.SendMessage(rb.gameObject, message, arg, true);
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit h, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit h, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Raycast(origin, direction, out RaycastHit h, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
 
 		// Nearest box the ray enters within the distance; boxes the ray starts inside are not hit.
@@ -365,7 +354,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			List<Collider> l = new List<Collider>();

@@ -81,8 +81,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool HasMethod(MonoBehaviour mb, string name) { return FindMethod(mb.GetType(), name, 0) != null; }
-
 		// Calls a method by name with 0 or 1 argument; script exceptions are reported and the frame goes on, as in the engine.
 		internal static object Invoke(MonoBehaviour mb, string name, object arg, bool hasArg)
 		{
@@ -171,7 +169,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = mb, Root = routine };
+			Coroutine c = new Coroutine { owner = mb };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			RunStep(c);

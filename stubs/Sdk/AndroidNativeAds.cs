@@ -1,6 +1,6 @@
 // Stand-in for the Android Native plugin's AdMob banner (AndroidAdMobController, GoogleMobileAdBanner,
 // GADBannerSize): a banner made by CreateAdBanner loads in the next frame (so the caller can first set
-// OnLoadedAction and ShowOnLoad); showing it prints one line. Test hook: AndroidAdMobController.SetFailing(true).
+// OnLoadedAction and ShowOnLoad); showing it prints one line.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -41,12 +41,7 @@ public class GoogleMobileAdBanner
 
 public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 {
-	private static bool failing;
 	private readonly List<GoogleMobileAdBanner> loading = new List<GoogleMobileAdBanner>();
-
-	// Test hook: while set, banners never load.
-	public static void SetFailing(bool fail) { failing = fail; }
-	internal static void ResetStandIn() { failing = false; }
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
@@ -57,7 +52,7 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 
 	private void Update()
 	{
-		if (failing || loading.Count == 0) return;
+		if (loading.Count == 0) return;
 		GoogleMobileAdBanner[] now = loading.ToArray();
 		loading.Clear();
 		foreach (GoogleMobileAdBanner b in now) b.Load();

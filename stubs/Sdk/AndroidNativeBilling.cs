@@ -1,11 +1,9 @@
 // Stand-in for the Android Native plugin's singleton base (SA_Singleton<T>: one kept object per type, made
 // on first use) and its Google Play billing (AndroidInAppPurchaseManager and its inventory/result types).
-// The store lists the products a test offered and answers every purchase as cancelled unless a test paid it.
-// Test hooks: AndroidInAppPurchaseManager.OfferProduct(sku), .PayNextPurchase(sku), .FailNextSetup().
+// The store lists no products and answers every purchase as cancelled by the user (unpaid).
 // Answers come through the static Actions before the call returns.
 using System;
 using System.Collections.Generic;
-using Boomlagoon.JSON;
 using UnityEngine;
 
 public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
@@ -68,70 +66,34 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public static Action<BillingResult> ActionProductPurchased;
 	public static Action<BillingResult> ActionProductConsumed;
 
-	// The account's purchases outlive the store object, as on a device.
-	private static AndroidInventory account = new AndroidInventory();
-	private static readonly List<string> offered = new List<string>();
-	private static readonly List<string> toPay = new List<string>();
-	private static bool failNextSetup, connected;
-	private static int orders;
+	private static bool connected;
 
-	public AndroidInventory inventory { get { return account; } }
+	public AndroidInventory inventory { get; } = new AndroidInventory();
 
-	// Test hooks.
-	public static void OfferProduct(string sku) { if (!offered.Contains(sku)) offered.Add(sku); }
-	public static void PayNextPurchase(string sku) { toPay.Add(sku); }
-	public static void FailNextSetup() { failNextSetup = true; }
-	internal static void ResetStandIn()
-	{
-		account = new AndroidInventory(); offered.Clear(); toPay.Clear();
-		failNextSetup = connected = false; orders = 0;
-	}
+	internal static void ResetStandIn() { connected = false; }
 
 	public void loadStore()
 	{
-		connected = !failNextSetup;
-		failNextSetup = false;
-		Answer(ActionBillingSetupFinished, connected ? new BillingResult(0, "Setup successful") : Unavailable());
+		connected = true;
+		Answer(ActionBillingSetupFinished, new BillingResult(0, "Setup successful"));
 	}
 
 	public void retrieveProducDetails()
 	{
-		if (!connected) { Answer(ActionRetrieveProducsFinished, Unavailable()); return; }
-		account.products.Clear();
-		foreach (string sku in offered)
-		{
-			JSONObject o = new JSONObject();
-			o.Add("productId", sku); o.Add("type", "inapp"); o.Add("title", sku);
-			o.Add("price", "US$ " + sku); o.Add("description", string.Empty);
-			account.products.Add(new GoogleProductTemplate { originalJson = o.ToString() });
-		}
-		Answer(ActionRetrieveProducsFinished, new BillingResult(0, "Products retrieved"));
+		Answer(ActionRetrieveProducsFinished, connected ? new BillingResult(0, "Products retrieved") : Unavailable());
 	}
 
 	public void purchase(string sku)
 	{
-		BillingResult r;
-		if (!connected) r = Unavailable();
-		else if (!offered.Contains(sku)) r = new BillingResult(4, "Item unavailable");
-		else if (!toPay.Remove(sku)) r = new BillingResult(1, "User canceled");
-		else
-		{
-			string order = "order-" + (++orders);
-			JSONObject o = new JSONObject();
-			o.Add("orderId", order); o.Add("productId", sku); o.Add("purchaseToken", "token-" + order);
-			GooglePurchaseTemplate p = new GooglePurchaseTemplate { SKU = sku, state = GooglePurchaseState.Purchased, originalJson = o.ToString() };
-			account.purchases.Add(p);
-			r = new BillingResult(0, "Purchase successful", p);
-		}
+		BillingResult r = connected ? new BillingResult(1, "User canceled") : Unavailable();
 		Debug.Log("[Google Play billing] purchase " + sku + ": " + r.message);
 		Answer(ActionProductPurchased, r);
 	}
 
+	// Nothing is ever bought, so nothing is owned.
 	public void consume(string sku)
 	{
-		GooglePurchaseTemplate p = account.purchases.Find(x => x.SKU == sku);
-		if (p != null) account.purchases.Remove(p);
-		Answer(ActionProductConsumed, p != null ? new BillingResult(0, "Consumed", p) : new BillingResult(8, "Item not owned"));
+		Answer(ActionProductConsumed, new BillingResult(8, "Item not owned"));
 	}
 
 	private static BillingResult Unavailable() { return new BillingResult(3, "Billing service unavailable"); }

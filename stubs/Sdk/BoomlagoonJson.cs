@@ -133,17 +133,6 @@ namespace Boomlagoon.JSON
 	{
 		private readonly List<JSONValue> values = new List<JSONValue>();
 
-		public int Length { get { return values.Count; } }
-		public JSONValue this[int index] { get { return values[index]; } }
-
-		// Null when the text is not a JSON array.
-		public static JSONArray Parse(string text)
-		{
-			JsonElement root;
-			if (!Json.TryParse(text, out root) || root.ValueKind != JsonValueKind.Array) return null;
-			return From(root);
-		}
-
 		internal static JSONArray From(JsonElement e)
 		{
 			JSONArray a = new JSONArray();

@@ -1,5 +1,5 @@
 // Stand-in for the Chartboost plugin (ChartboostSDK): an interstitial is cached at once per location and
-// "shown" as one printed line, which uses it up. Test hook: Chartboost.SetFailing(true) makes caching fail.
+// "shown" as one printed line, which uses it up.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,15 +24,12 @@ namespace ChartboostSDK
 	public static class Chartboost
 	{
 		private static readonly HashSet<CBLocation> cached = new HashSet<CBLocation>();
-		private static bool failing;
 
-		// Test hook: while set, cacheInterstitial caches nothing.
-		public static void SetFailing(bool fail) { failing = fail; }
-		internal static void ResetStandIn() { failing = false; cached.Clear(); }
+		internal static void ResetStandIn() { cached.Clear(); }
 
 		public static bool hasInterstitial(CBLocation location) { return cached.Contains(location); }
 
-		public static void cacheInterstitial(CBLocation location) { if (!failing) cached.Add(location); }
+		public static void cacheInterstitial(CBLocation location) { cached.Add(location); }
 
 		public static void showInterstitial(CBLocation location)
 		{

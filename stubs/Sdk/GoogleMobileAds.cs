@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): an interstitial loads at once, "shows"
-// nothing (one printed line) and closes. Test hook: InterstitialAd.SetFailing(true) makes loads fail.
+// nothing (one printed line) and closes.
 using System;
 using UnityEngine;
 
@@ -23,7 +23,6 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
-		private static bool failing;
 		private readonly string adUnitId;
 		private bool loaded, destroyed;
 
@@ -34,19 +33,9 @@ namespace GoogleMobileAds.Api
 
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-		// Test hook: while set, every load fails (OnAdFailedToLoad) and nothing can be shown.
-		public static void SetFailing(bool fail) { failing = fail; }
-		internal static void ResetStandIn() { failing = false; }
-
 		public void LoadAd(AdRequest request)
 		{
 			if (destroyed) return;
-			if (failing)
-			{
-				loaded = false;
-				SdkAnswer.Run(() => { if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" }); });
-				return;
-			}
 			loaded = true;
 			SdkAnswer.Run(() => { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); });
 		}

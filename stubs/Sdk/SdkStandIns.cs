@@ -7,10 +7,8 @@ public static class SdkStandIns
 	{
 		UnityEngine.Purchasing.UnityPurchasing.ResetStandIn();
 		AndroidInAppPurchaseManager.ResetStandIn();
-		GoogleMobileAds.Api.InterstitialAd.ResetStandIn();
 		ChartboostSDK.Chartboost.ResetStandIn();
 		UnityEngine.Advertisements.Advertisement.ResetStandIn();
-		AndroidAdMobController.ResetStandIn();
 		UnityEngine.Social.ResetStandIn();
 		GooglePlayConnection.ResetStandIn();
 		GooglePlayManager.ResetStandIn();

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms, working like the engine's local platform
 // on a desktop: the local user signs in, reported scores (the best per leaderboard) are kept in memory and come
 // back from LoadScores; answers come before the call returns.
-// Test hooks: Social.PreloadScore(id, value), Social.PreloadAchievement(id, completed), Social.RefuseSignIn(bool).
+// Test hooks: Social.PreloadScore(id, value), Social.PreloadAchievement(id, completed).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -42,7 +42,6 @@ namespace UnityEngine
 		private static readonly LocalUser user = new LocalUser();
 		private static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		private static readonly List<Achievement> achievements = new List<Achievement>();
-		private static bool refuseSignIn;
 
 		public static ILocalUser localUser { get { return user; } }
 
@@ -71,11 +70,10 @@ namespace UnityEngine
 			achievements.RemoveAll(a => a.id == id);
 			achievements.Add(new Achievement { id = id, completed = completed });
 		}
-		public static void RefuseSignIn(bool refuse) { refuseSignIn = refuse; }
 
 		internal static void ResetStandIn()
 		{
-			scores.Clear(); achievements.Clear(); refuseSignIn = false; user.authenticated = false;
+			scores.Clear(); achievements.Clear(); user.authenticated = false;
 		}
 
 		private static void Keep(string board, long value)
@@ -89,8 +87,8 @@ namespace UnityEngine
 			public bool authenticated { get; set; }
 			public void Authenticate(Action<bool> callback)
 			{
-				authenticated = !refuseSignIn;
-				Debug.Log(authenticated ? "[Social] local user signed in" : "[Social] sign-in refused");
+				authenticated = true;
+				Debug.Log("[Social] local user signed in");
 				if (callback != null) callback(authenticated);
 			}
 		}
