@@ -1,9 +1,7 @@
 // The interface rules the jobs rest on (issue 3): the GUI layout (GUIRects) fitted to the screen and
 // its saved adjustment, the pause of a run (GUIMenuInGame / MenuInGame) and the rewarded video of the
 // revive panel (PlayerHUD / RewardedAdsManager), through scene "Jogo" as the host builds it.
-using System;
 using System.Linq;
-using System.Text.Json;
 using UnityEngine.Advertisements;
 
 public class InterfaceTests : PartidaNova
@@ -67,7 +65,7 @@ public class InterfaceTests : PartidaNova
 		Assert.True(Mostra(T(TextosEnum.JOGO_EM_PAUSA)));
 		bool audio = Opcoes.GetOpcoes().GetAudio();
 		Clicar(T(TextosEnum.FR006));
-		Assert.Equal(!audio, JsonDocument.Parse(PlayerPrefs.GetString("pij")).RootElement.GetProperty("op").GetProperty("a").GetBoolean());
+		Assert.Equal(!audio, Save().GetProperty("op").GetProperty("a").GetBoolean());
 
 		Clicar(T(TextosEnum.DESISTIR));
 		Assert.Equal(1, Time.timeScale);

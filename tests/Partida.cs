@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 using UnityEngine.SocialPlatforms;
 
 public abstract class PartidaNova : IDisposable
@@ -160,6 +161,9 @@ static class Partida
 	public static GameObject Jogador() { return GameObject.FindWithTag("Player"); }
 
 	public static PlayerStatus Status() { return Jogador().GetComponent<PlayerStatus>(); }
+
+	// The saved game ("pij") as PlayerInfo.Salvar last wrote it.
+	public static JsonElement Save() { return JsonDocument.Parse(PlayerPrefs.GetString("pij")).RootElement; }
 
 	// The player's score on a leaderboard of the Social API.
 	public static void ValorNoPlacar(string id, long esperado)

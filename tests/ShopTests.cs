@@ -2,7 +2,6 @@
 // ComprasPlugin and the billing stand-in, which pays only where a test's own call says so.
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using System.Collections.Generic;
 using UnityEngine.Purchasing;
 
@@ -24,8 +23,6 @@ public class ShopTests : PartidaNova
 		Clicar(botao);
 		EngineHost.Frame();
 	}
-
-	static JsonElement Save() { return JsonDocument.Parse(PlayerPrefs.GetString("pij")).RootElement; }
 
 	// A run from the menu's play button.
 	static void Correr()

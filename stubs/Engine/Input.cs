@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (keys, buttons, axes and mouse buttons set by EngineHost; no touches), KeyCode, Touch.
+// Stand-in for the Unity engine: Input (keys, buttons, axes and mouse buttons set by EngineHost; no pointer position, no touches), KeyCode, Touch.
 using System;
 using System.Collections.Generic;
 
@@ -30,7 +30,6 @@ namespace UnityEngine
 		private static HashSet<string> held = new HashSet<string>(cmp), down = new HashSet<string>(cmp), up = new HashSet<string>(cmp), releaseNext = new HashSet<string>(cmp);
 		private static readonly List<KeyValuePair<string, int>> queued = new List<KeyValuePair<string, int>>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>(cmp);
-		internal static Vector3 mouse;
 
 		// The engine's default input settings: which keys a button name also answers to.
 		private static readonly Dictionary<string, string[]> buttonKeys = new Dictionary<string, string[]>(cmp)
@@ -64,7 +63,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear(); releaseNext.Clear(); queued.Clear(); axes.Clear();
-			mouse = Vector3.zero;
 		}
 
 		private static bool Any(HashSet<string> set, string button)
@@ -90,7 +88,7 @@ namespace UnityEngine
 			return 0;
 		}
 
-		public static Vector3 mousePosition { get { return mouse; } }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }   // no pointer here
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 	}
