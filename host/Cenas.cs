@@ -208,6 +208,7 @@ public static class Cenas
 	public static void RegistrarPrefabs()
 	{
 		Com<Textos>(EngineHost.CreatePrefab("Misc/Textos"));
+		Com<IdiomaHelper>(EngineHost.CreatePrefab("Misc/IdiomaHelper"));
 
 		// The rides, as their controllers load them and look up their parts.
 		Camelo(MontarTransporte("Camelo"));

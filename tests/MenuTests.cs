@@ -1,5 +1,6 @@
 // The menus (issue 5): the main menu of scene "Jogo", the achievements screen, the end-of-run screen
 // and the ad scene, as the host builds them, driven through the controls they draw.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -46,6 +47,19 @@ public class MenuTests : PartidaNova
 
 		Jogar();
 		CorreSemMenu(x, "the player did not run");
+	}
+
+	// A first start on Android asks the language plugin (its stand-in answers the machine's UI language).
+	[Fact]
+	public void OPrimeiroInicioNoAndroidFalaOIdiomaDoAparelho()
+	{
+		EngineHost.Platform = RuntimePlatform.Android;
+		CultureInfo.CurrentUICulture = new CultureInfo("pt-BR");
+		Abrir(quadros: 2);
+		Assert.True(Mostra("Toque no Qualario para jogar"));
+		Jogar();
+		Assert.NotNull(AteATelaFinal());
+		Assert.Equal("PORTUGUESE", Save().GetProperty("op").GetProperty("i").GetString());
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ static class Partida
 	// game's statics, which live as long as the program and are mostly read once.
 	public static void Novo()
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		EngineHost.Reset();
 		prefs = Path.Combine(Path.GetTempPath(), "partida-" + Guid.NewGuid().ToString("N") + ".txt");
 		EngineHost.PrefsPath = prefs;

@@ -129,16 +129,20 @@ namespace UnityEngine
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
 	}
 
-	// No Java here: calls go nowhere.
+	// No Java here: calls go nowhere, but on Android those to the language plugin's stand-in (stubs/Sdk).
 	public class AndroidJavaObject : IDisposable
 	{
+		protected string className;
 		protected AndroidJavaObject() { }
-		public void CallStatic(string methodName, params object[] args) { }
+		public void CallStatic(string methodName, params object[] args)
+		{
+			if (Application.platform == RuntimePlatform.Android && className == IdiomaPlugin.Classe) IdiomaPlugin.CallStatic(methodName, args);
+		}
 		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) { }
+		public AndroidJavaClass(string className) { this.className = className; }
 	}
 }
