@@ -64,6 +64,19 @@ public class EventosTests : PartidaNova
 	}
 
 	[Fact]
+	public void AfterTheHaterTruckLeftTheNextRunsTruckClosesInAgain()
+	{
+		CorrerNaPistaLivre("Troll");
+		CaminhaoHater.GetInstance().IrEmbora();   // what the level would call
+		Assert.True(RodarAte(() => !CaminhaoHater.Instanciado(), 2));
+
+		CorrerNaPistaLivre("Troll");
+		CaminhaoHater caminhao = CaminhaoHater.GetInstance();
+		Assert.True(RodarAte(() => caminhao && caminhao.transform.position.x - X() < 21, 8));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void SnowTurnsToABlizzardWhileItsFlagIsUpAndANewSceneClearsIt()
 	{
 		Abrir();

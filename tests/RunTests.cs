@@ -179,9 +179,10 @@ public class RunTests : PartidaNova
 		EngineHost.Run(0.5f);
 		Assert.True(Jogador().transform.position.x > x + 4);
 
-		// The obstacle at 110 kills on foot again.
+		// The obstacle at 110 kills on foot again; a scene with no beam effect revives all the same.
 		Assert.True(RodarAte(() => Status().Morrendo(), 12));
 		Assert.True(RodarAte(() => Botao(Reviver()) != null, 2));
+		Status().raioDeReviver = null;
 		Assert.True(EngineHost.Click(Reviver()));
 		EngineHost.Frame();
 		Assert.Equal(gemas - 3, Status().GetEsmeraldas());
@@ -221,6 +222,20 @@ public class RunTests : PartidaNova
 		float x = Jogador().transform.position.x;
 		EngineHost.Run(1);
 		Assert.Equal(x, Jogador().transform.position.x, 2);
+		SemErros();
+	}
+
+	[Fact]
+	public void AHatOrGlassesThisBuildHasNoPrefabForLeaveTheLookWithoutErrors()
+	{
+		PlayerInfo info = PlayerInfo.GetPlayerInfo();
+		info.SetVisualAtivo("c999", TipoDeParteQualario.COBERTURA);
+		Abrir();
+		SemErros();
+
+		info.SetVisualAtivo("c000", TipoDeParteQualario.COBERTURA);
+		info.SetVisualAtivo("oc999", TipoDeParteQualario.OCULOS);
+		Abrir();
 		SemErros();
 	}
 

@@ -7,14 +7,14 @@ public class SocialTests : PartidaNova
 	// A save as PlayerInfo.Salvar writes it ("ap" is the armour worn, "au" the weapon).
 	static string Save(int mp = 100, int md = 300, int pt = 1000, int m = 100, int e = 5, string ta = "", string ca = "",
 		string idioma = "ENGLISH", bool social = false, string tp = "", string cp = "c000", string va = "c000r000oc000",
-		string ad = "AC000", string au = "AC000", int nivel = 1)
+		string ad = "AC000", string au = "AC000", int nivel = 1, string vop = "oc000")
 	{
 		return "{\"pi\": {\"lt\": 0, \"et\": 0, \"mt\": 0, \"pt\": " + pt + ", \"dt\": 0, \"mm\": 0, \"ml\": 0, \"me\": 0, "
 			+ "\"md\": " + md + ", \"mp\": " + mp + ", \"m\": " + m + ", \"e\": " + e + ", \"ta\": \"" + ta + "\", \"ca\": \"" + ca + "\", "
 			+ "\"v\": \"1.4.3\", \"nv\": 43, \"dr\": \"\"}, \"tp\": {\"c\": \"" + tp + "\"}, "
 			+ "\"op\": {\"v\": true, \"a\": true, \"i\": \"" + idioma + "\", \"d\": true, \"m\": false, \"g\": " + (social ? "true" : "false") + "}, "
 			+ "\"cb\": {\"aa\": \"ARC000\", \"ad\": \"" + ad + "\", \"ea\": \"EC000\", \"ap\": \"ARC000\", \"au\": \"" + au + "\", \"ep\": \"EC000\", \"n\": \"" + nivel + "\", \"e\": \"0\"}, "
-			+ "\"pp\": {\"av\": false, \"cp\": \"" + cp + "\", \"rp\": \"r000\", \"va\": \"" + va + "\", \"ra\": false, \"ig\": false, \"vop\": \"oc000\"}}";
+			+ "\"pp\": {\"av\": false, \"cp\": \"" + cp + "\", \"rp\": \"r000\", \"va\": \"" + va + "\", \"ra\": false, \"ig\": false, \"vop\": \"" + vop + "\"}}";
 	}
 
 	// The main menu's Google button.
@@ -76,8 +76,8 @@ public class SocialTests : PartidaNova
 	public void OSaveDaNuvemSeJuntaAoLocalERecarregaOJogador()
 	{
 		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 7000, md: 20, m: 50, e: 40, ta: "T01T05", ca: "CQ03",
-			tp: "T05", cp: "c001", va: "c000r000oc000c001", ad: "AC000AC001", au: "AC001", nivel: 3), 1000);
-		Abrir(Save(mp: 100, md: 300, m: 100, e: 5, ta: "T01", ca: "CQ00CQ01"), 2);
+			tp: "T05", cp: "c001", va: "c000r000oc000c001c002", ad: "AC000AC001", au: "AC001", nivel: 3), 1000);
+		Abrir(Save(mp: 100, md: 300, m: 100, e: 5, ta: "T01", ca: "CQ00CQ01", va: "c000r000oc000oc001", vop: "oc001"), 2);
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 		PlayerStatus status = GameObject.FindWithTag("Player").GetComponent<PlayerStatus>();
 
@@ -94,6 +94,8 @@ public class SocialTests : PartidaNova
 		// What is worn or ridden comes from the cloud, and what was worn here stays owned.
 		Assert.Equal("c001", info.GetVisualAtivo(TipoDeParteQualario.COBERTURA));
 		Assert.Contains("c000", info.GetVisualAdquirido());
+		Assert.Equal("oc000", info.GetVisualAtivo(TipoDeParteQualario.OCULOS));
+		Assert.Contains("oc001", info.GetVisualAdquirido());
 		Assert.Equal("T05", info.GetTransportePadrao().codigo);
 		CameloBlindado camelo = CameloBlindado.GetCameloBlindado();
 		Assert.Equal("AC001", camelo.GetParteCod(TipoDeParteCamelo.ARMA));
@@ -104,6 +106,19 @@ public class SocialTests : PartidaNova
 		Assert.Equal(300, status.GetMelhores("d"));
 		Assert.False(GoogleGames.Trabalhando());
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void UmSaveDaNuvemQueNaoCarregaNaoTravaOsSavesSeguintes()
+	{
+		GooglePlaySavedGamesManager.PreloadSnapshot("slot_1", Save(mp: 7000).Replace("\"n\": \"1\"", "\"n\": \"x\""), 1000);
+		Abrir(Save(mp: 100), 2);
+
+		// The button saves right after the sign-in, which has already met the bad save: that save
+		// must not wait forever.
+		Assert.True(System.Threading.Tasks.Task.Run(Entrar).Wait(5000));
+		Assert.Contains(EngineHost.Errors, e => e is System.FormatException);
+		Assert.Contains("\"mp\":7000", PlayerPrefs.GetString("pij"));
 	}
 
 	[Theory]

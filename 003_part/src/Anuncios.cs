@@ -70,10 +70,11 @@ public class Anuncios : MonoBehaviour
     public static void SolicitarBanner()
     {
         // Does nothing when ads were removed or an interstitial is already loaded. Otherwise it
-        // replaces the current interstitial.
+        // destroys and replaces the current interstitial, with the iPhone unit on iPhone.
         if (removeuAds) return;
         if (TemBannerDisponivel()) return;
-        interstitial = new InterstitialAd(androidInterstitialId);
+        if (interstitial != null) interstitial.Destroy();
+        interstitial = new InterstitialAd(Application.platform == RuntimePlatform.IPhonePlayer ? iosInterstitialId : androidInterstitialId);
         // The handlers go through anunciosHelper, so Awake must have run before this call.
         interstitial.OnAdLoaded += anunciosHelper.HandleOnAdLoaded;
         interstitial.OnAdFailedToLoad += anunciosHelper.HandleOnAdFailedToLoad;

@@ -43,7 +43,7 @@ public class BarrilVoador : MonoBehaviour
 	{
 		avisou = false;
 		
-		if (Vector3.Distance(transform.position, jogador.transform.position) > 20 && Vector3.Distance(transform.position, jogador.transform.position) < 40)
+		if ((aviso) && Vector3.Distance(transform.position, jogador.transform.position) > 20 && Vector3.Distance(transform.position, jogador.transform.position) < 40)
 			AtivarAviso();
 	}
 	

@@ -65,7 +65,7 @@ public class CameloBlindadoController : CameloController {
 		if (explosao) {
 			// The explosion is detached so the effect stays in place.
 			explosao.transform.parent = null;
-			AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, Vector3.zero, 0.75f);
+			AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, transform.position, 0.75f);
 			explosao.GetComponent<ParticleEmitter>().Emit();
 		}
 

@@ -83,6 +83,7 @@ public class CaminhaoHater : MonoBehaviour {
 	/// </summary>
 	public virtual void Awake () {
 		instance = this;
+		foiEmbora = false;
 		jogador = GameObject.FindWithTag("Player");
 		if(jogador) jogadorRigidbody = (Rigidbody)(jogador.GetComponent(typeof(Rigidbody)));
 

@@ -67,8 +67,8 @@ public class TextosDicas : MonoBehaviour {
 		
 		string titulo = arrayDeTitulos[(int)cod];
 		
-		// An empty string maps to "n/a". Any other stored value is returned as it is.
-		if (titulo == string.Empty)
+		// A missing or empty string maps to "n/a". Any other stored value is returned as it is.
+		if (string.IsNullOrEmpty(titulo))
 			return "n/a";
 		else
 			return titulo;
@@ -86,7 +86,7 @@ public class TextosDicas : MonoBehaviour {
 
 		string texto = arrayDeTextos[(int)cod];
 		
-		if (texto == string.Empty)
+		if (string.IsNullOrEmpty(texto))
 			return "n/a";
 		else
 			return texto;

@@ -111,6 +111,13 @@ public class DragaoController : PlayerController
         base.Start();
     }
 
+    // The pool is no child of the dragon, so it goes with it here.
+    public override void OnDestroy()
+    {
+        Destroy(grupoProjeteis);
+        base.OnDestroy();
+    }
+
     public override void Animar()
     {
         if (!animacaoQualario)

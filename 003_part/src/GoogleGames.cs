@@ -159,6 +159,7 @@ public class GoogleGames : MonoBehaviour
 		// The description holds local time, month first, with a 24-hour hour that has no leading
 		// zero.
 		SA_Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot("slot_1", RuntimeServices.op_Addition("Salvo em: ", DateTime.Now.ToString("MM/dd/yyyy H:mm:ss")), texture2D, save, 0L);
+		UnityEngine.Object.Destroy(texture2D);
 		salvando = false;
 		return;
 	}

@@ -85,7 +85,7 @@ public class KibeTunadoController : PlayerController
 
     public override void Morrer()
     {
-        subir = false;
+        PararDeSubir();
         {
             var _rotation = this.transform.rotation;
             var __eulerAngles_z = 0;
@@ -95,10 +95,10 @@ public class KibeTunadoController : PlayerController
             Vector3 _rotation_eulerAngles0 = _rotation.eulerAngles = _rotation_eulerAngles;
             Quaternion _transform_rotation = this.transform.rotation = _rotation;
         }
-        // Unparented so the explosion no longer follows the vehicle. The clip plays at the world
-        // origin at volume 0.75.
+        // Unparented so the explosion no longer follows the vehicle. The clip plays where the
+        // vehicle is, at volume 0.75.
         explosao.transform.parent = null;
-        AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, Vector3.zero,0.75f);
+        AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, transform.position,0.75f);
         explosao.GetComponent<ParticleEmitter>().Emit();
     }
 

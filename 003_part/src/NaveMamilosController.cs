@@ -90,6 +90,13 @@ public class NaveMamilosController : PlayerController
         // Runs after meshTransporte has been assigned.
         base.Start();
 	}
+
+	// The pool is no child of the ship, so it goes with it here.
+	public override void OnDestroy()
+	{
+		Destroy(grupoProjeteis);
+		base.OnDestroy();
+	}
 	
 	public override void Animar()
 	{
@@ -165,7 +172,7 @@ public class NaveMamilosController : PlayerController
             // Detached so the effect stays where it is instead of following or being destroyed
             // with the player.
             explosao.transform.parent = null;
-            AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, Vector3.zero, 0.75f);
+            AudioSource.PlayClipAtPoint(explosao.GetComponent<AudioSource>().clip, transform.position, 0.75f);
             explosao.GetComponent<ParticleEmitter>().Emit();
         }
     }

@@ -56,7 +56,7 @@ public class NuvemController : PlayerController
         {
             // Detached so the glow survives the player object.
             brilho.transform.parent = null;
-            AudioSource.PlayClipAtPoint(brilho.GetComponent<AudioSource>().clip, Vector3.zero);
+            AudioSource.PlayClipAtPoint(brilho.GetComponent<AudioSource>().clip, transform.position);
             brilho.GetComponent<ParticleEmitter>().Emit();
         }
     }

@@ -394,7 +394,7 @@ public class PlayerHUD : MonoBehaviour
 						} 
 						else
 						{
-							GUI.BeginGroup(new Rect(38, 20, gAtq * (tempoRestanteParaCarregar/tempoParaCarregar), 34));	
+							GUI.BeginGroup(new Rect(38, 20, gAtq * (1 - (tempoRestanteParaCarregar/tempoParaCarregar)), 34));	
 							
 							GUI.Label (new Rect (-2, 0, gAtq - 8, 34), string.Empty, "barra");
 							GUI.EndGroup ();

@@ -282,9 +282,11 @@ public class PlayerInfo {
     //  Coletando Save do Playerpref
     if (playerInfoString != null && playerInfoString != string.Empty)
     {
-      // Salvar waits in a loop while this is true, so it has to be set back to false once the
-      // fields are filled.
+      // Salvar waits in a loop while this is true, so it is set back to false however the load
+      // ends.
       ocupado = true;
+      try
+      {
       String versao = null;
       int versaoNumeroTemp = (int) versaoNumero;
 
@@ -391,7 +393,11 @@ public class PlayerInfo {
           CameloBlindado.SetCameloBlindado(cameloBlindado);
       }
 
+      }
+      finally
+      {
       ocupado = false;
+      }
     }
 
     //  Caso não tenha Transporte Padrão, usa o padrão do jogo
@@ -459,6 +465,8 @@ public class PlayerInfo {
     //  Guarda os valores que não estão no Json (Atualizações do jogo)
     int versaoNumero = 0;
     ocupado = true;
+    try
+    {
       String versao = null;
 
       //  Descompacta o Json externo
@@ -511,10 +519,10 @@ public class PlayerInfo {
 
           if (versaoNumeroTemp >= 43)
           {
-            oculosPadrao = ppObj.GetString("vop");
             //  Caso o visual comprado local não contenha o visual padrão atual externo adiciona na lista
             if (!visualAdquirido.Contains(oculosPadrao))
               AddVisualAdquirido(oculosPadrao);
+            oculosPadrao = ppObj.GetString("vop");
           }
         }
       }
@@ -644,7 +652,11 @@ public class PlayerInfo {
           CameloBlindado.SetCameloBlindado(cameloBlindado);
       }
 
+    }
+    finally
+    {
       ocupado = false;
+    }
 
       // Status and the visible model are reloaded so the merged values show without a restart.
       playerStatus.CarregarDados();

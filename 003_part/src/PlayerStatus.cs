@@ -503,16 +503,23 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 			position.y = altura;
 			gameObject.transform.position = position;
 			tmp -= UnityEngine.Time.deltaTime;
-			float alfa = raio.GetComponent<UnityEngine.Renderer>().material.color.a - 0.5f * UnityEngine.Time.deltaTime;
-			UnityEngine.Color color = raio.GetComponent<UnityEngine.Renderer>().material.color;
-			color.a = alfa;
-			raio.GetComponent<UnityEngine.Renderer>().material.color = color;
+			if (raio)
+			{
+				float alfa = raio.GetComponent<UnityEngine.Renderer>().material.color.a - 0.5f * UnityEngine.Time.deltaTime;
+				UnityEngine.Color color = raio.GetComponent<UnityEngine.Renderer>().material.color;
+				color.a = alfa;
+				raio.GetComponent<UnityEngine.Renderer>().material.color = color;
+			}
 			yield return null;
 		}
-		UnityEngine.GameObject poeira = ((UnityEngine.GameObject)raio.transform.FindChild("Poeira").gameObject);
-		poeira.transform.parent = null;
-		((UnityEngine.ParticleEmitter)(poeira.GetComponent(typeof(UnityEngine.ParticleEmitter)))).emit = false;
-		UnityEngine.Object.Destroy(raio);
+		UnityEngine.GameObject poeira = null;
+		if (raio)
+		{
+			poeira = ((UnityEngine.GameObject)raio.transform.FindChild("Poeira").gameObject);
+			poeira.transform.parent = null;
+			((UnityEngine.ParticleEmitter)(poeira.GetComponent(typeof(UnityEngine.ParticleEmitter)))).emit = false;
+			UnityEngine.Object.Destroy(raio);
+		}
 		yield return new UnityEngine.WaitForSeconds(0.75f);
 		UnityEngine.GameObject esfera = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(esferaDeReviver, transform.position, UnityEngine.Quaternion.identity)));
 		esfera.transform.localScale = new UnityEngine.Vector3(0.2f, 0.2f, 0.2f);

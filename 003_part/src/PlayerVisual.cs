@@ -126,14 +126,15 @@ public class PlayerVisual : UnityEngine.MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The hat's ocultarOculos flag hides or shows the glasses. A hat without VisualDoQualario
-	/// leaves them as they are.
+	/// The hat's ocultarOculos flag hides or shows the glasses. No hat, no glasses, or a hat without
+	/// VisualDoQualario leaves them as they are.
 	/// </summary>
 	public virtual void VerificarSeOcultaOculos()
 	{
 		VisualDoQualario scriptCobertura = null;
-		scriptCobertura = ((VisualDoQualario)(cobertura.GetComponent(typeof(VisualDoQualario))));
-		if (scriptCobertura)
+		if ((cobertura != null))
+			scriptCobertura = ((VisualDoQualario)(cobertura.GetComponent(typeof(VisualDoQualario))));
+		if ((scriptCobertura && (oculos != null)))
 		{
 			if (scriptCobertura.ocultarOculos)
 			{

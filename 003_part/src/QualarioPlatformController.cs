@@ -115,8 +115,8 @@ public class QualarioPlatformController : MonoBehaviour {
 	
 	public void Carregar(){
 		RaycastHit hit = new RaycastHit();
-		// The hit object must have a Rigidbody. The ray has no layer mask.
-		if ( Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit, 0.7f) ) {
+		// Only a hit object with a Rigidbody is picked up. The ray has no layer mask.
+		if ( Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit, 0.7f) && hit.collider.GetComponent<Rigidbody>() ) {
 			objetoCarregado = hit.collider.gameObject.transform;
 			// Disabling the collider and making the body kinematic lets it ride along as a child
 			// without colliding with the carrier.

@@ -35,8 +35,8 @@ public class TelaDePontos : MonoBehaviour {
 	#endregion
 
 	/// <summary>
-	/// Counts the pages left after the current one. Each optional page adds one, and ProximaTela
-	/// takes one away without going below zero.
+	/// Counts the pages left after the current one. Each optional page adds one, ProximaTela
+	/// takes one away without going below zero, and TelaAnterior gives it back.
 	/// </summary>
 	protected int iTelas = 0;
 
@@ -107,7 +107,7 @@ public class TelaDePontos : MonoBehaviour {
 				iTelas = iTelas + 1;
 
 				// Applies the real level-ups, one per frame, and stops at the maximum level.
-				while(cameloBlindado.GetExperiencia() > ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()+1)){
+				while(cameloBlindado.GetExperiencia() >= ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()+1)){
 					cameloBlindado.SubirNivel();
 					if(cameloBlindado.GetNivel() >= ExperienciaCamelo.NivelMaximo()){
 						break;
@@ -197,6 +197,7 @@ public class TelaDePontos : MonoBehaviour {
 		else {
 			return;
 		}
+		iTelas++;
 		Utilidades.SomDeClique();
 	}
 
