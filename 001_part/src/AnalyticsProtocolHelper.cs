@@ -13,7 +13,6 @@ public class AnalyticsProtocolHelper : MonoBehaviour {
 		form.AddField ("ea", acao);
 		form.AddField ("el", label);
 		
-		WWW www = new WWW ("http://www.google-analytics.com/collect", form);
-		return www;
+		return new WWW ("http://www.google-analytics.com/collect", form);
 	}
 }
