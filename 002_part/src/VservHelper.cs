@@ -5,17 +5,13 @@ public class VservHelper : MonoBehaviour
 {
 	private bool setupOk;
 
-	public VservHelper()
-	{
-	}
-
 	public void SolicitarBanner()
 	{
 		if (this.setupOk)
 		{
 			// SendMessage needs a receiver for TemBanner on this GameObject, otherwise Unity logs
 			// an error.
-			base.gameObject.SendMessage("TemBanner", "ok");
+			gameObject.SendMessage("TemBanner", "ok");
 		}
 	}
 
@@ -35,7 +31,7 @@ public class VservHelper : MonoBehaviour
 	{
 		// Destroy removes only this component, not the GameObject; it takes effect after Awake, so
 		// Setup and the banner calls do nothing useful once the frame ends.
-		UnityEngine.Object.Destroy(this);
+		Destroy(this);
 	}
 
 	private void Start()
@@ -44,16 +40,16 @@ public class VservHelper : MonoBehaviour
 
 	private void HandleNoFill(object sender, EventArgs e)
 	{
-		base.gameObject.SendMessage("DeuErro", "ok");
+		gameObject.SendMessage("DeuErro", "ok");
 	}
 
 	private void HandleAdError(object sender, EventArgs e)
 	{
-		base.gameObject.SendMessage("DeuErro", "ok");
+		gameObject.SendMessage("DeuErro", "ok");
 	}
 
 	private void HandleAdClosed(object sender, EventArgs e)
 	{
-		base.gameObject.SendMessage("FechouBanner", "ok");
+		gameObject.SendMessage("FechouBanner", "ok");
 	}
 }
