@@ -16,12 +16,10 @@ public class AnimarEscalaEAlfa : MonoBehaviour {
 			transform.localScale = (transform.localScale + (Vector3.one * velEscala) * Time.deltaTime);
 		}
 		if ( (velAlfa != 0) ) {
-			float a = (GetComponent<Renderer>().material.color.a + (velAlfa * Time.deltaTime));
-			Color b = GetComponent<Renderer>().material.color;
-			float d;
-			b.a = d = a;
-			Color e;
-			GetComponent<Renderer>().material.color = e = b;
+			float alfa = (GetComponent<Renderer>().material.color.a + (velAlfa * Time.deltaTime));
+			Color cor = GetComponent<Renderer>().material.color;
+			cor.a = alfa;
+			GetComponent<Renderer>().material.color = cor;
 		}
 	}
 	

@@ -47,18 +47,11 @@ public class CameraNoMenu : MonoBehaviour {
 			GetComponent<Camera>().fieldOfView = (GetComponent<Camera>().fieldOfView - (Time.deltaTime * 20));
 			yield return null;
 		}
-		int d;
-		int a9 = d = 5;
-		Quaternion e;
-		Quaternion b9 = e = GetComponent<Camera>().transform.rotation;
-		Vector3 g;
-		Vector3 c9 = g = b9.eulerAngles;
-		float h;
-		c9.x = h = a9;
-		Vector3 i;
-		b9.eulerAngles = i = c9;
-		Quaternion m;
-		GetComponent<Camera>().transform.rotation = m = b9;
+		Quaternion rotacao = GetComponent<Camera>().transform.rotation;
+		Vector3 angulos = rotacao.eulerAngles;
+		angulos.x = 5;
+		rotacao.eulerAngles = angulos;
+		GetComponent<Camera>().transform.rotation = rotacao;
 	}
 	
 	/// <summary>
