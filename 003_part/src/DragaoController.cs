@@ -65,19 +65,15 @@ public class DragaoController : PlayerController
         collider.center = new  Vector3(0.12f, -0.68f, 0f);
         collider.radius = 0.5f;
         collider.height = 2.32f;
-        GameObject objeto;
-        objeto = Resources.Load("Transportes/Dragao") as GameObject;
+        GameObject objeto = Resources.Load("Transportes/Dragao") as GameObject;
         meshTransporte = (GameObject)Instantiate(objeto, this.transform.position, Quaternion.identity);
         meshTransporte.transform.parent = this.transform;
         {
-            var _position = meshTransporte.transform.position;
-            var _position_x = meshTransporte.transform.position.x - 0.86f;
-            object _position_x0 = _position.x = _position_x;
-            Vector3 _position1 = meshTransporte.transform.position = _position;
-            float _position_y = meshTransporte.transform.position.y - 0.58f;
-            Vector3 _position_0 = _position;
-            object _position_01 = _position_0.y = _position_y;
-            Vector3 _position_1 = meshTransporte.transform.position = _position_0;
+            var posicao = meshTransporte.transform.position;
+            posicao.x = meshTransporte.transform.position.x - 0.86f;
+            meshTransporte.transform.position = posicao;
+            posicao.y = meshTransporte.transform.position.y - 0.58f;
+            meshTransporte.transform.position = posicao;
         }
         tiros = maxTiros;
         this.dragaoHelper = meshTransporte.GetComponent<DragaoHelper>();
@@ -100,12 +96,12 @@ public class DragaoController : PlayerController
             grupoProjeteis = new GameObject("Grupo dos projeteis");
             for(var i = 0; i < numeroTotalDeProjeteis; i++)
             {
-                var _projetil = (GameObject)Instantiate(bolaDeFogo, this.transform.position, Quaternion.identity);
+                var novoProjetil = (GameObject)Instantiate(bolaDeFogo, this.transform.position, Quaternion.identity);
                 // The 180 degree turn about z is applied once here. Reused fireballs keep it.
-                _projetil.transform.Rotate(Vector3.forward * (float)180);       
-                projeteis[i] = _projetil;
-                _projetil.transform.parent = grupoProjeteis.transform;
-                _projetil.SetActive(false);
+                novoProjetil.transform.Rotate(Vector3.forward * 180);       
+                projeteis[i] = novoProjetil;
+                novoProjetil.transform.parent = grupoProjeteis.transform;
+                novoProjetil.SetActive(false);
             }
         }
         base.Start();
@@ -166,33 +162,27 @@ public class DragaoController : PlayerController
         if (this.GetComponent<Rigidbody>().velocity.y < -3)
         {
             var rotacao = new Quaternion();
-            int _eulerAngles_z = -45;
-            Vector3 _eulerAngles = rotacao.eulerAngles;
-            float _eulerAngles_z0 = _eulerAngles_z;
-            object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-            Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+            Vector3 angulos = rotacao.eulerAngles;
+            angulos.z = -45;
+            rotacao.eulerAngles = angulos;
             this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
             rotacao, Time.deltaTime * 2);
         }
         else if (this.GetComponent<Rigidbody>().velocity.y > 3)
         {
             var rotacao = new Quaternion();
-            int _eulerAngles_z = 30;
-            Vector3 _eulerAngles = rotacao.eulerAngles;
-            float _eulerAngles_z0 = _eulerAngles_z;
-            object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-            Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+            Vector3 angulos = rotacao.eulerAngles;
+            angulos.z = 30;
+            rotacao.eulerAngles = angulos;
             this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
             rotacao, Time.deltaTime * 2);
         }
         else if (this.GetComponent<Rigidbody>().velocity.y < 3 && this.GetComponent<Rigidbody>().velocity.y > -3)
         {
             var rotacao = new Quaternion();
-            int _eulerAngles_z = 0;
-            Vector3 _eulerAngles = rotacao.eulerAngles;
-            float _eulerAngles_z0 = _eulerAngles_z;
-            object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-            Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+            Vector3 angulos = rotacao.eulerAngles;
+            angulos.z = 0;
+            rotacao.eulerAngles = angulos;
             this.transform.rotation =Quaternion.Lerp(this.transform.rotation,
             rotacao, Time.deltaTime * 3);
         }
