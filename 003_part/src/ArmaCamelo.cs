@@ -78,15 +78,15 @@ public class ArmaCamelo : ParteCamelo
 
 			if (Physics.Raycast(pontaDaArma.position, Vector3.right, out hit, 14))
 			{
-				GameObject grandeAlvo = null;
+				GameObject obstaculo = null;
 				
 				if (hit.collider.gameObject.tag == "Obstaculo")
-					grandeAlvo = hit.collider.gameObject;
+					obstaculo = hit.collider.gameObject;
 				else if ((hit.collider.gameObject.transform.parent) && (hit.collider.gameObject.transform.parent.gameObject.tag == "Obstaculo"))
-					grandeAlvo = hit.collider.gameObject.transform.parent.gameObject;
+					obstaculo = hit.collider.gameObject.transform.parent.gameObject;
 				
-				if (grandeAlvo)
-					StartCoroutine(Atirar(grandeAlvo));
+				if (obstaculo)
+					StartCoroutine(Atirar(obstaculo));
 			}
 		}
 	}

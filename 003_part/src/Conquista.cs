@@ -32,9 +32,9 @@ public class Conquista
 
     private string codigoGameCenter;
 
-    public virtual void SetCodigoSocial(string cs)
+    public virtual void SetCodigoSocial(string codigoSocial)
     {
-        codigoGooglePlay = cs;
+        codigoGooglePlay = codigoSocial;
     }
 
     public virtual string GetCodigoSocial()

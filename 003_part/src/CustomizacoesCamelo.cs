@@ -21,8 +21,8 @@ public class CustomizacoesCamelo : MonoBehaviour {
 		return armadura.resistencia;
 	}
 
-	public virtual int SetAndGetResistencia(GameObject _a){
-		armadura = (ArmaduraCamelo)_a.GetComponent (typeof(ArmaduraCamelo));
+	public virtual int SetAndGetResistencia(GameObject prefabArmadura){
+		armadura = (ArmaduraCamelo)prefabArmadura.GetComponent (typeof(ArmaduraCamelo));
 		// sharedMaterial assigns the armour's material directly, without creating a per-renderer
 		// copy.
 		meshCamelo.sharedMaterial = armadura.materialDaArmadura;
@@ -30,23 +30,23 @@ public class CustomizacoesCamelo : MonoBehaviour {
 	}
 
 
-	public virtual void SetArma(GameObject _a){
+	public virtual void SetArma(GameObject prefabArma){
 		// aloca a arma que estava no qualario na mão do camelo
-		GameObject newA = (GameObject)Instantiate(_a, slotArma.position, slotArma.rotation);
+		GameObject novaArma = (GameObject)Instantiate(prefabArma, slotArma.position, slotArma.rotation);
 		// Parenting to slotArma makes the weapon follow the hand as the camel animates.
-		newA.transform.parent = slotArma;
+		novaArma.transform.parent = slotArma;
 		
-		arma = (ArmaCamelo)newA.GetComponent(typeof(ArmaCamelo));
+		arma = (ArmaCamelo)novaArma.GetComponent(typeof(ArmaCamelo));
 	}
 
 	public virtual ArmaCamelo GetArma(){
 		return arma;
 	}
 
-	public virtual void SetEspecial(GameObject _e){
-		GameObject newE = (GameObject)Instantiate(_e, transform.position, transform.rotation);
-		newE.transform.parent = transform;
+	public virtual void SetEspecial(GameObject prefabEspecial){
+		GameObject novoEspecial = (GameObject)Instantiate(prefabEspecial, transform.position, transform.rotation);
+		novoEspecial.transform.parent = transform;
 
-		especialCamelo = (EspecialCamelo)newE.GetComponent(typeof(EspecialCamelo));
+		especialCamelo = (EspecialCamelo)novoEspecial.GetComponent(typeof(EspecialCamelo));
 	}
 }

@@ -20,13 +20,13 @@ public class GUIGamepad : MonoBehaviour
     /// Index is reset before use when the new list is shorter, keeping it in range. An empty list
     /// leaves the previous array and active button untouched.
     /// </summary>
-    public static void SetArrayBotoesDisponiveis(UnityScript.Lang.Array a)
+    public static void SetArrayBotoesDisponiveis(UnityScript.Lang.Array botoes)
     {
-        if (indiceArrayBotoes > (a.length - 1))
+        if (indiceArrayBotoes > (botoes.length - 1))
             ZerarIndice();
-        if (a.length > 0)
+        if (botoes.length > 0)
         {
-            arrayBotoesDisponiveis = (string[])a.ToBuiltin(typeof(string));
+            arrayBotoesDisponiveis = (string[])botoes.ToBuiltin(typeof(string));
             btAtivo = arrayBotoesDisponiveis[indiceArrayBotoes];
         }
     }

@@ -785,7 +785,7 @@ public class GUILoja : MenuLoja
 	//OBS : Caso ocorra algum bug externo que sinalize o programa para ativar o botao comprar em WP8 
 	// isso nao acontece no BlackBerry e Android, e também IMPORTANTE só não trava porque o Purchase
 	// não suporta mais de uma compra ao mesmo tempo;
-	public override IEnumerator AcionarBotao(string _bt)
+	public override IEnumerator AcionarBotao(string botao)
 	{
 		// The action is deferred by one frame, so it runs after the Update that read the Jump
 		// press.
@@ -793,7 +793,7 @@ public class GUILoja : MenuLoja
 		// Each case string must match a name pushed in OnGUI exactly; any other name falls through
 		// and does nothing. The numbers are not sequential: btComprarProduto9 and 10 sit in the
 		// grids among 0 to 7, and there is no case for 8.
-		switch(_bt)
+		switch(botao)
 		{
 			case "btComprarProduto0":
 				ComprarProduto(produtos[0]);

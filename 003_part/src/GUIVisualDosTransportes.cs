@@ -59,12 +59,12 @@ public class TextosTransportes : MonoBehaviour {
 	{
 		// Descriptions are lowercased too, so the English T10 text comes back starting with "the
 		// dragon".
-		string nome = arrayDeDescricoes[(int)ConverteStringParaEnum(cod)].ToLower();
+		string descricao = arrayDeDescricoes[(int)ConverteStringParaEnum(cod)].ToLower();
 		
-		if (nome == string.Empty)
+		if (descricao == string.Empty)
 			return "n/a";
 		else
-			return nome;
+			return descricao;
 	}
 	
 	public EnumTextosTransportes ConverteStringParaEnum( string txt)
