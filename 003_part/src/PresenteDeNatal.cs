@@ -14,14 +14,10 @@ public class PresenteDeNatal : ItemColetavel {
 	public override void Awake() {
 		// The four offsets each sit at 0 or 0.5 on both axes, one for each quarter of the texture.
 		uvOffsets = new Vector2[4];
-		ref Vector2 a4 = ref uvOffsets[0];
-		a4 = new Vector2(0, 0);
-		ref Vector2 b4 = ref uvOffsets[1];
-		b4 = new Vector2(0, 0.5f);
-		ref Vector2 c4 = ref uvOffsets[2];
-		c4 = new Vector2(0.5f, 0.5f);
-		ref Vector2 d4 = ref uvOffsets[3];
-		d4 = new Vector2(0.5f, 0);
+		uvOffsets[0] = new Vector2(0, 0);
+		uvOffsets[1] = new Vector2(0, 0.5f);
+		uvOffsets[2] = new Vector2(0.5f, 0.5f);
+		uvOffsets[3] = new Vector2(0.5f, 0);
 	}
 	
 	public virtual void OnEnable() {
@@ -69,56 +65,56 @@ public class PresenteDeNatal : ItemColetavel {
 	
 	private void SorteiaPremio() {
 		// Range(0,2) yields 0 or 1, giving coins and gems an even chance.
-		int o = UnityEngine.Random.Range(0,2);
-		if ( (o == 0) ) {
+		int sorteio = UnityEngine.Random.Range(0,2);
+		if ( sorteio == 0 ) {
 			SorteiaMoedas();
-		} else if ( (o == 1) ) {
+		} else if ( sorteio == 1 ) {
 			SorteiaEsmeraldas();
 		}
 	}
 	
 	private void SorteiaMoedas() {
-		int n = default(int);
+		int moedas;
 		// Draws from 1001 values (0..1000): 100 coins ≈70%, 500 ≈15%, 1000 ≈8%, 2500 ≈5%, 10000
 		// ≈2% (21 values).
-		int i1 = UnityEngine.Random.Range(0,1001);
-		if ( (i1 < 700) ) {
-			n = 100;
-		} else if ( (i1 < 850) ) {
-			n = 500;
-		} else if ( (i1 < 930) ) {
-			n = 1000;
-		} else if ( (i1 < 980) ) {
-			n = 2500;
+		int sorteio = UnityEngine.Random.Range(0,1001);
+		if ( sorteio < 700 ) {
+			moedas = 100;
+		} else if ( sorteio < 850 ) {
+			moedas = 500;
+		} else if ( sorteio < 930 ) {
+			moedas = 1000;
+		} else if ( sorteio < 980 ) {
+			moedas = 2500;
 		} else {
-			n = 10000;
+			moedas = 10000;
 		}
-		playerInfo.AddMoedas(n);
+		playerInfo.AddMoedas(moedas);
 		playerInfo.GetPlayerStatus().CarregarDados();
 		playerInfo.Salvar(false, false);
-		if ( helper ) helper.MostrarMoedas(n);
+		if ( helper ) helper.MostrarMoedas(moedas);
 	}
 	
 	private void SorteiaEsmeraldas() {
-		int n2 = default(int);
+		int esmeraldas;
 		// Only 1000 gives 25 gems; 981–999 gives 12, 931–980 gives 5 and 831–930 gives 2. The 831
 		// values from 0 to 830 fall back to a coin draw.
-		int i12 = UnityEngine.Random.Range(0,1001);
-		if ( (i12 > 999) ) {
-			n2 = 25;
-		} else if ( (i12 > 980) ) {
-			n2 = 12;
-		} else if ( (i12 > 930) ) {
-			n2 = 5;
-		} else if ( (i12 > 830) ) {
-			n2 = 2;
+		int sorteio = UnityEngine.Random.Range(0,1001);
+		if ( sorteio > 999 ) {
+			esmeraldas = 25;
+		} else if ( sorteio > 980 ) {
+			esmeraldas = 12;
+		} else if ( sorteio > 930 ) {
+			esmeraldas = 5;
+		} else if ( sorteio > 830 ) {
+			esmeraldas = 2;
 		} else {
 			SorteiaMoedas();
 			return;
 		}
-		playerInfo.AddEsmeraldas(n2);
+		playerInfo.AddEsmeraldas(esmeraldas);
 		playerInfo.GetPlayerStatus().CarregarDados();
 		playerInfo.Salvar(false, false);
-		if ( helper ) helper.MostrarEsmeraldas(n2);
+		if ( helper ) helper.MostrarEsmeraldas(esmeraldas);
 	}
 }
