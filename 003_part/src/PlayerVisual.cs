@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 /// <summary>
 /// Applies the hat, outfit and glasses chosen in PlayerInfo. The last instance to wake becomes the
 /// one returned by GetInstance.
@@ -16,10 +15,6 @@ public class PlayerVisual : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject oculos;
 	
 	public UnityEngine.SkinnedMeshRenderer mesh;
-	
-	public PlayerVisual()
-	{
-	}
 	
 	public static PlayerVisual GetInstance()
 	{
@@ -45,51 +40,45 @@ public class PlayerVisual : UnityEngine.MonoBehaviour
 	{
 		if ((cobertura != null))
 		{
-			UnityEngine.Object.Destroy(cobertura);
+			Destroy(cobertura);
 		}
 		if ((oculos != null))
 		{
-			UnityEngine.Object.Destroy(oculos);
+			Destroy(oculos);
 		}
 		string codigoCobertura = PlayerInfo.GetPlayerInfo().GetVisualAtivo(TipoDeParteQualario.COBERTURA);
-		UnityEngine.Object[] listaCoberturas = UnityEngine.Resources.LoadAll("PartesQualario/Coberturas");
-		object o = null;
+		UnityEngine.Object[] recursos = UnityEngine.Resources.LoadAll("PartesQualario/Coberturas");
 		UnityEngine.GameObject objeto = null;
 		VisualDoQualario script = null;
-		System.Collections.IEnumerator enumeradorCoberturas = ((System.Collections.IEnumerable)(listaCoberturas)).GetEnumerator();
-		while (enumeradorCoberturas.MoveNext())
+		foreach (object o in recursos)
 		{
-			o = enumeradorCoberturas.Current;
 			// Non-GameObject assets in the folder are skipped.
-			if ((RuntimeServices.EqualityOperator(o.GetType(), typeof(UnityEngine.GameObject)) == true))
+			if (o.GetType() == typeof(UnityEngine.GameObject))
 			{
 				objeto = ((UnityEngine.GameObject)(o));
 				script = ((VisualDoQualario)(objeto.GetComponent(typeof(VisualDoQualario))));
-				if ((script && (RuntimeServices.EqualityOperator(script.codigo, codigoCobertura) == true)))
+				if (script && script.codigo == codigoCobertura)
 				{
 					// Parented to the head first, so the prefab's position and rotation are
 					// applied relative to the head.
 					cobertura = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)script.gameObject), cabeca.position, cabeca.rotation)));
 					cobertura.transform.parent = cabeca;
 					cobertura.transform.localPosition = script.posicao;
-					UnityEngine.Vector3 euler = script.rotacao;
 					UnityEngine.Quaternion rotacaoLocal = cobertura.transform.localRotation;
-					rotacaoLocal.eulerAngles = euler;
+					rotacaoLocal.eulerAngles = script.rotacao;
 					cobertura.transform.localRotation = rotacaoLocal;
 				}
 			}
 		}
 		string codigoRoupa = PlayerInfo.GetPlayerInfo().GetVisualAtivo(TipoDeParteQualario.ROUPA);
-		listaCoberturas = UnityEngine.Resources.LoadAll("PartesQualario/Roupas");
-		System.Collections.IEnumerator enumeradorRoupas = ((System.Collections.IEnumerable)(listaCoberturas)).GetEnumerator();
-		while (enumeradorRoupas.MoveNext())
+		recursos = UnityEngine.Resources.LoadAll("PartesQualario/Roupas");
+		foreach (object o in recursos)
 		{
-			o = enumeradorRoupas.Current;
-			if ((RuntimeServices.EqualityOperator(o.GetType(), typeof(UnityEngine.GameObject)) == true))
+			if (o.GetType() == typeof(UnityEngine.GameObject))
 			{
 				objeto = ((UnityEngine.GameObject)(o));
 				script = ((VisualDoQualario)(objeto.GetComponent(typeof(VisualDoQualario))));
-				if ((script && (RuntimeServices.EqualityOperator(script.codigo, codigoRoupa) == true)))
+				if (script && script.codigo == codigoRoupa)
 				{
 					// The outfit is not instantiated. Only its shared material is copied onto the
 					// character mesh.
@@ -98,23 +87,20 @@ public class PlayerVisual : UnityEngine.MonoBehaviour
 			}
 		}
 		string codigoOculos = PlayerInfo.GetPlayerInfo().GetVisualAtivo(TipoDeParteQualario.OCULOS);
-		listaCoberturas = UnityEngine.Resources.LoadAll("PartesQualario/Oculos");
-		System.Collections.IEnumerator enumeradorOculos = ((System.Collections.IEnumerable)(listaCoberturas)).GetEnumerator();
-		while (enumeradorOculos.MoveNext())
+		recursos = UnityEngine.Resources.LoadAll("PartesQualario/Oculos");
+		foreach (object o in recursos)
 		{
-			o = enumeradorOculos.Current;
-			if ((RuntimeServices.EqualityOperator(o.GetType(), typeof(UnityEngine.GameObject)) == true))
+			if (o.GetType() == typeof(UnityEngine.GameObject))
 			{
 				objeto = ((UnityEngine.GameObject)(o));
 				script = ((VisualDoQualario)(objeto.GetComponent(typeof(VisualDoQualario))));
-				if ((script && (RuntimeServices.EqualityOperator(script.codigo, codigoOculos) == true)))
+				if (script && script.codigo == codigoOculos)
 				{
 					oculos = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)script.gameObject), cabeca.position, cabeca.rotation)));
 					oculos.transform.parent = cabeca;
 					oculos.transform.localPosition = script.posicao;
-					UnityEngine.Vector3 eulerOculos = script.rotacao;
 					UnityEngine.Quaternion rotacaoOculos = oculos.transform.localRotation;
-					rotacaoOculos.eulerAngles = eulerOculos;
+					rotacaoOculos.eulerAngles = script.rotacao;
 					oculos.transform.localRotation = rotacaoOculos;
 				}
 			}
@@ -122,7 +108,7 @@ public class PlayerVisual : UnityEngine.MonoBehaviour
 		// Runs after both the hat and the glasses are built, because the hat decides whether the
 		// glasses show.
 		VerificarSeOcultaOculos();
-		listaCoberturas = null;
+		recursos = null;
 	}
 	
 	/// <summary>
