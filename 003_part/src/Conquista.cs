@@ -39,8 +39,6 @@ public class Conquista
 
     public virtual string GetCodigoSocial()
     {
-        string result = default(string);
-        result = codigoGooglePlay;
-        return result;
+        return codigoGooglePlay;
     }
 }

@@ -28,9 +28,9 @@ public class TextosConquistas : MonoBehaviour
         // next time this component is enabled, not while it stays active.
         Idioma idioma = Opcoes.GetOpcoes().GetIdioma();
 
-        // An idioma whose numeric value is 0 is treated as unset and falls back to English, so
+        // An INDEFINIDO idioma is treated as unset and falls back to English, so
         // ConsomeTextos always gets a language it can fill.
-        if ((int)idioma == 0)
+        if (idioma == Idioma.INDEFINIDO)
             idioma = Idioma.ENGLISH;
 
         ConsomeTextos(idioma);
