@@ -30,7 +30,7 @@ public class CameloController : PlayerController {
 		col.radius = 0.6f;
 		col.height = 2.6f;
 		
-		meshTransporte = Object.Instantiate(camelo, this.transform.position, Quaternion.identity) as GameObject;
+		meshTransporte = Instantiate(camelo, this.transform.position, Quaternion.identity) as GameObject;
 		meshTransporte.transform.parent = this.transform;
 		// The mesh sits 1.5 down and 0.4 forward of the controller and is turned to y = 90 to face
 		// the run direction.

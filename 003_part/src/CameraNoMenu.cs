@@ -74,7 +74,7 @@ public class CameraNoMenu : MonoBehaviour {
 		transform.position = posicaoInicial;
 		transform.rotation = rotacaoInicial;
 		GetComponent<Camera>().fieldOfView = fovInicial;
-		UnityEngine.Object.Destroy(this);
+		Destroy(this);
 	}
 	
 	public virtual void Main() {

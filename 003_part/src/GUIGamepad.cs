@@ -12,10 +12,6 @@ public class GUIGamepad : MonoBehaviour
     [NonSerialized] static string btAtivo;
     [NonSerialized] static string[] arrayBotoesDisponiveis;
 
-    public GUIGamepad()
-    {
-    }
-
     /// <summary>
     /// Index is reset before use when the new list is shorter, keeping it in range. An empty list
     /// leaves the previous array and active button untouched.
@@ -58,14 +54,11 @@ public class GUIGamepad : MonoBehaviour
             if (indiceArrayBotoes > (arrayBotoesDisponiveis.Length - 1))
                 indiceArrayBotoes = 0;
         }
-        else
+        else if (sentido < 0)
         {
-            if (sentido < 0)
-            {
-                indiceArrayBotoes--;
-                if (indiceArrayBotoes < 0)
-                    indiceArrayBotoes = arrayBotoesDisponiveis.Length - 1;
-            }
+            indiceArrayBotoes--;
+            if (indiceArrayBotoes < 0)
+                indiceArrayBotoes = arrayBotoesDisponiveis.Length - 1;
         }
         btAtivo = arrayBotoesDisponiveis[indiceArrayBotoes];
     }

@@ -20,9 +20,9 @@ public class Minigun : MonoBehaviour {
 			// parando keeps a second spin-down from being started on every frame while one is
 			// already running.
 			if ( ( (armaCamelo.GetNumTiros() > 0) && !(canos.GetComponent<Animation>().IsPlaying("minigun")) ) ) {
-				StartCoroutine_Auto(Girar());
+				StartCoroutine(Girar());
 			} else if ( ( (armaCamelo.GetNumTiros() == 0) && ( (!(parando) && canos.GetComponent<Animation>().IsPlaying("minigun")) ) ) ) {
-				StartCoroutine_Auto(PararDeGirar());
+				StartCoroutine(PararDeGirar());
 			}
 			if ( GetComponent<AudioSource>().isPlaying ) {
 				// Sound follows spin speed: at speed 1 the volume is 0.3 and the pitch is 1.5.

@@ -15,10 +15,10 @@ public class SubMenuPrincipal : MonoBehaviour
 	{
 		// Looks on this GameObject first; only if none is attached does it fall back to a
 		// scene-wide search, which returns an arbitrary MenuPrincipal when several exist.
-		this.menuPrincipal = ((UnityEngine.Component)(object)this).GetComponent(typeof(MenuPrincipal)) as MenuPrincipal;
+		this.menuPrincipal = GetComponent(typeof(MenuPrincipal)) as MenuPrincipal;
 		if (!this.menuPrincipal)
 		{
-			this.menuPrincipal = (UnityEngine.Object.FindObjectOfType(typeof(MenuPrincipal)) as MenuPrincipal);
+			this.menuPrincipal = FindObjectOfType(typeof(MenuPrincipal)) as MenuPrincipal;
 		}
 		this.playerInfo = PlayerInfo.GetPlayerInfo();
 		this.playerStatus = this.playerInfo.GetPlayerStatus();

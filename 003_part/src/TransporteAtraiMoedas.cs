@@ -9,7 +9,7 @@ public class TransporteAtraiMoedas : AtrairMoedas {
 
 	public override void Iniciar () {
 		// alvo is the grandparent, so this object must sit two levels below the transport root.
-		alvo = this.gameObject.transform.parent.gameObject.transform.parent.gameObject;
+		alvo = transform.parent.parent.gameObject;
 		
 		// adiciona um collider para poder atrair as moedas 
 		SphereCollider sphereCollider = (SphereCollider)this.gameObject.AddComponent(typeof(SphereCollider));
