@@ -1,6 +1,5 @@
 using System;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -44,12 +43,7 @@ public class PlataformasSociais : MonoBehaviour
     /// </summary>
     public static bool Trabalhando()
     {
-        int num;
-        if (estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO)
-            num = 0;
-        else
-            num = 1;
-        return num != 0;
+        return !(estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO);
     }
 
     /// <summary>
@@ -82,8 +76,8 @@ public class PlataformasSociais : MonoBehaviour
     {
         signIniciadoPorUsuario = true;
         estado = EstadoSincronizacao.CONECTANDO;
-        // Authentication is asynchronous. The result arrives in wr.
-        UnityEngine.Social.localUser.Authenticate(wr);
+        // Authentication is asynchronous. The result arrives in ResultadoAutenticacao.
+        UnityEngine.Social.localUser.Authenticate(ResultadoAutenticacao);
     }
 
     public static void FalhouAoAutenticar()
@@ -116,9 +110,9 @@ public class PlataformasSociais : MonoBehaviour
 
     public static void AtualizarLeaderboard(string id, int vl)
     {
-        // The result of ReportScore goes to ws and is not checked.
+        // The result of ReportScore goes to AtualizarLeaderboardCallback and is not checked.
         if (logado)
-            UnityEngine.Social.ReportScore(vl, id, ws);
+            UnityEngine.Social.ReportScore(vl, id, AtualizarLeaderboardCallback);
     }
 
     public static void DesbloquearConquista(string id)
@@ -156,9 +150,8 @@ public class PlataformasSociais : MonoBehaviour
         if (menuPrincipal)
             if (resultado)
             {
-                var score = placar.localUserScore;
-                // score.value is a long; the cast to int drops anything beyond int range.
-                menuPrincipal.RecebeuLeaderboard(placar.id, (int) score.value);
+                // localUserScore.value is a long; the cast to int drops anything beyond int range.
+                menuPrincipal.RecebeuLeaderboard(placar.id, (int) placar.localUserScore.value);
             }
             else
             {
@@ -195,28 +188,21 @@ public class PlataformasSociais : MonoBehaviour
 
     private static void CarregarConquistasCallback(IAchievement[] achievements)
     {
-        var str = string.Empty;
-        // Completed ids are joined with no separator. No completed achievements leaves str empty,
+        var ids = string.Empty;
+        // Completed ids are joined with no separator. No completed achievements leaves ids empty,
         // which is treated as a sync error, the same as a null array.
-        if (!RuntimeServices.EqualityOperator(achievements, null) && achievements.Length > 0)
+        if (achievements != null && achievements.Length > 0)
         {
-            var num1 = 0;
-            var objArray = achievements;
-            var length = objArray.Length;
-            while (num1 < length)
-            {
-                var achievement = objArray[num1];
+            foreach (var achievement in achievements)
                 if (achievement.completed)
-                    str = RuntimeServices.op_Addition(str, achievement.id);
-                ++num1;
-            }
+                    ids = ids + achievement.id;
         }
 
         var menuPrincipal = MenuPrincipal.GetInstance();
         if (menuPrincipal)
-            if (!str.Equals(string.Empty))
+            if (!ids.Equals(string.Empty))
             {
-                menuPrincipal.RecebeuAchievements(str);
+                menuPrincipal.RecebeuAchievements(ids);
                 estado = EstadoSincronizacao.SINCRONIZOU_CONQUISTAS;
                 Sincronizar();
             }
@@ -259,7 +245,7 @@ public class PlataformasSociais : MonoBehaviour
     {
     }
 
-    internal static void wr(bool success)
+    internal static void ResultadoAutenticacao(bool success)
     {
         if (success)
             if (UnityEngine.Social.localUser.authenticated)
@@ -279,7 +265,7 @@ public class PlataformasSociais : MonoBehaviour
             FalhouAoAutenticar();
     }
 
-    internal static void ws(bool success)
+    internal static void AtualizarLeaderboardCallback(bool success)
     {
     }
 }
