@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -32,7 +31,7 @@ public class GoogleGames : MonoBehaviour
 
 	public static bool Trabalhando()
 	{
-		return ((estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO) ? false : true);
+		return !(estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO);
 	}
 
 	/// <summary>
@@ -67,7 +66,7 @@ public class GoogleGames : MonoBehaviour
 			signIniciadoPorUsuario = logarAutomaticamente;
 			GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
 			GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
-			GooglePlayManager.ActionAchievementsLoaded += OnAchivmentsLoaded;
+			GooglePlayManager.ActionAchievementsLoaded += OnAchievementsLoaded;
 			GooglePlaySavedGamesManager.ActionGameSaveLoaded += ActionGameSaveLoaded;
 			GooglePlaySavedGamesManager.ActionConflict += ActionConflict;
 			setupOk = true;
@@ -117,8 +116,7 @@ public class GoogleGames : MonoBehaviour
 
 	public static void AtualizarLeaderboard(string id, int vl)
 	{
-		long num = AuxiliarC.ConverterLongParaInt(vl);
-		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById(id, num);
+		SA_Singleton<GooglePlayManager>.Instance.SubmitScoreById(id, AuxiliarC.ConverterLongParaInt(vl));
 	}
 
 	public static void DesbloquearConquista(string id)
@@ -153,15 +151,14 @@ public class GoogleGames : MonoBehaviour
 		salvando = true;
 		int width = Screen.width;
 		int height = Screen.height;
-		Texture2D texture2D = new Texture2D(width, height, TextureFormat.RGB24, false);
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
-		texture2D.Apply();
+		Texture2D capa = new Texture2D(width, height, TextureFormat.RGB24, false);
+		capa.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
+		capa.Apply();
 		// The description holds local time, month first, with a 24-hour hour that has no leading
 		// zero.
-		SA_Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot("slot_1", RuntimeServices.op_Addition("Salvo em: ", DateTime.Now.ToString("MM/dd/yyyy H:mm:ss")), texture2D, save, 0L);
-		UnityEngine.Object.Destroy(texture2D);
+		SA_Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot("slot_1", "Salvo em: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), capa, save, 0L);
+		Destroy(capa);
 		salvando = false;
-		return;
 	}
 
 	public static void LoadGame()
@@ -188,8 +185,8 @@ public class GoogleGames : MonoBehaviour
 					// them again (once), or its sync would wait for them forever.
 					GooglePlayManager.ActionLeaderboardsLoaded -= OnLeaderBoardsLoaded;
 					GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
-					GooglePlayManager.ActionAchievementsLoaded -= OnAchivmentsLoaded;
-					GooglePlayManager.ActionAchievementsLoaded += OnAchivmentsLoaded;
+					GooglePlayManager.ActionAchievementsLoaded -= OnAchievementsLoaded;
+					GooglePlayManager.ActionAchievementsLoaded += OnAchievementsLoaded;
 					GetPlacares();
 					break;
 				}
@@ -239,16 +236,16 @@ public class GoogleGames : MonoBehaviour
 		GooglePlayManager.ActionLeaderboardsLoaded -= OnLeaderBoardsLoaded;
 		if (result.isSuccess)
 		{
-			string text = null;
-			GPLeaderBoard gPLeaderBoard = null;
-            long num = 0;
+			string idPlacar = null;
+			GPLeaderBoard leaderboard = null;
+            long scoreRemoto = 0;
             int score = 0;
-			text = SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO);
-			if (!RuntimeServices.EqualityOperator(SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text), null))
+			idPlacar = SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO);
+			if (SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar) != null)
 			{
-				gPLeaderBoard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text);
-				num = gPLeaderBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
-                score = AuxiliarC.ConverterLongParaInt(num);
+				leaderboard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar);
+				scoreRemoto = leaderboard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
+                score = AuxiliarC.ConverterLongParaInt(scoreRemoto);
 				// The higher value wins. A remote friends all-time score at least as high as the
 				// local one is copied locally, and otherwise the local value is submitted. For
 				// example, local 1200 and remote 900 submits 1200, and equal values just rewrite
@@ -262,13 +259,12 @@ public class GoogleGames : MonoBehaviour
 					AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), PlayerInfo.GetPlayerInfo().GetMaxPontos());
 				}
 			}
-			text = null;
-			text = SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA);
-			if (!RuntimeServices.EqualityOperator(SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text), null))
+			idPlacar = SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA);
+			if (SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar) != null)
 			{
-				gPLeaderBoard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text);
-                num = gPLeaderBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
-                score = AuxiliarC.ConverterLongParaInt(num);
+				leaderboard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar);
+                scoreRemoto = leaderboard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
+                score = AuxiliarC.ConverterLongParaInt(scoreRemoto);
 				if (PlayerInfo.GetPlayerInfo().GetMaxDistancia() <= score)
 				{
 					PlayerInfo.GetPlayerInfo().SetMaxDistancia(score);
@@ -278,13 +274,12 @@ public class GoogleGames : MonoBehaviour
 					AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), PlayerInfo.GetPlayerInfo().GetMaxDistancia());
 				}
 			}
-			text = null;
-			text = SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL);
-			if (!RuntimeServices.EqualityOperator(SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text), null))
+			idPlacar = SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL);
+			if (SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar) != null)
 			{
-				gPLeaderBoard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text);
-                num = gPLeaderBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
-                score = AuxiliarC.ConverterLongParaInt(num);
+				leaderboard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar);
+                scoreRemoto = leaderboard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
+                score = AuxiliarC.ConverterLongParaInt(scoreRemoto);
 				if (PlayerInfo.GetPlayerInfo().GetPontosTotais() <= score)
 				{
 					PlayerInfo.GetPlayerInfo().SetPontosTotais(score);
@@ -294,13 +289,12 @@ public class GoogleGames : MonoBehaviour
 					AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL), PlayerInfo.GetPlayerInfo().GetPontosTotais());
 				}
 			}
-			text = null;
-			text = SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL);
-			if (!RuntimeServices.EqualityOperator(SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text), null))
+			idPlacar = SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL);
+			if (SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar) != null)
 			{
-				gPLeaderBoard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(text);
-                num = gPLeaderBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
-                score = AuxiliarC.ConverterLongParaInt(num);
+				leaderboard = SA_Singleton<GooglePlayManager>.Instance.GetLeaderBoard(idPlacar);
+                scoreRemoto = leaderboard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS).score;
+                score = AuxiliarC.ConverterLongParaInt(scoreRemoto);
 				if (PlayerInfo.GetPlayerInfo().GetDistanciaTotal() <= score)
 				{
 					PlayerInfo.GetPlayerInfo().SetDistanciaTotal(score);
@@ -310,7 +304,6 @@ public class GoogleGames : MonoBehaviour
 					AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL), PlayerInfo.GetPlayerInfo().GetDistanciaTotal());
 				}
 			}
-			text = null;
 		}
 		else
 		{
@@ -319,28 +312,20 @@ public class GoogleGames : MonoBehaviour
 		Sincronizar();
 	}
 
-	private static void OnAchivmentsLoaded(GooglePlayResult result)
+	private static void OnAchievementsLoaded(GooglePlayResult result)
 	{
 		// Same one-shot subscription as the leaderboard handler.
-		GooglePlayManager.ActionAchievementsLoaded -= OnAchivmentsLoaded;
+		GooglePlayManager.ActionAchievementsLoaded -= OnAchievementsLoaded;
 		if (result.isSuccess)
 		{
 			string text = string.Empty;
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(SA_Singleton<GooglePlayManager>.Instance.achievements.Keys);
-
-			while (enumerator.MoveNext())
+			foreach (string id in SA_Singleton<GooglePlayManager>.Instance.achievements.Keys)
 			{
-				object current = enumerator.Current;
-				if (!(current is string))
-					current = RuntimeServices.Coerce(current, typeof(string));
-
-				string id = (string)current;
 				GPAchievement achievement = SA_Singleton<GooglePlayManager>.Instance.GetAchievement(id);
-				UnityRuntimeServices.Update(enumerator, id);
 				// Only unlocked ids are collected, joined with no separator.
 				if (achievement.state == GPAchievementState.STATE_UNLOCKED)
 				{
-					text = RuntimeServices.op_Addition(text, achievement.id);
+					text = text + achievement.id;
 				}
 			}
 			SistemaConquistas.SincronizarConquistas(text);
@@ -354,7 +339,7 @@ public class GoogleGames : MonoBehaviour
 
 	private static void ActionGameSaveLoaded(GP_SpanshotLoadResult result)
 	{
-		if (((GooglePlayResult)result).isSuccess)
+		if (result.isSuccess)
 		{
 			string text = null;
 			// Text that parses as JSON is kept as plain UTF-8. Any exception while decoding or
@@ -362,8 +347,8 @@ public class GoogleGames : MonoBehaviour
 			try
 			{
 				text = System.Text.Encoding.UTF8.GetString(result.Snapshot.bytes);
-				Boomlagoon.JSON.JSONObject obj = Boomlagoon.JSON.JSONObject.Parse(text);
-				Boomlagoon.JSON.JSONObject @object = obj.GetObject("pi");
+				Boomlagoon.JSON.JSONObject savedData = Boomlagoon.JSON.JSONObject.Parse(text);
+				Boomlagoon.JSON.JSONObject playerInfoData = savedData.GetObject("pi");
 				Debug.Log("FIM SaveGame pelo Metodo Antigo -> OK (try)");
 			}
 			catch (Exception)
@@ -384,16 +369,16 @@ public class GoogleGames : MonoBehaviour
 	private static void ActionConflict(GP_SnapshotConflict result)
 	{
 		Debug.Log("Conflict Detected: ");
-		GP_Snapshot gP_Snapshot = result.Snapshot;
+		GP_Snapshot snapshot = result.Snapshot;
 		GP_Snapshot conflictingSnapshot = result.ConflictingSnapshot;
-		GP_Snapshot gP_Snapshot2 = gP_Snapshot;
+		GP_Snapshot maisRecente = snapshot;
 		// Keeps the snapshot with the later LastModifiedTimestamp. On a tie, result.Snapshot is
 		// kept.
-		if (gP_Snapshot.meta.LastModifiedTimestamp < conflictingSnapshot.meta.LastModifiedTimestamp)
+		if (snapshot.meta.LastModifiedTimestamp < conflictingSnapshot.meta.LastModifiedTimestamp)
 		{
-			gP_Snapshot2 = conflictingSnapshot;
+			maisRecente = conflictingSnapshot;
 		}
-		result.Resolve(gP_Snapshot2);
+		result.Resolve(maisRecente);
 	}
 
 	public void Main()
