@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -20,7 +19,7 @@ public class GameCenterHelper : MonoBehaviour
 	/// </summary>
 	public static bool Trabalhando()
 	{
-		return ((estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO) ? false : true);
+		return !(estado == EstadoSincronizacao.NAO_SINCRONIZADO || estado == EstadoSincronizacao.SINCRONIZADO);
 	}
 
 	public static bool Logado()
@@ -72,7 +71,7 @@ public class GameCenterHelper : MonoBehaviour
 
 	private static void Sincronizar()
 	{
-		if ((bool)MenuPrincipal.GetInstance())
+		if (MenuPrincipal.GetInstance())
 		{
 			CarregarConquistas();
 		}
@@ -82,7 +81,7 @@ public class GameCenterHelper : MonoBehaviour
 	{
 		if (logado)
 		{
-			Social.ReportScore((long)pontos, id, AtualizarPlacarCallback);
+			Social.ReportScore(pontos, id, AtualizarPlacarCallback);
 		}
 	}
 
@@ -125,26 +124,25 @@ public class GameCenterHelper : MonoBehaviour
 	private static void CarregarConquistasCallback(IAchievement[] achievements)
 	{
 		string text = string.Empty;
-		if (!RuntimeServices.EqualityOperator(achievements, null) && achievements.Length > 0)
+		if (achievements != null && achievements.Length > 0)
 		{
-			for (int i = 0; i < achievements.Length; i++)
+			foreach (IAchievement achievement in achievements)
 			{
-				IAchievement achievement = achievements[i];
 				// Ids are joined with no separator, so "a1" and "b2" give "a1b2".
-				text = RuntimeServices.op_Addition(text, achievement.id);
+				text = text + achievement.id;
 			}
 		}
-		MenuPrincipal instance = MenuPrincipal.GetInstance();
-		if ((bool)instance)
+		MenuPrincipal menuPrincipal = MenuPrincipal.GetInstance();
+		if (menuPrincipal)
 		{
 			// An empty or null list still reports back, through NaoRecebeuAchievements.
 			if (text != string.Empty)
 			{
-				instance.RecebeuAchievements(text);
+				menuPrincipal.RecebeuAchievements(text);
 			}
 			else
 			{
-				instance.NaoRecebeuAchievements("ok");
+				menuPrincipal.NaoRecebeuAchievements("ok");
 			}
 		}
 		else
@@ -167,17 +165,16 @@ public class GameCenterHelper : MonoBehaviour
 
 	private static void ResultadoPlacares(bool resultado)
 	{
-		MenuPrincipal instance = MenuPrincipal.GetInstance();
-		if ((bool)instance)
+		MenuPrincipal menuPrincipal = MenuPrincipal.GetInstance();
+		if (menuPrincipal)
 		{
 			if (resultado)
 			{
-				IScore localUserScore = placar.localUserScore;
-				instance.RecebeuLeaderboard(localUserScore.value.ToString());
+				menuPrincipal.RecebeuLeaderboard(placar.localUserScore.value.ToString());
 			}
 			else
 			{
-				instance.NaoRecebeuLeaderboard("ok");
+				menuPrincipal.NaoRecebeuLeaderboard("ok");
 			}
 		}
 		else
