@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour {
         	Touch touch = Input.GetTouch(0);
 			// Touches in the top seventh of the screen are ignored for jumping, so that strip can
 			// take other taps; only a touch that has just begun counts.
-			return touch.position.y < Screen.height - Screen.height/7 && touch.phase == TouchPhase.Began ? true : false;
+			return touch.position.y < Screen.height - Screen.height/7 && touch.phase == TouchPhase.Began;
 		}
 		return Input.GetButtonDown("Jump") || Input.GetKeyDown (KeyCode.Space);
 	}
@@ -57,11 +57,11 @@ public class PlayerController : MonoBehaviour {
         // Subclasses must set meshTransporte before calling base.Start for the transport sound to
         // play.
         if(meshTransporte) {
-            SonsPontuais sonsp = (SonsPontuais)meshTransporte.GetComponent(typeof(SonsPontuais));
-            if (sonsp) {
-                FalasQualario fmuc = FalasQualario.GetInstance();
+            SonsPontuais sonsPontuais = (SonsPontuais)meshTransporte.GetComponent(typeof(SonsPontuais));
+            if (sonsPontuais) {
+                FalasQualario falas = FalasQualario.GetInstance();
 
-                fmuc.FalarImediatamenteSomEspecifico(sonsp.SorteiaSom());
+                falas.FalarImediatamenteSomEspecifico(sonsPontuais.SorteiaSom());
             }
         }
 
@@ -89,7 +89,7 @@ public class PlayerController : MonoBehaviour {
 
 	public virtual bool NoChao(Vector3 pos) {
         // Grounded means something lies within 1.5 units straight below pos.
-        return Physics.Raycast(pos, UnityEngine.Vector3.down, 1.5f) ? true : false;
+        return Physics.Raycast(pos, Vector3.down, 1.5f);
     }
 	
 	protected virtual void Pular() {
