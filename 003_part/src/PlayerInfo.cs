@@ -59,10 +59,6 @@ public class PlayerInfo {
 
   private PlayerStatus playerStatus;
 
-  public PlayerInfo()
-  {
-  }
-
   public static PlayerInfo GetPlayerInfo()
   {
     //  Verificar se já foi carregado pro jogo o playerinfo, se não, instanciá-lo
@@ -225,18 +221,18 @@ public class PlayerInfo {
   /// Returns null for any part type other than hat, outfit or glasses.
   /// </summary>
   public virtual String GetVisualAtivo(TipoDeParteQualario tipo) {
-    String t = null;
+    String cod = null;
 
     if (tipo == TipoDeParteQualario.COBERTURA)
-      t = coberturaPadrao;
+      cod = coberturaPadrao;
 
     if (tipo == TipoDeParteQualario.ROUPA)
-      t = roupaPadrao;
+      cod = roupaPadrao;
 
     if (tipo == TipoDeParteQualario.OCULOS)
-      t = oculosPadrao;
+      cod = oculosPadrao;
 
-    return t;
+    return cod;
   }
 
   public virtual void SetVisualAtivo(String cod, TipoDeParteQualario tipo) {
@@ -288,7 +284,7 @@ public class PlayerInfo {
       try
       {
       String versao = null;
-      int versaoNumeroTemp = (int) versaoNumero;
+      int versaoNumeroTemp = versaoNumero;
 
       //  Descompacta o Json
       JSONObject savedData = JSONObject.Parse(playerInfoString);
@@ -377,17 +373,17 @@ public class PlayerInfo {
 
 
       //  Verificar se o Camelo Blindado foi salvo
-      JSONObject caObj = savedData.GetObject("cb");
-      if (caObj != null) {
+      JSONObject cbObj = savedData.GetObject("cb");
+      if (cbObj != null) {
           cameloBlindado = new CameloBlindado(
-            caObj.GetString("aa"),
-            caObj.GetString("ad"),
-            caObj.GetString("ea"),
-            caObj.GetString("ap"),
-            caObj.GetString("au"),
-            caObj.GetString("ep"),
-            Int32.Parse(caObj.GetString("n")),
-            Int32.Parse(caObj.GetString("e"))
+            cbObj.GetString("aa"),
+            cbObj.GetString("ad"),
+            cbObj.GetString("ea"),
+            cbObj.GetString("ap"),
+            cbObj.GetString("au"),
+            cbObj.GetString("ep"),
+            Int32.Parse(cbObj.GetString("n")),
+            Int32.Parse(cbObj.GetString("e"))
           );
 
           CameloBlindado.SetCameloBlindado(cameloBlindado);
@@ -477,7 +473,7 @@ public class PlayerInfo {
       versao = playerInfoData.GetString("v");
 
       //verifica número da versão
-      int versaoNumeroTemp = (int)versaoNumero;
+      int versaoNumeroTemp = versaoNumero;
       if (!double.IsNaN(playerInfoData.GetNumber("nv")))
         versaoNumeroTemp = (int) playerInfoData.GetNumber("nv");
 
@@ -535,9 +531,9 @@ public class PlayerInfo {
         moedas = moedasExterno;
 
       //  Esmeraldas
-      int esmeraldasExterne = (int)playerInfoData.GetNumber("e");
-      if (esmeraldasExterne > esmeraldas)
-        esmeraldas = esmeraldasExterne;
+      int esmeraldasExterno = (int)playerInfoData.GetNumber("e");
+      if (esmeraldasExterno > esmeraldas)
+        esmeraldas = esmeraldasExterno;
 
       //  Latifas Totais
       int latifasTotaisExterno = (int)playerInfoData.GetNumber("lt");
@@ -606,15 +602,15 @@ public class PlayerInfo {
           transportePadrao = Transporte.GetTransportePorCodigo(tpObj.GetString("c"));
 
       //  Verificar se o Camelo Blindado foi salvo
-      JSONObject caObj = savedData.GetObject("cb");
+      JSONObject cbObj = savedData.GetObject("cb");
 
-      if (caObj != null)
+      if (cbObj != null)
       {
-          String armaduraComprada = caObj.GetString("aa");
-          String armaComprada = caObj.GetString("ad");
-          String especialComprado = caObj.GetString("ea");
-          int nivelExterno = Int32.Parse(caObj.GetString("n"));
-          int expExterno = Int32.Parse(caObj.GetString("e"));
+          String armaduraComprada = cbObj.GetString("aa");
+          String armaComprada = cbObj.GetString("ad");
+          String especialComprado = cbObj.GetString("ea");
+          int nivelExterno = Int32.Parse(cbObj.GetString("n"));
+          int expExterno = Int32.Parse(cbObj.GetString("e"));
 
           // Each bought-parts list, the level and the experience are compared separately. A merged
           // result can therefore pair the level from one copy with the experience from the other.
@@ -642,9 +638,9 @@ public class PlayerInfo {
             armaduraComprada,
             armaComprada,
             especialComprado,
-            caObj.GetString("ap"),
-            caObj.GetString("au"),
-            caObj.GetString("ep"),
+            cbObj.GetString("ap"),
+            cbObj.GetString("au"),
+            cbObj.GetString("ep"),
             nivelExterno,
             expExterno
           );
