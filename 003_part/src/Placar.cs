@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-public class Placar : Object
+public class Placar
 {
     private int valor;
     private bool highscore;
@@ -10,11 +10,10 @@ public class Placar : Object
     /// </summary>
     [NonSerialized] private static Placar[] placarFinal;
 
-    public Placar(int _v, bool _h)
-        : base()
+    public Placar(int _valor, bool _highscore)
     {
-        valor = _v;
-        highscore = _h;
+        valor = _valor;
+        highscore = _highscore;
     }
 
     public virtual int GetValor()
@@ -27,9 +26,9 @@ public class Placar : Object
         return highscore;
     }
 
-    public static void SetPlacarFinal(Placar[] _p)
+    public static void SetPlacarFinal(Placar[] _placar)
     {
-        placarFinal = _p;
+        placarFinal = _placar;
     }
 
     public static Placar[] GetPlacarFinal()

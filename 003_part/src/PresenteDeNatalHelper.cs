@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -18,32 +17,32 @@ public class PresenteDeNatalHelper : MonoBehaviour {
 	}
 	
 	public virtual void Update() {
-		if ( ( texto3d.gameObject.activeInHierarchy && jogador ) ) {
+		if ( texto3d.gameObject.activeInHierarchy && jogador ) {
 			// Follows the player one unit above only while the popup text is active.
-			gameObject.transform.position = (jogador.transform.position + new Vector3(0, 1, 0));
+			gameObject.transform.position = jogador.transform.position + new Vector3(0, 1, 0);
 		}
 	}
 	
-	public virtual void MostrarMoedas(int m) {
+	public virtual void MostrarMoedas(int moedas) {
 		quadMoedas.SetActive(true);
 		texto3d.color = Color.yellow;
 		// Format "0,0" adds group separators, so 10000 shows as "+10,000" with the separator set
 		// by the current culture.
-		texto3d.text = RuntimeServices.op_Addition("+", m.ToString("0,0"));
+		texto3d.text = "+" + moedas.ToString("0,0");
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
 		particulas.Emit();
-		StartCoroutine_Auto(Desativar());
+		StartCoroutine(Desativar());
 	}
 	
-	public virtual void MostrarEsmeraldas(int e) {
+	public virtual void MostrarEsmeraldas(int esmeraldas) {
 		quadEsmeraldas.SetActive(true);
 		texto3d.color = Color.green;
-		texto3d.text = RuntimeServices.op_Addition("+", e);
+		texto3d.text = "+" + esmeraldas;
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
 		particulas.Emit();
-		StartCoroutine_Auto(Desativar());
+		StartCoroutine(Desativar());
 	}
 	
 	/// <summary>

@@ -115,9 +115,9 @@ public class Troll : MonoBehaviour
 
         // The shadow follows x and z but stays on the ground at y 0.1.
         float baseY = 0.1f;
-        Vector3 posSombraInicial = sombra.position;
-        posSombraInicial.y = baseY;
-        sombra.position = posSombraInicial;
+        Vector3 posSombra = sombra.position;
+        posSombra.y = baseY;
+        sombra.position = posSombra;
     }
 
     public virtual IEnumerator Golpear()
