@@ -19,7 +19,7 @@ public class Utilidades : MonoBehaviour
 	
 	public static bool FloatToBoolean (float vl)
 	{
-		return (vl > 0.5f ? 1 : 0) == 1;
+		return vl > 0.5f;
 	}
 	
 	// Retorna uma string no formato JSON para passar as informações dos produtos
@@ -39,7 +39,7 @@ public class Utilidades : MonoBehaviour
 				
 				foreach (Produto p in produtos)
 				{
-					produto = (Produto)p;
+					produto = p;
 					
 					if (i > 0)
 							codigosJSON += ",";
@@ -55,7 +55,7 @@ public class Utilidades : MonoBehaviour
 				
 				foreach (Produto p in produtos)
 				{
-					produto = (Produto)p;
+					produto = p;
 
 					if (i > 0)
 							codigosJSON += ",";
@@ -73,7 +73,7 @@ public class Utilidades : MonoBehaviour
 			
 			foreach (Produto p in produtos)
 			{
-				produto = (Produto)p;
+				produto = p;
 				
 				if (i > 0)
 						codigosJSON += ",";
@@ -91,7 +91,7 @@ public class Utilidades : MonoBehaviour
 			
 			foreach (Produto p in produtos)
 			{
-				produto = (Produto)p;
+				produto = p;
 				
 				if (i > 0)
 						codigosJSON += ",";
@@ -106,9 +106,9 @@ public class Utilidades : MonoBehaviour
 		return codigosJSON;
 	}
 	
-	private static void TocarSom (AudioClip a, float v)
+	private static void TocarSom (AudioClip clip, float volume)
 	{
-		AudioSource.PlayClipAtPoint(a, Vector3.zero, v);
+		AudioSource.PlayClipAtPoint(clip, Vector3.zero, volume);
 	}
 	
 	public static void SomDeClique ()
