@@ -28,11 +28,11 @@ public class EsfihaController : PlayerController
         meshTransporte = (GameObject)Instantiate(prefab, this.transform.position, Quaternion.identity);
         meshTransporte.transform.parent = this.transform;
         {
-            var _position = meshTransporte.transform.position;
+            var posicao = meshTransporte.transform.position;
             // The mesh sits 0.7 below the player.
             var _position_y = meshTransporte.transform.position.y - 0.7f;
-            object _position_y0 = _position.y = _position_y;
-            Vector3 _position_0 = meshTransporte.transform.position = _position;
+            posicao.y = _position_y;
+            meshTransporte.transform.position = posicao;
         }    
         // Initial upward push when the vehicle starts.
         GetComponent<Rigidbody>().AddForce(Vector3.up * 400);
@@ -60,13 +60,11 @@ public class EsfihaController : PlayerController
     {
         subir = false;
         {
-            var _rotation = this.transform.rotation;
-            var __eulerAngles_z = 0;
-            Vector3 _rotation_eulerAngles = _rotation.eulerAngles;
-            float _rotation_eulerAngles_z = __eulerAngles_z;
-            object _rotation_eulerAngles_z0 = _rotation_eulerAngles.z = _rotation_eulerAngles_z;
-            Vector3 _rotation_eulerAngles0 = _rotation.eulerAngles = _rotation_eulerAngles;
-            Quaternion _transform_rotation = this.transform.rotation = _rotation;
+            var rotacao = this.transform.rotation;
+            Vector3 angulos = rotacao.eulerAngles;
+            angulos.z = 0;
+            rotacao.eulerAngles = angulos;
+            this.transform.rotation = rotacao;
         }
     }
 
@@ -89,8 +87,8 @@ public class EsfihaController : PlayerController
                 int _eulerAngles_z = 60;
                 Vector3 _eulerAngles = rotacao.eulerAngles;
                 float _eulerAngles_z0 = _eulerAngles_z;
-                object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-                Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+                _eulerAngles.z = _eulerAngles_z0;
+                rotacao.eulerAngles = _eulerAngles;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 4);
             }
@@ -113,8 +111,8 @@ public class EsfihaController : PlayerController
                 int _eulerAngles_z = 0;
                 Vector3 _eulerAngles = rotacao.eulerAngles;
                 float _eulerAngles_z0 = _eulerAngles_z;
-                object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-                Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+                _eulerAngles.z = _eulerAngles_z0;
+                rotacao.eulerAngles = _eulerAngles;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 3.5f);
             }

@@ -6,10 +6,10 @@ public class TapeteVoadorController : PlayerController
 {
 	public override void Start()
 	{
-        CapsuleCollider cc = (CapsuleCollider)GetComponent(typeof(CapsuleCollider));
-        cc.center = new Vector3(0f, -0.26f, 0f);
-        cc.radius = 0.3f;
-        cc.height = 1.78f;
+        CapsuleCollider colisor = (CapsuleCollider)GetComponent(typeof(CapsuleCollider));
+        colisor.center = new Vector3(0f, -0.26f, 0f);
+        colisor.radius = 0.3f;
+        colisor.height = 1.78f;
 
         GameObject resource = Resources.Load("Transportes/TapeteVoador") as GameObject;
         meshTransporte = (GameObject)Instantiate(resource, transform.position, Quaternion.identity);
