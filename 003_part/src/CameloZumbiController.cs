@@ -3,16 +3,14 @@ using UnityEngine;
 [System.Serializable]
 public class CameloZumbiController : CameloController {
 
-	private int maxResistencia;
+	/// <summary>
+	/// Set here so Awake can copy it into resistencia.
+	/// </summary>
+	private int maxResistencia = 4;
 	private int resistencia;
 	private SkinnedMeshRenderer mesh;
 
 	#region Métodos básicos
-
-	/// <summary>
-	/// Set in the constructor so Awake can copy it into resistencia.
-	/// </summary>
-	public CameloZumbiController() : base() { maxResistencia = 4; }
 
 	public override void Awake () {
 		

@@ -4,8 +4,8 @@ using System.Collections;
 [System.Serializable]
 public class Projetil : MonoBehaviour {
 	// tempo que o projetil permanecera ativo antes de ser desativado
-	public int tempoDeVida;
-	public int dano;
+	public int tempoDeVida = 5;
+	public int dano = 1;
 	private Vector3 posicaoAnterior;
 
 	// efeito de impacto
@@ -22,14 +22,8 @@ public class Projetil : MonoBehaviour {
 		if(particulasHit)particulasHit.transform.parent = null;
 	}
 
-	public float velocidade;
+	public float velocidade = 70;
 	private bool acordou;
-
-	public Projetil () {
-		tempoDeVida = 5;
-		dano = 1;
-		velocidade = 70;
-	}
 
 	public virtual void OnEnable () {
 		// The first enable only sets acordou. The lifetime timer runs only on later re-enables, so
