@@ -133,20 +133,19 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	public virtual int GetMelhores(string tipo)
 	{
 		int retorno = default(int);
-		string enumerator = tipo;
-		if ((enumerator == "l"))
+		if ((tipo == "l"))
 		{
 			retorno = maxLatifas;
 		}
-		else if ((enumerator == "d"))
+		else if ((tipo == "d"))
 		{
 			retorno = maxDistancia;
 		}
-		else if ((enumerator == "m"))
+		else if ((tipo == "m"))
 		{
 			retorno = maxMoedas;
 		}
-		else if ((enumerator == "e"))
+		else if ((tipo == "e"))
 		{
 			retorno = maxEsmeraldas;
 		}
@@ -495,14 +494,14 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			raio = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(raioDeReviver, transform.position + new UnityEngine.Vector3(0, 4, 0), UnityEngine.Quaternion.identity)));
 		}
-		float tmp = 2;
-		while ((tmp > 0))
+		float tempoDeSubida = 2;
+		while ((tempoDeSubida > 0))
 		{
 			float altura = gameObject.transform.position.y + 2 * UnityEngine.Time.deltaTime;
 			UnityEngine.Vector3 position = gameObject.transform.position;
 			position.y = altura;
 			gameObject.transform.position = position;
-			tmp -= UnityEngine.Time.deltaTime;
+			tempoDeSubida -= UnityEngine.Time.deltaTime;
 			if (raio)
 			{
 				float alfa = raio.GetComponent<UnityEngine.Renderer>().material.color.a - 0.5f * UnityEngine.Time.deltaTime;

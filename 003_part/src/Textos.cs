@@ -20,8 +20,8 @@ public class Textos : UnityEngine.MonoBehaviour
             return textos;
         // Awake runs inside Instantiate and already stores the instance in textos, so the
         // assignment on the next line sets the same object again.
-        GameObject jogo = (GameObject)Instantiate((Resources.Load("Misc/Textos")as GameObject), Vector3.zero, Quaternion.identity);
-        textos = jogo.GetComponent(typeof(Textos)) as Textos;
+        GameObject objetoTextos = (GameObject)Instantiate((Resources.Load("Misc/Textos")as GameObject), Vector3.zero, Quaternion.identity);
+        textos = objetoTextos.GetComponent(typeof(Textos)) as Textos;
         return textos;
     }
 
@@ -37,8 +37,8 @@ public class Textos : UnityEngine.MonoBehaviour
         {
             // With no instance yet, the argument i is not applied on this path. The new instance's
             // Awake loads the language stored in Opcoes instead.
-            GameObject jogo = (GameObject)Instantiate((Resources.Load("Misc/Textos")as GameObject), Vector3.zero, Quaternion.identity);
-            textos = jogo.GetComponent(typeof(Textos)) as Textos;
+            GameObject objetoTextos = (GameObject)Instantiate((Resources.Load("Misc/Textos")as GameObject), Vector3.zero, Quaternion.identity);
+            textos = objetoTextos.GetComponent(typeof(Textos)) as Textos;
         }
     }
 
@@ -339,9 +339,9 @@ public class Textos : UnityEngine.MonoBehaviour
     {
         // Every "#" in the entry is replaced, not only the first. Entries without "#" come back
         // unchanged, and "n/a" is returned only when the result is an empty string.
-        string lalala = arrayDeTextos[((int)texto)];
-        lalala = lalala.Replace("#",vl);
-        return lalala != string.Empty ? lalala : "n/a";
+        string resultado = arrayDeTextos[((int)texto)];
+        resultado = resultado.Replace("#",vl);
+        return resultado != string.Empty ? resultado : "n/a";
     }
 
     /// <summary>
@@ -397,7 +397,7 @@ public class Textos : UnityEngine.MonoBehaviour
     {
         Idioma i = Opcoes.GetOpcoes().GetIdioma();
         string texto = string.Empty;
-        string via = "&hashtags=QualarioGame";
+        string hashtags = "&hashtags=QualarioGame";
         string item = null;
         switch(i)
         {
@@ -427,10 +427,10 @@ public class Textos : UnityEngine.MonoBehaviour
         // The message is escaped before the hashtags parameter is appended, so only the message is
         // encoded while "&", "=" and "," of that parameter stay literal.
         texto = WWW.EscapeURL(texto);
-        via += ",GooglePlay";
+        hashtags += ",GooglePlay";
         // The result is the escaped message followed by "&hashtags=QualarioGame,GooglePlay". For
         // a language other than Portuguese or English, only that parameter part is returned.
-        texto += via;
+        texto += hashtags;
         return texto;
     }
 }

@@ -17,22 +17,22 @@ public class TextosAcessorios : MonoBehaviour {
 	new public void OnEnable () {
 		// OnEnable runs on every enable, so a language changed in Opcoes takes effect the next
 		// time this component is enabled. Awake has already created the array by then.
-		var temp_idioma = Opcoes.GetOpcoes().GetIdioma();
+		var idiomaAtivo = Opcoes.GetOpcoes().GetIdioma();
 		// An unset language falls back to English, so the array is always filled before GetNome is
 		// first called.
-		if(temp_idioma == Idioma.INDEFINIDO)
-			temp_idioma = Idioma.ENGLISH;
-		ConsomeTextos(temp_idioma);
+		if(idiomaAtivo == Idioma.INDEFINIDO)
+			idiomaAtivo = Idioma.ENGLISH;
+		ConsomeTextos(idiomaAtivo);
 	}
 	
 	new public string GetNome (string cod) {
 		// The code is upper-cased because Enum.Parse is case-sensitive and must match the
 		// CodigosAcessorios member names. A null code throws at ToUpper, and an unknown name
 		// throws ArgumentException. The parsed enum value is used directly as the array index.
-		var x = arrayDeNomes[(int)ConverteStringParaEnum(cod.ToUpper())];
+		var nome = arrayDeNomes[(int)ConverteStringParaEnum(cod.ToUpper())];
 		// Only an empty string becomes "n/a". A slot that was never assigned is null, which does
 		// not equal string.Empty, so it is returned as null.
-		return x == string.Empty ? "n/a" : x;
+		return nome == string.Empty ? "n/a" : nome;
 	}
 
 	new public string GetTweet (string cod) { return null; }

@@ -26,9 +26,9 @@ public class Transporte
 
     public string labelAnalytics;
 
-    public virtual void SetClasseControlador(string n)
+    public virtual void SetClasseControlador(string nomeDaClasse)
     {
-        controlador = n;
+        controlador = nomeDaClasse;
     }
 
     public virtual string GetNomeClasseControlador()
@@ -36,7 +36,7 @@ public class Transporte
         return controlador;
     }
 
-    public static Transporte GetTransportePorCodigo(string c)
+    public static Transporte GetTransportePorCodigo(string codigo)
     {
         Transporte retorno = null;
         TextAsset xmlFile = Resources.Load("XML/transportes") as TextAsset;
@@ -49,7 +49,7 @@ public class Transporte
             {
                 // The first element with a matching codigo wins. If the asset is missing or
                 // nothing matches, the result is null.
-                if (reader.Name == "Transporte" && reader.GetAttribute("codigo") == c)
+                if (reader.Name == "Transporte" && reader.GetAttribute("codigo") == codigo)
                 {
                     retorno = new Transporte();
                     retorno.codigo = reader.GetAttribute("codigo");
