@@ -165,13 +165,13 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator DelayInicial()
 	{
-		yield return new UnityEngine.WaitForSeconds(((float)1));
+		yield return new UnityEngine.WaitForSeconds(1);
 		// SetPlayerController always leaves the new controller controllable, so it is locked again
 		// right after.
 		SetPlayerController(playerInfo.GetTransportePadrao().controlador, false);
 		playerController.SetControlavel(false);
 		playerHUD = ((PlayerHUD)(gameObject.AddComponent(typeof(PlayerHUD))));
-		yield return new UnityEngine.WaitForSeconds(((float)1));
+		yield return new UnityEngine.WaitForSeconds(1);
 		playerController.SetControlavel(true);
 	}
 	
@@ -226,8 +226,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual int GetDistanciaPercorridaSemReviver()
 	{
-		float distancia = UnityEngine.Vector3.Distance(posQueReviveu, transform.position);
-		return ((int)(distancia));
+		return (int)UnityEngine.Vector3.Distance(posQueReviveu, transform.position);
 	}
 	
 	public virtual int GetMoedas()
@@ -284,8 +283,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual int CalcularPontos()
 	{
-		int pontos = default(int);
-		pontos = ((int)(pontos + (GetDistanciaPercorrida() * 10)));
+		int pontos = (int)(GetDistanciaPercorrida() * 10);
 		pontos += (moedasColetadas * 20);
 		pontos += (itensColetados * 5);
 		pontos += (latifas * 65);
@@ -349,9 +347,9 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			// A piece of a compound obstacle whose parent was the last one hit is just destroyed,
 			// so one obstacle does not cost two hits.
-			if (((obstaculo.transform.parent != null) && (((UnityEngine.Component)obstaculo.transform.parent).tag == "Obstaculo")))
+			if (((obstaculo.transform.parent != null) && (obstaculo.transform.parent.tag == "Obstaculo")))
 			{
-				if ((Obstaculo.GetUltimoObstaculoColidido() == ((UnityEngine.Component)obstaculo.transform.parent).gameObject))
+				if ((Obstaculo.GetUltimoObstaculoColidido() == obstaculo.transform.parent.gameObject))
 				{
 					StartCoroutine_Auto(obsScript.Destruir());
 					yield break;
@@ -362,39 +360,39 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		// While riding, the ride takes the hit. Armored rides with resistance above 1 lose one
 		// point and carry on; otherwise the ride dies and the player drops to the on-foot
 		// controller.
-		if ((RuntimeServices.EqualityOperator(((object)playerController).GetType(), typeof(QualarioController)) == false))
+		if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(QualarioController)) == false))
 		{
 			falasQualario.Falar(TipoDeFalaQualario.BATER);
-			if ((RuntimeServices.EqualityOperator(((object)playerController).GetType(), typeof(CameloBlindadoController)) == true))
+			if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(CameloBlindadoController)) == true))
 			{
-				CameloBlindadoController cameloBlindadoController = ((CameloBlindadoController)(((object)(playerController))));
+				CameloBlindadoController cameloBlindadoController = (CameloBlindadoController)playerController;
 				if ((cameloBlindadoController.GetResistencia() > 1))
 				{
 					cameloBlindadoController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(((object)playerController).GetType(), typeof(CameloZumbiController)) == true))
+			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(CameloZumbiController)) == true))
 			{
-				CameloZumbiController cameloZumbiController = ((CameloZumbiController)(((object)(playerController))));
+				CameloZumbiController cameloZumbiController = (CameloZumbiController)playerController;
 				if ((cameloZumbiController.GetResistencia() > 1))
 				{
 					cameloZumbiController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(((object)playerController).GetType(), typeof(NaveMamilosController)) == true))
+			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(NaveMamilosController)) == true))
 			{
-				NaveMamilosController naveMamilosController = ((NaveMamilosController)(((object)(playerController))));
+				NaveMamilosController naveMamilosController = (NaveMamilosController)playerController;
 				if ((naveMamilosController.GetResistencia() > 1))
 				{
 					naveMamilosController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(((object)playerController).GetType(), typeof(DragaoController)) == true))
+			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(DragaoController)) == true))
 			{
-				DragaoController dragaoController = ((DragaoController)(((object)(playerController))));
+				DragaoController dragaoController = (DragaoController)playerController;
 				if ((dragaoController.GetResistencia() > 1))
 				{
 					dragaoController.PerdeResistencia();
@@ -422,7 +420,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 			morrendo = true;
 			aguardandoReviver = true;
 			gameManager.SuspenderAceleracao();
-			yield return new UnityEngine.WaitForSeconds(((float)1));
+			yield return new UnityEngine.WaitForSeconds(1);
 			GameManager.trilhaSonora.Stop();
 			// Waits until SalvarJogador or NaoSalvar clears morrendo.
 			while (Morrendo())
@@ -514,7 +512,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject poeira = null;
 		if (raio)
 		{
-			poeira = ((UnityEngine.GameObject)raio.transform.FindChild("Poeira").gameObject);
+			poeira = raio.transform.FindChild("Poeira").gameObject;
 			poeira.transform.parent = null;
 			((UnityEngine.ParticleEmitter)(poeira.GetComponent(typeof(UnityEngine.ParticleEmitter)))).emit = false;
 			UnityEngine.Object.Destroy(raio);
