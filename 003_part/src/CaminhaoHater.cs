@@ -307,20 +307,17 @@ public class CaminhaoHater : MonoBehaviour {
 	public virtual void Ameacar(){
 		// Each clip array needs at least one entry. The max is exclusive, so any clip can be
 		// picked.
-		AudioClip newSom = haterAmeacando[Random.Range(0, haterAmeacando.Length)];
-		audioS.clip = newSom;
+		audioS.clip = haterAmeacando[Random.Range(0, haterAmeacando.Length)];
 		audioS.Play();
 	}
 
 	public virtual void AcertouQualario(){
-		AudioClip newSom = acertouQualario[Random.Range(0, acertouQualario.Length)];
-		audioS.clip = newSom;
+		audioS.clip = acertouQualario[Random.Range(0, acertouQualario.Length)];
 		audioS.Play();
 	}
 
 	public virtual void Saindo(){
-		AudioClip newSom = haterSaindo[Random.Range(0, haterSaindo.Length)];
-		audioS.clip = newSom;
+		audioS.clip = haterSaindo[Random.Range(0, haterSaindo.Length)];
 		audioS.Play();
 	}
 

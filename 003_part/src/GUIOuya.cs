@@ -56,27 +56,27 @@ public class GUIOuya : MonoBehaviour
             tamanhoBox += 190;
             posX -= 190;
         }
-        GUI.Box(new Rect((float)posX, (float)posY, (float)tamanhoBox, 52f), string.Empty);
+        GUI.Box(new Rect(posX, posY, tamanhoBox, 52f), string.Empty);
         if (um != BotoesOUYA.NENHUM)
         {
-            GUI.Label(new Rect((float)(posX + 10), (float)imgOffY, 36f, 36f), string.Empty, GetBotaoString(um));
-            GUI.Label(new Rect((float)(posX + 52), (float)txtOffY, 124f, 30f), tUm, "texto");
+            GUI.Label(new Rect(posX + 10, imgOffY, 36f, 36f), string.Empty, GetBotaoString(um));
+            GUI.Label(new Rect(posX + 52, txtOffY, 124f, 30f), tUm, "texto");
         }
         // Slot n starts 190 px after slot n-1; icon at +10, text at +52 within the slot.
         if (dois != BotoesOUYA.NENHUM)
         {
-            GUI.Label(new Rect((float)(posX + 200), (float)imgOffY, 36f, 36f), string.Empty, GetBotaoString(dois));
-            GUI.Label(new Rect((float)(posX + 242), (float)txtOffY, 124f, 30f), tDois, "texto");
+            GUI.Label(new Rect(posX + 200, imgOffY, 36f, 36f), string.Empty, GetBotaoString(dois));
+            GUI.Label(new Rect(posX + 242, txtOffY, 124f, 30f), tDois, "texto");
         }
         if (tres != BotoesOUYA.NENHUM)
         {
-            GUI.Label(new Rect((float)(posX + 390), (float)imgOffY, 36f, 36f), string.Empty, GetBotaoString(tres));
-            GUI.Label(new Rect((float)(posX + 432), (float)txtOffY, 124f, 30f), tTres, "texto");
+            GUI.Label(new Rect(posX + 390, imgOffY, 36f, 36f), string.Empty, GetBotaoString(tres));
+            GUI.Label(new Rect(posX + 432, txtOffY, 124f, 30f), tTres, "texto");
         }
         if (quatro != BotoesOUYA.NENHUM)
         {
-            GUI.Label(new Rect((float)(posX + 580), (float)imgOffY, 36f, 36f), string.Empty, GetBotaoString(quatro));
-            GUI.Label(new Rect((float)(posX + 622), (float)txtOffY, 124f, 30f), tQuatro, "texto");
+            GUI.Label(new Rect(posX + 580, imgOffY, 36f, 36f), string.Empty, GetBotaoString(quatro));
+            GUI.Label(new Rect(posX + 622, txtOffY, 124f, 30f), tQuatro, "texto");
         }
     }
 

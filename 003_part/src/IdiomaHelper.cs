@@ -9,8 +9,7 @@ public class IdiomaHelper : MonoBehaviour
     {
         // Android only: the plugin is given this object's name, and the answer arrives as a string
         // in AlterarIdioma.
-        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.RenraniaInteractive.UnityLanguagePlugin.Idioma");
-        unityPlayer.CallStatic("GetIdioma", gameObject.name);
+        new AndroidJavaClass("com.RenraniaInteractive.UnityLanguagePlugin.Idioma").CallStatic("GetIdioma", gameObject.name);
     }
 
     public virtual void AlterarIdioma(string idioma)

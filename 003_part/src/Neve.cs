@@ -36,7 +36,7 @@ public class Neve
 	
 	public static bool  NevascaAtiva ()
 	{
-		return (bool)nevascaAtiva;
+		return nevascaAtiva;
 	}
 	
 	public static void  EncerrarNevasca ()
@@ -46,7 +46,7 @@ public class Neve
 	
 	public static bool  EncerrouNevasca ()
 	{
-		return (bool)encerrouNevasca;
+		return encerrouNevasca;
 	}
 	
 	/// <summary>

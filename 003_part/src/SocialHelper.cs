@@ -25,9 +25,7 @@ public class SocialHelper : MonoBehaviour
 
     public static bool Trabalhando()
     {
-        bool result = default(bool);
-        result = GoogleGames.Trabalhando();
-        return result;
+        return GoogleGames.Trabalhando();
     }
 
     public static bool Logado()

@@ -322,8 +322,7 @@ public class Textos : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual string GetTexto (TextosEnum texto)
     {
-        string stringRetorno = arrayDeTextos[((int)texto)];
-        return stringRetorno;
+        return arrayDeTextos[(int)texto];
     }
 
     /// <summary>

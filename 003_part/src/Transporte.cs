@@ -53,13 +53,13 @@ public class Transporte
                 {
                     retorno = new Transporte();
                     retorno.codigo = reader.GetAttribute("codigo");
-                    retorno.preco = (int)UnityBuiltins.parseInt(reader.GetAttribute("preco"));
+                    retorno.preco = UnityBuiltins.parseInt(reader.GetAttribute("preco"));
                     // bool.Parse throws if customizavel is missing or not "true"/"false".
                     retorno.customizavel = bool.Parse(reader.GetAttribute("customizavel"));
                     // The prefab path is made relative to the Transportes resources folder.
                     retorno.prefab = "Transportes/" + reader.GetAttribute("prefab");
                     retorno.SetClasseControlador(reader.GetAttribute("controlador"));
-                    retorno.yLoja = (int)UnityBuiltins.parseInt(reader.GetAttribute("yloja"));
+                    retorno.yLoja = UnityBuiltins.parseInt(reader.GetAttribute("yloja"));
                     retorno.labelAnalytics = reader.GetAttribute("labelAnalytics");
                     break;
                 }
