@@ -15,10 +15,10 @@ public class SocialHelper : MonoBehaviour
         if (placares == null)
         {
             placares = new string[4];
-            placares[0] = "LEADERBOARD_ID_1";
-            placares[1] = "LEADERBOARD_ID_2";
-            placares[2] = "LEADERBOARD_ID_3";
-            placares[3] = "LEADERBOARD_ID_4";
+            placares[(int)PlacaresSociais.MELHOR_PONTUACAO] = "LEADERBOARD_ID_1";
+            placares[(int)PlacaresSociais.MELHOR_DISTANCIA] = "LEADERBOARD_ID_2";
+            placares[(int)PlacaresSociais.PONTUACAO_TOTAL] = "LEADERBOARD_ID_3";
+            placares[(int)PlacaresSociais.DISTANCIA_TOTAL] = "LEADERBOARD_ID_4";
         }
         return placares[(int)tipo];
     }

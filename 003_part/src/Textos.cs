@@ -45,8 +45,8 @@ public class Textos : UnityEngine.MonoBehaviour
     public virtual void Awake ()
     {
         // The size must match the number of entries in ConsomeTextos and the range of TextosEnum
-        // (0 to 120). A new text needs a larger array and an entry in both language blocks.
-        arrayDeTextos = new string[121];
+        // (0 to 120). A new text needs a TextosEnum value and an entry in both language blocks.
+        arrayDeTextos = new string[(int)TextosEnum.CONTAGEM];
         Idioma i = Opcoes.GetOpcoes().GetIdioma();
         // With no language chosen yet, the texts start in English.
         if(i == Idioma.INDEFINIDO)

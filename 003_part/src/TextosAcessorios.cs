@@ -9,9 +9,9 @@ public class TextosAcessorios : MonoBehaviour {
 	new public void Awake () {
 		// The 110 slots hold indices 0 to 109, which ConsomeTextos fills. Every CodigosAcessorios
 		// value used as a code must lie in that range, or GetNome throws IndexOutOfRangeException.
-		// Adding an accessory means growing this size and adding an entry in both language blocks
+		// Adding an accessory means adding its code and an entry in both language blocks
 		// at the same index.
-		arrayDeNomes = new string[110];
+		arrayDeNomes = new string[(int)CodigosAcessorios.CONTAGEM];
 	}
 
 	new public void OnEnable () {
