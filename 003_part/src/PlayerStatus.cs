@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 /// <summary>
 /// Holds one run's counters on top of the totals loaded from PlayerInfo, handles obstacle hits and
 /// runs the revive sequence.
@@ -75,10 +74,6 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	
 	public UnityEngine.Camera cam;
 	
-	public PlayerStatus()
-	{
-	}
-	
 	public virtual int GetEsmeraldasDescontadas()
 	{
 		return esmeraldasDescontadas;
@@ -100,7 +95,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		aguardandoReviver = false;
 		playerInfo = PlayerInfo.GetPlayerInfo();
 		// Only the first PlayerStatus to wake registers itself with PlayerInfo.
-		if ((playerInfo.GetPlayerStatus() == null))
+		if (playerInfo.GetPlayerStatus() == null)
 		{
 			playerInfo.SetPlayerStatus(this);
 		}
@@ -132,20 +127,20 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual int GetMelhores(string tipo)
 	{
-		int retorno = default(int);
-		if ((tipo == "l"))
+		int retorno = 0;
+		if (tipo == "l")
 		{
 			retorno = maxLatifas;
 		}
-		else if ((tipo == "d"))
+		else if (tipo == "d")
 		{
 			retorno = maxDistancia;
 		}
-		else if ((tipo == "m"))
+		else if (tipo == "m")
 		{
 			retorno = maxMoedas;
 		}
-		else if ((tipo == "e"))
+		else if (tipo == "e")
 		{
 			retorno = maxEsmeraldas;
 		}
@@ -160,7 +155,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	{
 		SetPlayerController("QualarioController", true);
 		playerController.SetControlavel(false);
-		StartCoroutine_Auto(DelayInicial());
+		StartCoroutine(DelayInicial());
 	}
 	
 	public virtual System.Collections.IEnumerator DelayInicial()
@@ -170,7 +165,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		// right after.
 		SetPlayerController(playerInfo.GetTransportePadrao().controlador, false);
 		playerController.SetControlavel(false);
-		playerHUD = ((PlayerHUD)(gameObject.AddComponent(typeof(PlayerHUD))));
+		playerHUD = (PlayerHUD)gameObject.AddComponent(typeof(PlayerHUD));
 		yield return new UnityEngine.WaitForSeconds(1);
 		playerController.SetControlavel(true);
 	}
@@ -186,11 +181,11 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void SetPlayerController(string pc, bool destruirObstaculos)
 	{
-		if ((playerController != null))
+		if (playerController != null)
 		{
-			UnityEngine.Object.Destroy(playerController);
+			Destroy(playerController);
 		}
-		playerController = ((PlayerController)(gameObject.AddComponent(System.Type.GetType(pc))));
+		playerController = (PlayerController)gameObject.AddComponent(System.Type.GetType(pc));
 		if (destruirObstaculos)
 		{
 			gameManager.DestruirObstaculoAFrente();
@@ -218,7 +213,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	
 	public virtual int GetDistanciaPercorridaEmInt()
 	{
-		return ((int)(GetDistanciaPercorrida()));
+		return (int)GetDistanciaPercorrida();
 	}
 	
 	/// <summary>
@@ -264,7 +259,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	{
 		playerInfo.pontos = CalcularPontos();
 		playerInfo.moedas = GetMoedas();
-		playerInfo.distancia = ((int)(GetDistanciaPercorrida()));
+		playerInfo.distancia = (int)GetDistanciaPercorrida();
 		playerInfo.latifas = GetLatifas();
 		playerInfo.esmeraldas = GetEsmeraldas();
 		playerInfo.moedasColetadas = moedasColetadas;
@@ -302,19 +297,19 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		if ((c.gameObject.tag == "Obstaculo"))
+		if (c.gameObject.tag == "Obstaculo")
 		{
 			UnityEngine.Vector3 normal = c.contacts[0].normal;
-			Obstaculo obstaculo = ((Obstaculo)(c.gameObject.GetComponent(typeof(Obstaculo))));
+			Obstaculo obstaculo = (Obstaculo)c.gameObject.GetComponent(typeof(Obstaculo));
 			// It counts as a hit when the contact normal's x is below -0.5 or the obstacle cannot
 			// be climbed. Otherwise the player is treated as passing over it and only a line is
 			// spoken.
-			if (((normal.x < -0.5f) || (!obstaculo.PodeSubir())))
+			if ((normal.x < -0.5f) || (!obstaculo.PodeSubir()))
 			{
 				// A trigger collider raises no further collision events, so this obstacle cannot
 				// register the hit again.
 				c.collider.isTrigger = true;
-				StartCoroutine_Auto(Colidiu(c.gameObject));
+				StartCoroutine(Colidiu(c.gameObject));
 				if (c.gameObject.name.Contains("Barril"))
 				{
 					CaminhaoHater caminhao = CaminhaoHater.GetInstance();
@@ -342,16 +337,16 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.Handheld.Vibrate();
 		}
-		Obstaculo obsScript = ((Obstaculo)(obstaculo.GetComponent(typeof(Obstaculo))));
+		Obstaculo obsScript = (Obstaculo)obstaculo.GetComponent(typeof(Obstaculo));
 		if (obsScript)
 		{
 			// A piece of a compound obstacle whose parent was the last one hit is just destroyed,
 			// so one obstacle does not cost two hits.
-			if (((obstaculo.transform.parent != null) && (obstaculo.transform.parent.tag == "Obstaculo")))
+			if ((obstaculo.transform.parent != null) && (obstaculo.transform.parent.tag == "Obstaculo"))
 			{
-				if ((Obstaculo.GetUltimoObstaculoColidido() == obstaculo.transform.parent.gameObject))
+				if (Obstaculo.GetUltimoObstaculoColidido() == obstaculo.transform.parent.gameObject)
 				{
-					StartCoroutine_Auto(obsScript.Destruir());
+					StartCoroutine(obsScript.Destruir());
 					yield break;
 				}
 			}
@@ -360,40 +355,40 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		// While riding, the ride takes the hit. Armored rides with resistance above 1 lose one
 		// point and carry on; otherwise the ride dies and the player drops to the on-foot
 		// controller.
-		if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(QualarioController)) == false))
+		if (playerController.GetType() != typeof(QualarioController))
 		{
 			falasQualario.Falar(TipoDeFalaQualario.BATER);
-			if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(CameloBlindadoController)) == true))
+			if (playerController.GetType() == typeof(CameloBlindadoController))
 			{
 				CameloBlindadoController cameloBlindadoController = (CameloBlindadoController)playerController;
-				if ((cameloBlindadoController.GetResistencia() > 1))
+				if (cameloBlindadoController.GetResistencia() > 1)
 				{
 					cameloBlindadoController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(CameloZumbiController)) == true))
+			else if (playerController.GetType() == typeof(CameloZumbiController))
 			{
 				CameloZumbiController cameloZumbiController = (CameloZumbiController)playerController;
-				if ((cameloZumbiController.GetResistencia() > 1))
+				if (cameloZumbiController.GetResistencia() > 1)
 				{
 					cameloZumbiController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(NaveMamilosController)) == true))
+			else if (playerController.GetType() == typeof(NaveMamilosController))
 			{
 				NaveMamilosController naveMamilosController = (NaveMamilosController)playerController;
-				if ((naveMamilosController.GetResistencia() > 1))
+				if (naveMamilosController.GetResistencia() > 1)
 				{
 					naveMamilosController.PerdeResistencia();
 					yield break;
 				}
 			}
-			else if ((RuntimeServices.EqualityOperator(playerController.GetType(), typeof(DragaoController)) == true))
+			else if (playerController.GetType() == typeof(DragaoController))
 			{
 				DragaoController dragaoController = (DragaoController)playerController;
-				if ((dragaoController.GetResistencia() > 1))
+				if (dragaoController.GetResistencia() > 1)
 				{
 					dragaoController.PerdeResistencia();
 					yield break;
@@ -406,16 +401,16 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			if (temIma)
 			{
-				Ima ima = ((Ima)(UnityEngine.Object.FindObjectOfType(typeof(Ima))));
+				Ima ima = (Ima)FindObjectOfType(typeof(Ima));
 				if (ima)
 				{
-					StartCoroutine_Auto(ima.PararDeAtrairEDestruir());
+					StartCoroutine(ima.PararDeAtrairEDestruir());
 				}
 			}
 			// On foot, a hit starts dying and waits for the revive choice.
 			playerController.SetControlavel(false);
 			playerController.Morrer();
-			((UnityEngine.Behaviour)(playerController)).enabled = false;
+			playerController.enabled = false;
 			falasQualario.FalarImediatamente(TipoDeFalaQualario.MORRENDO);
 			morrendo = true;
 			aguardandoReviver = true;
@@ -449,7 +444,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		falasQualario.FalarImediatamente(TipoDeFalaQualario.MORRER);
 		// Data is saved before the HUD is removed and the game ends.
 		ProcessarDados();
-		UnityEngine.Object.Destroy(playerHUD);
+		Destroy(playerHUD);
 		gameManager.FimDeJogo();
 	}
 	
@@ -464,14 +459,14 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator SalvarJogador(bool comEsmeralda)
 	{
-		UnityEngine.GameObject raio = default(UnityEngine.GameObject);
+		UnityEngine.GameObject raio = null;
 		foiSalvo = true;
 		morrendo = false;
 		aguardandoReviver = false;
 		revivendo = true;
 		// Distance without reviving is counted from here from now on.
 		posQueReviveu = transform.position;
-		StartCoroutine_Auto(playerHUD.EfeitoReviver());
+		StartCoroutine(playerHUD.EfeitoReviver());
 		if (comEsmeralda)
 		{
 			esmeraldas -= custoParaSalvar;
@@ -482,7 +477,7 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		// Gravity stays off while the player is lifted: 2 seconds at 2 units per second is about 4
 		// units up, and the beam loses 0.5 alpha per second.
 		GetComponent<UnityEngine.Rigidbody>().useGravity = false;
-		((UnityEngine.Behaviour)(playerController)).enabled = true;
+		playerController.enabled = true;
 		playerController.Reviver();
 		if (somDeReviver)
 		{
@@ -490,10 +485,10 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		}
 		if (raioDeReviver)
 		{
-			raio = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(raioDeReviver, transform.position + new UnityEngine.Vector3(0, 4, 0), UnityEngine.Quaternion.identity)));
+			raio = ((UnityEngine.GameObject)(Instantiate(raioDeReviver, transform.position + new UnityEngine.Vector3(0, 4, 0), UnityEngine.Quaternion.identity)));
 		}
 		float tempoDeSubida = 2;
-		while ((tempoDeSubida > 0))
+		while (tempoDeSubida > 0)
 		{
 			float altura = gameObject.transform.position.y + 2 * UnityEngine.Time.deltaTime;
 			UnityEngine.Vector3 position = gameObject.transform.position;
@@ -514,16 +509,16 @@ public class PlayerStatus : UnityEngine.MonoBehaviour
 		{
 			poeira = raio.transform.FindChild("Poeira").gameObject;
 			poeira.transform.parent = null;
-			((UnityEngine.ParticleEmitter)(poeira.GetComponent(typeof(UnityEngine.ParticleEmitter)))).emit = false;
-			UnityEngine.Object.Destroy(raio);
+			((UnityEngine.ParticleEmitter)poeira.GetComponent(typeof(UnityEngine.ParticleEmitter))).emit = false;
+			Destroy(raio);
 		}
 		yield return new UnityEngine.WaitForSeconds(0.75f);
-		UnityEngine.GameObject esfera = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(esferaDeReviver, transform.position, UnityEngine.Quaternion.identity)));
+		UnityEngine.GameObject esfera = ((UnityEngine.GameObject)(Instantiate(esferaDeReviver, transform.position, UnityEngine.Quaternion.identity)));
 		esfera.transform.localScale = new UnityEngine.Vector3(0.2f, 0.2f, 0.2f);
 		falasQualario.Falar(TipoDeFalaQualario.REVIVER);
 		yield return new UnityEngine.WaitForSeconds(0.25f);
-		UnityEngine.Object.Destroy(esfera);
-		UnityEngine.Object.Destroy(poeira);
+		Destroy(esfera);
+		Destroy(poeira);
 		// Gravity, acceleration and control come back only after the effect ends.
 		GetComponent<UnityEngine.Rigidbody>().useGravity = true;
 		gameManager.RetomarAceleracao();
