@@ -6,16 +6,12 @@ public class ArmaduraRegenerativa : MonoBehaviour {
 	private CameloBlindadoController controller;
 	private bool regenerando;
 
-	public float tempoParaRegenerar;
+	public float tempoParaRegenerar = 15;
 	private float tempoCorrido;
 
 	public AudioClip som;
 	public ParticleEmitter particulas;
 	[System.NonSerialized]private static ArmaduraRegenerativa armaduraRegenerativa;
-
-	public ArmaduraRegenerativa(){
-		tempoParaRegenerar = 15;
-	}
 
 	// Use this for initialization
 	public virtual void Awake(){

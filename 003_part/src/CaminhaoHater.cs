@@ -41,11 +41,11 @@ public class CaminhaoHater : MonoBehaviour {
 	private GameObject[] poolDeBarris;
 	
 	// controla o offset do caminhao em relação ao qualario
-	private float offset;
+	private float offset = 30;
 	// offset que o caminhão estara preso
-	private float offsetFinal;
+	private float offsetFinal = 13;
 	// offset final antes do hater sair de perto
-	private float offsetIrEmbora;
+	private float offsetIrEmbora = 30;
 	
 	private bool emPosicao;
 	private float deltaX;
@@ -58,12 +58,6 @@ public class CaminhaoHater : MonoBehaviour {
 	// static que armazenara a instancia do CaminhaoHater
 	[System.NonSerialized]private static CaminhaoHater instance;
 
-	public CaminhaoHater(){
-		offset = 30;
-		offsetFinal = 13;
-		offsetIrEmbora = 30;
-	}
-	
 	// Função estática que verifica se existe uma instancia do hater
 	public static bool Instanciado(){
 		return instance != null;
@@ -227,7 +221,7 @@ public class CaminhaoHater : MonoBehaviour {
 			int chanceLancamento;
 			
 			// controla se o barril é voador ou não
-			bool lancamentoVoador = new bool();
+			bool lancamentoVoador = false;
 			
 			// sorteia qual tipo de lançamento
 			chanceLancamento = Random.Range(1, 11);

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class GUIOuya : MonoBehaviour
 {
-    public GUIOuya()
-    {
-    }
-
     /// <summary>
     /// Overloads draw one to four button hints; unused slots pass NENHUM.
     /// </summary>
