@@ -20,10 +20,8 @@ public class Anuncios : MonoBehaviour
     [NonSerialized]
     private static int momentoEmQueRecebeuInterstitial;
 
-    [NonSerialized]
     private const string androidInterstitialId = "ca-app-pub-0000000000000000/0000000000";
 
-    [NonSerialized]
     private const string iosInterstitialId = "ca-app-pub-0000000000000000/1111111111";
 
     [NonSerialized]

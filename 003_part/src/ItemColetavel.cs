@@ -101,7 +101,7 @@ public class ItemColetavel : MonoBehaviour
 	/// </summary>
 	protected virtual void IniciarIma()
 	{
-		Ima anterior = (Ima)Object.FindObjectOfType(typeof(Ima));
+		Ima anterior = (Ima)FindObjectOfType(typeof(Ima));
 		if (anterior)
 			anterior.StartCoroutine(anterior.PararDeAtrairEDestruir());
 

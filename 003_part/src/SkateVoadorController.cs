@@ -12,7 +12,7 @@ public class SkateVoadorController : PlayerController {
 
 		// The vehicle is created first so base.Start finds meshTransporte and can play its sound.
 		GameObject prefab = Resources.Load("Transportes/SkateVoador") as GameObject;
-		meshTransporte = (GameObject)Object.Instantiate(prefab, transform.position, Quaternion.identity);
+		meshTransporte = (GameObject)Instantiate(prefab, transform.position, Quaternion.identity);
 		meshTransporte.transform.parent = this.transform;
 		
 		Vector3 posicao = meshTransporte.transform.position;

@@ -6,7 +6,7 @@ public class TextosAcessorios : MonoBehaviour {
 	private string[] arrayDeNomes;
 	#endregion
 	#region Métodos
-	new public void Awake () {
+	public void Awake () {
 		// The 110 slots hold indices 0 to 109, which ConsomeTextos fills. Every CodigosAcessorios
 		// value used as a code must lie in that range, or GetNome throws IndexOutOfRangeException.
 		// Adding an accessory means adding its code and an entry in both language blocks
@@ -14,7 +14,7 @@ public class TextosAcessorios : MonoBehaviour {
 		arrayDeNomes = new string[(int)CodigosAcessorios.CONTAGEM];
 	}
 
-	new public void OnEnable () {
+	public void OnEnable () {
 		// OnEnable runs on every enable, so a language changed in Opcoes takes effect the next
 		// time this component is enabled. Awake has already created the array by then.
 		var idiomaAtivo = Opcoes.GetOpcoes().GetIdioma();
@@ -25,7 +25,7 @@ public class TextosAcessorios : MonoBehaviour {
 		ConsomeTextos(idiomaAtivo);
 	}
 	
-	new public string GetNome (string cod) {
+	public string GetNome (string cod) {
 		// The code is upper-cased because Enum.Parse is case-sensitive and must match the
 		// CodigosAcessorios member names. A null code throws at ToUpper, and an unknown name
 		// throws ArgumentException. The parsed enum value is used directly as the array index.
@@ -35,13 +35,13 @@ public class TextosAcessorios : MonoBehaviour {
 		return nome == string.Empty ? "n/a" : nome;
 	}
 
-	new public string GetTweet (string cod) { return null; }
+	public string GetTweet (string cod) { return null; }
 
 	/// <summary>
 	/// Enum.Parse also accepts numeric strings, so a code like "5" maps to the member with value 5
 	/// even if no member has that name.
 	/// </summary>
-	new public CodigosAcessorios ConverteStringParaEnum (string txt) {
+	public CodigosAcessorios ConverteStringParaEnum (string txt) {
 		return (CodigosAcessorios)System.Enum.Parse(typeof(CodigosAcessorios),txt);
 	}
 	
@@ -50,7 +50,7 @@ public class TextosAcessorios : MonoBehaviour {
 	/// language. Any other Idioma value assigns nothing, so the array keeps its previous language
 	/// or stays null.
 	/// </summary>
-	new public void ConsomeTextos (Idioma idioma) {
+	public void ConsomeTextos (Idioma idioma) {
 		if(idioma == Idioma.PORTUGUESE) {
 			arrayDeNomes[0] = "Boné";
 			arrayDeNomes[1] = "Boné Vermelho";

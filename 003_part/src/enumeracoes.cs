@@ -38,7 +38,7 @@ public enum TipoProduto {
 }
 #endregion Unity_Ads
 
-#region Cen__rio
+#region Cenário
 [System.Serializable]
 public enum TipoCenario {
 	/// <summary>
@@ -69,14 +69,14 @@ public enum TipoItem {
 }
 #endregion Itens
 
-#region Aud_io
+#region Áudio
 [System.Serializable]
 public enum TocarSomAoCriar {
 	NORMAL,		//0
 	AT_POINT,	//1
 	NAO_TOCAR	//2
 }
-#endregion Aud_io
+#endregion Áudio
 
 #region Android
 [System.Serializable]
