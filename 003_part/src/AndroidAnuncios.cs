@@ -20,16 +20,16 @@ public class AndroidAnuncios : MonoBehaviour {
 	
 	static string nomeGameObject ;
 	
-	static AndroidJavaClass classeGames;
+	static AndroidJavaClass classeAdmob;
 	
 	public static bool SetupOK(){
 		return (setupOK || setupChartboostOk);
 	}
 	
 	static AndroidJavaClass ClasseAndroid(){
-		if (classeGames == null) 
-			classeGames = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AdmobInterstitialHelper");
-		return classeGames;
+		if (classeAdmob == null) 
+			classeAdmob = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AdmobInterstitialHelper");
+		return classeAdmob;
 	}
 	
 	public static void Setup(string _nomeGameObject){

@@ -27,9 +27,9 @@ public class AtrairMoedas : MonoBehaviour
 	public virtual void Start () {}
 	public virtual void Iniciar () {}
 	
-	public virtual void Iniciar (float t, GameObject _alvo, GameObject _item)
+	public virtual void Iniciar (float _tempo, GameObject _alvo, GameObject _item)
 	{
-		tempo = t;
+		tempo = _tempo;
 		tempoTotal = tempo;
 		
 		alvo = _alvo;

@@ -102,9 +102,9 @@ public class Cenario : MonoBehaviour {
 						int novaRotacao = Random.Range(0, 360);
 						Quaternion rota = go.transform.rotation;
 						
-						var quat = rota.eulerAngles;
-						quat.y = novaRotacao;
-						rota.eulerAngles = quat;
+						var angulos = rota.eulerAngles;
+						angulos.y = novaRotacao;
+						rota.eulerAngles = angulos;
 						go.transform.rotation = rota;
 					}
 					// ativa os objetos da lista

@@ -50,7 +50,7 @@ public class GUITelaDePontos : TelaDePontos
 			return;
 
 		// Pages left: only go forward; on the last page, retry or back to the menu.
-		if(iTelas > 0)
+		if(telasRestantes > 0)
 		{
 			if(GUI.Button(guiRects.btAvancar, textos.GetTexto(TextosEnum.AVANCAR), "botao"))
 				ProximaTela();

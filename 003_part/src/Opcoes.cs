@@ -21,16 +21,16 @@ public class Opcoes
 
     private bool social;
 
-    public Opcoes(bool v, bool a, Idioma i, bool d, bool m, bool g)
+    public Opcoes(bool _vibrar, bool _audio, Idioma _idioma, bool _dicas, bool _modoEconomico, bool _social)
     {
         // Assigned directly instead of through SetVibrar, so building options never vibrates the
         // device. The other setters do apply their side effects.
-        vibrar = v;
-        SetAudio(a);
-        SetIdioma(i);
-        SetDicas(d);
-        SetModoEconomico(m);
-        SetSocial(g);
+        vibrar = _vibrar;
+        SetAudio(_audio);
+        SetIdioma(_idioma);
+        SetDicas(_dicas);
+        SetModoEconomico(_modoEconomico);
+        SetSocial(_social);
     }
 
     public static Opcoes GetOpcoes()

@@ -237,8 +237,8 @@ public class PlayerHUD : MonoBehaviour
 			if(playerStatus.Morrendo()) contandoTempo = 0;
 		}
 
-		int gRes = 0;
-		int gAtq = 0;
+		int larguraResistencia = 0;
+		int larguraAtaque = 0;
 
 		// The test compares exact types, so subclasses of these controllers get no bars.
 		if (playerStatus.GetPlayerController ().GetType () == typeof(CameloBlindadoController)) 
@@ -246,10 +246,10 @@ public class PlayerHUD : MonoBehaviour
 			CameloBlindadoController pc = playerStatus.GetPlayerController () as CameloBlindadoController;
 
 			// The box is 18 px plus 24 per point: a maximum of 5 gives 138 px.
-			gRes = 18 + 24 * pc.GetMaxResistencia ();
+			larguraResistencia = 18 + 24 * pc.GetMaxResistencia ();
 
 			GUI.BeginGroup (guiRects.grResistencia);
-				GUI.Label (new Rect (27, 16, gRes, 42), string.Empty, "boxBgTransparente");
+				GUI.Label (new Rect (27, 16, larguraResistencia, 42), string.Empty, "boxBgTransparente");
 	
 				// The group clips the bar to 24 px per point. The bar texture is 360 px wide (15
 				// points). When the bar is full, it is shifted left so its right end shows: 5
@@ -281,12 +281,12 @@ public class PlayerHUD : MonoBehaviour
 
 				// The attack bar starts 50 px after the resistance box, so it moves as the maximum
 				// resistance changes.
-				guiRects.grAtaque.x = gRes + 50;
+				guiRects.grAtaque.x = larguraResistencia + 50;
 				GUI.BeginGroup (guiRects.grAtaque);
 					// The box is 10 px plus 24 per shot: 3 shots give 82 px.
-					gAtq = 10 + 24 * pc.GetArma().GetMaxTiros();
+					larguraAtaque = 10 + 24 * pc.GetArma().GetMaxTiros();
 	
-					GUI.Label (new Rect (32, 16, gAtq, 42), string.Empty, "boxBgTransparente");
+					GUI.Label (new Rect (32, 16, larguraAtaque, 42), string.Empty, "boxBgTransparente");
 	
 					if (pc.GetArma().GetNumTiros() > 0) 
 					{
@@ -300,10 +300,10 @@ public class PlayerHUD : MonoBehaviour
 					else
 					{
 						// While out of shots, the bar fills as the recharge proceeds: with 1 s of
-						// 4 s left, the fill is 0.75 * gAtq.
-						GUI.BeginGroup(new Rect(38, 20, gAtq * (1 - (pc.GetArma().GetTempoRestanteParaCarregar() / pc.GetArma().GetTempoParaCarregar())), 34));	
+						// 4 s left, the fill is 0.75 * larguraAtaque.
+						GUI.BeginGroup(new Rect(38, 20, larguraAtaque * (1 - (pc.GetArma().GetTempoRestanteParaCarregar() / pc.GetArma().GetTempoParaCarregar())), 34));	
 						
-							GUI.Label (new Rect (-2, 0, gAtq - 8, 34), string.Empty, "barra");
+							GUI.Label (new Rect (-2, 0, larguraAtaque - 8, 34), string.Empty, "barra");
 						GUI.EndGroup ();
 					}
 
@@ -351,10 +351,10 @@ public class PlayerHUD : MonoBehaviour
 				tempoParaCarregar   	  = c.GetTempoParaCarregar();
 			}
 
-			gRes = 18 + 24 * max;
+			larguraResistencia = 18 + 24 * max;
 
 			GUI.BeginGroup (guiRects.grResistencia);
-			GUI.Label (new Rect (27, 16, gRes, 42), string.Empty, "boxBgTransparente");
+			GUI.Label (new Rect (27, 16, larguraResistencia, 42), string.Empty, "boxBgTransparente");
 			
 			GUI.BeginGroup(new Rect(41, 20, 24 * res, 34));
 			
@@ -377,11 +377,11 @@ public class PlayerHUD : MonoBehaviour
 			{
 				if (maxAtk > 0) 
 				{							
-					guiRects.grAtaque.x = gRes + 50;
+					guiRects.grAtaque.x = larguraResistencia + 50;
 					GUI.BeginGroup (guiRects.grAtaque);
-						gAtq = 10 + 24 * maxAtk;
+						larguraAtaque = 10 + 24 * maxAtk;
 						
-						GUI.Label (new Rect (32, 16, gAtq, 42), string.Empty, "boxBgTransparente");
+						GUI.Label (new Rect (32, 16, larguraAtaque, 42), string.Empty, "boxBgTransparente");
 						
 						if (atk > 0) 
 						{
@@ -394,9 +394,9 @@ public class PlayerHUD : MonoBehaviour
 						} 
 						else
 						{
-							GUI.BeginGroup(new Rect(38, 20, gAtq * (1 - (tempoRestanteParaCarregar/tempoParaCarregar)), 34));	
+							GUI.BeginGroup(new Rect(38, 20, larguraAtaque * (1 - (tempoRestanteParaCarregar/tempoParaCarregar)), 34));	
 							
-							GUI.Label (new Rect (-2, 0, gAtq - 8, 34), string.Empty, "barra");
+							GUI.Label (new Rect (-2, 0, larguraAtaque - 8, 34), string.Empty, "barra");
 							GUI.EndGroup ();
 						}
 						

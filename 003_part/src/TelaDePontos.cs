@@ -38,7 +38,7 @@ public class TelaDePontos : MonoBehaviour {
 	/// Counts the pages left after the current one. Each optional page adds one, ProximaTela
 	/// takes one away without going below zero, and TelaAnterior gives it back.
 	/// </summary>
-	protected int iTelas = 0;
+	protected int telasRestantes = 0;
 
 	protected PlayerInfo playerInfo;
 
@@ -83,7 +83,7 @@ public class TelaDePontos : MonoBehaviour {
 			}
 
 			// consome 1 página da tela de pontos
-			iTelas = iTelas + 1;
+			telasRestantes = telasRestantes + 1;
 
 			// adiciona a recompensa ao jogador
 			PlayerInfo.GetPlayerInfo().AddMoedas(recompensa);
@@ -104,7 +104,7 @@ public class TelaDePontos : MonoBehaviour {
 				cameloBlindado.AddExperiencia (distanciaCorridaPeloCameloBlindado);
 				temProgressoCamelo = true;
 
-				iTelas = iTelas + 1;
+				telasRestantes = telasRestantes + 1;
 
 				// Applies the real level-ups, one per frame, and stops at the maximum level.
 				while(cameloBlindado.GetExperiencia() >= ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()+1)){
@@ -178,8 +178,8 @@ public class TelaDePontos : MonoBehaviour {
 			StartCoroutine_Auto(AnimarProgressoDoCamelo());
 		}
 
-		if(iTelas > 0){
-			iTelas--;
+		if(telasRestantes > 0){
+			telasRestantes--;
 		}
 	}
 	
@@ -197,7 +197,7 @@ public class TelaDePontos : MonoBehaviour {
 		else {
 			return;
 		}
-		iTelas++;
+		telasRestantes++;
 		Utilidades.SomDeClique();
 	}
 
