@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -24,20 +23,15 @@ public class CameloBlindado
     [NonSerialized] private static CameloBlindado cameloBlindado;
     private int distanciaCorrida;
 
-    /// <summary>
-    /// Argument order differs from field order: _aa is armour bought, _ad weapon bought, _ea
-    /// specials bought, _ap weapon equipped, _au armour equipped, _ep special equipped.
-    /// </summary>
-    public CameloBlindado(string _aa, string _ad, string _ea, string _ap, string _au, string _ep, int _n, int _exp)
+    public CameloBlindado(string _armadurasCompradas, string _armasCompradas, string _especiaisComprados, string _codArmadura, string _codArma, string _codEspecial, int _nivel, int _experiencia)
     {
-        CameloBlindado cameloBlindado = this;
-        armadurasCompradas = _aa;
-        armasCompradas = _ad;
-        especiaisComprados = _ea;
-        nivel = _n;
-        experiencia = _exp;
-        // DefinePartes takes (weapon, armour, special), so _au and _ap are swapped here to match.
-        cameloBlindado.DefinePartes(_au, _ap, _ep);
+        armadurasCompradas = _armadurasCompradas;
+        armasCompradas = _armasCompradas;
+        especiaisComprados = _especiaisComprados;
+        nivel = _nivel;
+        experiencia = _experiencia;
+        // DefinePartes takes (weapon, armour, special).
+        DefinePartes(_codArma, _codArmadura, _codEspecial);
     }
 
     public virtual void SetDistanciaCorrida(int _d)
@@ -87,8 +81,7 @@ public class CameloBlindado
         cameloBlindado = _cb;
         if (cameloBlindado.GetExperiencia() < ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()))
         {
-            int vl = ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()) - cameloBlindado.GetExperiencia();
-            cameloBlindado.AddExperiencia(vl);
+            cameloBlindado.AddExperiencia(ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()) - cameloBlindado.GetExperiencia());
         }
     }
 
@@ -98,8 +91,7 @@ public class CameloBlindado
     /// </summary>
     public virtual void RecarregarPartes()
     {
-        CameloBlindado cameloBlindado = this;
-        cameloBlindado.DefinePartes(arma.cod, armadura.cod, especial.cod);
+        DefinePartes(arma.cod, armadura.cod, especial.cod);
     }
 
     /// <summary>
@@ -108,22 +100,21 @@ public class CameloBlindado
     /// </summary>
     private void DefinePartes(string _codArma, string _codArmadura, string _codEspecial)
     {
-        object[] a = Resources.LoadAll("PartesCamelo");
-        for (int i = 0; i < a.Length; i++)
+        object[] recursos = Resources.LoadAll("PartesCamelo");
+        for (int i = 0; i < recursos.Length; i++)
         {
-            if (RuntimeServices.EqualityOperator(a[i].GetType(), typeof(GameObject)))
+            if (recursos[i].GetType() == typeof(GameObject))
             {
-                object o = a[i];
-                object go = ((o is GameObject) ? ((GameObject)o) : null);
-                ParteCamelo p = ((ParteCamelo)((GameObject)go).GetComponent(typeof(ParteCamelo)));
+                GameObject go = recursos[i] as GameObject;
+                ParteCamelo parte = (ParteCamelo)go.GetComponent(typeof(ParteCamelo));
                 // The else-if chain means a prefab fills at most one slot, checked weapon first,
                 // so codes shared between slot types only reach the earliest slot.
-                if (_codArma == p.cod)
-                    arma = ((p is ArmaCamelo) ? ((ArmaCamelo)p) : ((ArmaCamelo)null));
-                else if (_codArmadura == p.cod)
-                    armadura = ((p is ArmaduraCamelo) ? ((ArmaduraCamelo)p) : ((ArmaduraCamelo)null));
-                else if (_codEspecial == p.cod)
-                    especial = ((p is EspecialCamelo) ? ((EspecialCamelo)p) : ((EspecialCamelo)null));
+                if (_codArma == parte.cod)
+                    arma = parte as ArmaCamelo;
+                else if (_codArmadura == parte.cod)
+                    armadura = parte as ArmaduraCamelo;
+                else if (_codEspecial == parte.cod)
+                    especial = parte as EspecialCamelo;
             }
         }
     }
@@ -134,12 +125,12 @@ public class CameloBlindado
     public virtual void SetParteCamelo(ParteCamelo _parte)
     {
         Type t = _parte.GetType();
-        if (RuntimeServices.EqualityOperator(t, typeof(ArmaCamelo)))
-            arma = ((_parte is ArmaCamelo) ? ((ArmaCamelo)_parte) : ((ArmaCamelo)null));
-        else if (RuntimeServices.EqualityOperator(t, typeof(ArmaduraCamelo)))
-            armadura = ((_parte is ArmaduraCamelo) ? ((ArmaduraCamelo)_parte) : ((ArmaduraCamelo)null));
-        else if (RuntimeServices.EqualityOperator(t, typeof(EspecialCamelo)))
-            especial = ((_parte is EspecialCamelo) ? ((EspecialCamelo)_parte) : ((EspecialCamelo)null));
+        if (t == typeof(ArmaCamelo))
+            arma = _parte as ArmaCamelo;
+        else if (t == typeof(ArmaduraCamelo))
+            armadura = _parte as ArmaduraCamelo;
+        else if (t == typeof(EspecialCamelo))
+            especial = _parte as EspecialCamelo;
     }
 
     /// <summary>
@@ -149,12 +140,12 @@ public class CameloBlindado
     public virtual void AddParteComprada(ParteCamelo _parte)
     {
         Type t = _parte.GetType();
-        if (RuntimeServices.EqualityOperator(t, typeof(ArmaCamelo)))
-            armasCompradas = RuntimeServices.op_Addition(armasCompradas, _parte.cod);
-        else if (RuntimeServices.EqualityOperator(t, typeof(ArmaduraCamelo)))
-            armadurasCompradas = RuntimeServices.op_Addition(armadurasCompradas, _parte.cod);
-        else if (RuntimeServices.EqualityOperator(t, typeof(EspecialCamelo)))
-            especiaisComprados = RuntimeServices.op_Addition(especiaisComprados, _parte.cod);
+        if (t == typeof(ArmaCamelo))
+            armasCompradas = armasCompradas + _parte.cod;
+        else if (t == typeof(ArmaduraCamelo))
+            armadurasCompradas = armadurasCompradas + _parte.cod;
+        else if (t == typeof(EspecialCamelo))
+            especiaisComprados = especiaisComprados + _parte.cod;
     }
 
     /// <summary>
