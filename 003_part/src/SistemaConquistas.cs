@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Xml;
 using System.IO;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -37,7 +36,7 @@ public class SistemaConquistas : MonoBehaviour {
 	}
 	
 	public virtual void OnDisable() {
-		UnityEngine.Object.Destroy(((TextosConquistas)(gameObject.GetComponent(typeof(TextosConquistas)))));
+		Destroy(gameObject.GetComponent(typeof(TextosConquistas)));
 	}
 	
 	public virtual TextosConquistas GetTextosConquistas() {
@@ -66,7 +65,7 @@ public class SistemaConquistas : MonoBehaviour {
 					c.escondida = bool.Parse(xmlReader.GetAttribute("escondida"));
 					// The icon is loaded from Resources at GUI/Conquistas/<codigo>; a missing file
 					// leaves img null.
-					c.img = ((Texture2D)(Resources.Load(RuntimeServices.op_Addition("GUI/Conquistas/", xmlReader.GetAttribute("codigo")), typeof(Texture2D))));
+					c.img = (Texture2D)Resources.Load("GUI/Conquistas/" + xmlReader.GetAttribute("codigo"), typeof(Texture2D));
 					c.conquistada = VerificaSeConquistada(c.codigo);
 					c.SetCodigoSocial(xmlReader.GetAttribute("gps_id"));
 					conquistasArray.Push(c);
@@ -84,7 +83,7 @@ public class SistemaConquistas : MonoBehaviour {
 	/// must not contain one another, or one would match the other.
 	/// </summary>
 	static public bool VerificaSeConquistada(string codigo) {
-		return ( ( ( PlayerInfo.GetPlayerInfo().conquistas != string.Empty && PlayerInfo.GetPlayerInfo().conquistas.Contains(codigo) ) ) ? 1 : 0 ) != 0;
+		return PlayerInfo.GetPlayerInfo().conquistas != string.Empty && PlayerInfo.GetPlayerInfo().conquistas.Contains(codigo);
 	}
 	
 	public virtual Conquista[] GetConquistas() {
@@ -97,11 +96,9 @@ public class SistemaConquistas : MonoBehaviour {
 	/// none.
 	/// </summary>
 	public virtual Conquista[] ChecarSeConquistou() {
-		UnityScript.Lang.Array conquistasConseguidas = null;
-		conquistasConseguidas = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array conquistasConseguidas = new UnityScript.Lang.Array();
 		ConsomeConquistas();
-		int i = default(int);
-		for ( i = 0; i < conquistas.Length; i++ ) {
+		for ( int i = 0; i < conquistas.Length; i++ ) {
 			if ( !conquistas[i].conquistada ) {
 				// Thresholds differ by type. latifas_partida, esmeraldas_partida,
 				// distancia_sem_reviver and latifas_seguidas unlock when the stat equals valor;
@@ -148,16 +145,14 @@ public class SistemaConquistas : MonoBehaviour {
 				}
 			}
 		}
-		Conquista[] r3;
+		Conquista[] resultado;
 		if ( conquistasConseguidas.length > 0 ) {
-			Conquista[] a1 = null;
-			a1 = ((Conquista[])(conquistasConseguidas.ToBuiltin(typeof(Conquista))));
-			r3 = a1;
+			resultado = (Conquista[])conquistasConseguidas.ToBuiltin(typeof(Conquista));
 		}
 		else {
-			r3 = null;
+			resultado = null;
 		}
-		return r3;
+		return resultado;
 	}
 	
 	/// <summary>
@@ -166,11 +161,10 @@ public class SistemaConquistas : MonoBehaviour {
 	/// </summary>
 	public virtual void DesbloquearConquistas(string idSerializado) {
 		ConsomeConquistas();
-		int i = default(int);
-		for ( i = 0; i < conquistas.Length; i++ ) {
+		for ( int i = 0; i < conquistas.Length; i++ ) {
 			if ( idSerializado.Contains(conquistas[i].GetCodigoSocial()) ) {
 				conquistas[i].conquistada = true;
-				playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas, conquistas[i].codigo);
+				playerInfo.conquistas = playerInfo.conquistas + conquistas[i].codigo;
 			}
 		}
 		playerInfo.Salvar(true, false);
@@ -181,7 +175,7 @@ public class SistemaConquistas : MonoBehaviour {
 	/// not call Salvar; persisting is left to the caller.
 	/// </summary>
 	public virtual void SalvaConquista(int indice) {
-		playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas, conquistas[indice].codigo);
+		playerInfo.conquistas = playerInfo.conquistas + conquistas[indice].codigo;
 		conquistas[indice].conquistada = true;
 		if ( Opcoes.GetOpcoes().GetSocial() ) {
 			GoogleGames.DesbloquearConquista(conquistas[indice].GetCodigoSocial());
@@ -199,11 +193,10 @@ public class SistemaConquistas : MonoBehaviour {
 			xmlReader.XmlResolver = null;
 			while (xmlReader.Read()) {
 				if ( xmlReader.Name == "Conquista" ) {
-					string codigoSocial = null;
-					codigoSocial = xmlReader.GetAttribute("gps_id");
+					string codigoSocial = xmlReader.GetAttribute("gps_id");
 					string codigo = xmlReader.GetAttribute("codigo");
 					if ( conquistasString.Contains(codigoSocial) ) {
-						if ( !VerificaSeConquistada(codigo) ) PlayerInfo.GetPlayerInfo().conquistas = RuntimeServices.op_Addition(PlayerInfo.GetPlayerInfo().conquistas, codigo);
+						if ( !VerificaSeConquistada(codigo) ) PlayerInfo.GetPlayerInfo().conquistas = PlayerInfo.GetPlayerInfo().conquistas + codigo;
 					}
 					else if ( ( VerificaSeConquistada(codigo) && !conquistasString.Contains(codigoSocial) ) ) {
 						GoogleGames.DesbloquearConquista(codigoSocial);
