@@ -37,10 +37,10 @@ public class DragaoHelper
 	
 	public virtual void  EmitirSomDeLancarBolaDeFogo ()
 	{
-		if (((System.Array)(somFolaDeFogo)).Length > 0 && bocaAudioC)
+		if (somFolaDeFogo.Length > 0 && bocaAudioC)
 		{
 			// The int overload excludes its maximum, so the index stays in range.
-			bocaAudioC.clip  =  somFolaDeFogo[Random.Range(0,((System.Array)(somFolaDeFogo)).Length)];
+			bocaAudioC.clip  =  somFolaDeFogo[Random.Range(0,somFolaDeFogo.Length)];
 			bocaAudioC.Play();
 		}
 	}

@@ -81,9 +81,8 @@ public class GoogleIAB : MonoBehaviour {
             gameObjectResp.SendMessage("RecebeuDisponiveis",jsonProdutos);
             
             if(AndroidInAppPurchaseManager.Instance.inventory.purchases.Count>0){
-	            string produtosCompradosJson = null;
+	            string produtosCompradosJson = "[";
 	            i = 0;
-	            produtosCompradosJson = "[";
 	            foreach(GooglePurchaseTemplate template in AndroidInAppPurchaseManager.Instance.inventory.purchases) {
 	            	if(template.state==GooglePurchaseState.Purchased){
 				         if(i>0){
