@@ -28,14 +28,11 @@ public class KibeTunadoController : PlayerController
         meshTransporte = (GameObject)Instantiate(prefab, this.transform.position, Quaternion.identity);
         meshTransporte.transform.parent = this.transform;
         {
-            var _position = meshTransporte.transform.position;
-            var _position_x = meshTransporte.transform.position.x + 0.02f;
-            object _position_x0 = _position.x = _position_x;
-            Vector3 _position1 = meshTransporte.transform.position = _position;
-            float _position_y = meshTransporte.transform.position.y - 0.78f;
-            Vector3 _position_0 = _position;
-            object _position_01 = _position_0.y = _position_y;
-            Vector3 _position_1 = meshTransporte.transform.position = _position_0;
+            var posicao = meshTransporte.transform.position;
+            posicao.x = meshTransporte.transform.position.x + 0.02f;
+            meshTransporte.transform.position = posicao;
+            posicao.y = meshTransporte.transform.position.y - 0.78f;
+            meshTransporte.transform.position = posicao;
         }
         GetComponent<Rigidbody>().AddForce(Vector3.up * 400);
         baseOffset = new Vector3(0, -1.6f, 0);
@@ -87,13 +84,11 @@ public class KibeTunadoController : PlayerController
     {
         PararDeSubir();
         {
-            var _rotation = this.transform.rotation;
-            var __eulerAngles_z = 0;
-            Vector3 _rotation_eulerAngles = _rotation.eulerAngles;
-            float _rotation_eulerAngles_z = __eulerAngles_z;
-            object _rotation_eulerAngles_z0 = _rotation_eulerAngles.z = _rotation_eulerAngles_z;
-            Vector3 _rotation_eulerAngles0 = _rotation.eulerAngles = _rotation_eulerAngles;
-            Quaternion _transform_rotation = this.transform.rotation = _rotation;
+            var rotacao = this.transform.rotation;
+            Vector3 angulos = rotacao.eulerAngles;
+            angulos.z = 0;
+            rotacao.eulerAngles = angulos;
+            this.transform.rotation = rotacao;
         }
         // Unparented so the explosion no longer follows the vehicle. The clip plays where the
         // vehicle is, at volume 0.75.
@@ -119,11 +114,9 @@ public class KibeTunadoController : PlayerController
             if(subir)
             {
                 var rotacao = new Quaternion();
-                int _eulerAngles_z = 75;
-                Vector3 _eulerAngles = rotacao.eulerAngles;
-                float _eulerAngles_z0 = _eulerAngles_z;
-                object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-                Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+                Vector3 angulos = rotacao.eulerAngles;
+                angulos.z = 75;
+                rotacao.eulerAngles = angulos;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 4);
             }
@@ -141,11 +134,9 @@ public class KibeTunadoController : PlayerController
             if (this.transform.rotation.eulerAngles.z > 0)
             {
                 var rotacao = new Quaternion();
-                int _eulerAngles_z = 0;
-                Vector3 _eulerAngles = rotacao.eulerAngles;
-                float _eulerAngles_z0 = _eulerAngles_z;
-                object _eulerAngles_z1 = _eulerAngles.z = _eulerAngles_z0;
-                Vector3 _eulerAngles_0 = rotacao.eulerAngles = _eulerAngles;
+                Vector3 angulos = rotacao.eulerAngles;
+                angulos.z = 0;
+                rotacao.eulerAngles = angulos;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 3.5f);
             }
