@@ -10,7 +10,7 @@ public class Cenario : MonoBehaviour {
 	private bool ocultou;
 	public bool variarRotacao;
 
-	public int maxSorteio;
+	public int maxSorteio = 2;
 
 	// lista os tipos de obstaculos que o qualario pode passar por baixo
 	public GameObject[] obstaculosAltos;
@@ -20,10 +20,6 @@ public class Cenario : MonoBehaviour {
 	public GameObject[] partesVariaveis;
 	// lista um tipo de objeto ocultavel, Ex: parquimetros mexicanos
 	public GameObject[] objetosOcultaveis;
-
-	public Cenario(){
-		maxSorteio = 2;
-	}
 
 	// retorna o cenário atual
 	public static Cenario GetCenarioAtual(){
@@ -66,8 +62,7 @@ public class Cenario : MonoBehaviour {
 		// desativa todas as partes variaveis
 		foreach(GameObject go in partesVariaveis) go.SetActive(false);
 
-		int sorteio;
-		sorteio = Random.Range(0, partesVariaveis.Length);
+		int sorteio = Random.Range(0, partesVariaveis.Length);
 
 		partesVariaveis[sorteio].SetActive(true);
 	}

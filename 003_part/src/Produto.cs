@@ -10,7 +10,7 @@ public class Produto
 
     public int quantidade;
 
-    public string preco;
+    public string preco = string.Empty;
 
     public TipoProduto tipo;
 
@@ -30,11 +30,6 @@ public class Produto
 
     public string descricao;
 
-    public Produto()
-    {
-        preco = string.Empty;
-    }
-
     public virtual string GetQuantidadeString()
     {
         // The "0,0" format gives at least two digits plus group separators in the current culture,
@@ -44,8 +39,7 @@ public class Produto
 
     public virtual string GetCodigoDeLoja()
     {
-        string result = default(string);
-        result = codigo;
+        string result = codigo;
         // Google Play and OUYA get their own codes. Every other store falls back to codigo.
         if (GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY) result = codigoGoogleIAB;
         else if (GameInfo.GetTipoAndroid() == TipoAndroid.OUYA) result = codigoOuya;
