@@ -6,7 +6,7 @@ public partial class MenuLoja : SubMenuPrincipal
 	//Erro no plugin de Compra.
 	public override void ErroNoPlugin ( string msg  )
 	{
-		if ((this.ultimoEstado == MenuLoja.EstadoLoja.AGUARDANDO_USUARIO))
+		if (this.ultimoEstado == MenuLoja.EstadoLoja.AGUARDANDO_USUARIO)
 		{
 			this.SetEstadoLoja(this.ultimoEstado);
 		}

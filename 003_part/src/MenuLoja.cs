@@ -15,11 +15,6 @@ public partial class MenuLoja : SubMenuPrincipal
 	public bool ocupada;
 	public Produto[] produtos;
 
-	static MenuLoja()
-	{
-		tipoItens = 0;
-	}
-
 	public static void SetTipoItens(int tipo)
 	{
 		tipoItens = tipo;
@@ -57,7 +52,7 @@ public partial class MenuLoja : SubMenuPrincipal
 		SetEstadoLoja(EstadoLoja.CONECTANDO);
 
 		ComprasPlugin.Inicializar(gameObject, produtos);
-		StartCoroutine_Auto(TimerConexao());
+		StartCoroutine(TimerConexao());
 	}
 
 	// Aguardar 15 segundos e marcar loja indisponível se não inicializar
@@ -378,11 +373,10 @@ public partial class MenuLoja : SubMenuPrincipal
 	public override void EntregarCompra(string codigoProduto)
 	{
 		SetEstadoLoja(EstadoLoja.ENTREGANDO);
-		string sku = codigoProduto;
 
 		foreach(Produto p in produtos)
 		{
-			if(p.codigo == sku)
+			if(p.codigo == codigoProduto)
 			{
 				// dar items
 				if(p.tipo == TipoProduto.ESMERALDAS) { EntregarEsmeraldas(p.quantidade); }
@@ -482,7 +476,7 @@ public partial class MenuLoja : SubMenuPrincipal
 	}
 
 	public override void RecebeuComprados(string msg) { }
-	public override void NaoRecebeuComprados(string msg) { StartCoroutine_Auto(NenhumProdutoEncontrado()); }
+	public override void NaoRecebeuComprados(string msg) { StartCoroutine(NenhumProdutoEncontrado()); }
 
 	public override IEnumerator NenhumProdutoEncontrado()
 	{
