@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -14,7 +13,7 @@ public class AnunciosBanner : MonoBehaviour
 
 	public static bool TemBanner()
 	{
-		return RuntimeServices.EqualityOperator(banner, null) ? false : true;
+		return banner != null;
 	}
 
 	/// <summary>
@@ -27,7 +26,7 @@ public class AnunciosBanner : MonoBehaviour
 		{
 			return;
 		}
-		if (RuntimeServices.EqualityOperator(banner, null))
+		if (banner == null)
 		{
 			// Screens at least 550 pixels tall get the full banner, and shorter ones use the smart
 			// size.
@@ -39,7 +38,7 @@ public class AnunciosBanner : MonoBehaviour
 			{
 				banner = SA_Singleton<AndroidAdMobController>.Instance.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
 			}
-			if (!RuntimeServices.EqualityOperator(banner, null))
+			if (banner != null)
 			{
 				banner.OnLoadedAction = OnLoadedAction;
 				// The banner stays hidden after loading. OnLoadedAction shows it only if
@@ -53,7 +52,7 @@ public class AnunciosBanner : MonoBehaviour
 	public static void EsconderBanner()
 	{
 		mostrarBanner = false;
-		if (!RuntimeServices.EqualityOperator(banner, null))
+		if (banner != null)
 		{
 			banner.Hide();
 		}
@@ -62,7 +61,7 @@ public class AnunciosBanner : MonoBehaviour
 	public static void MostrarBanner()
 	{
 		mostrarBanner = true;
-		if (!RuntimeServices.EqualityOperator(banner, null))
+		if (banner != null)
 		{
 			banner.Show();
 		}

@@ -62,7 +62,7 @@ public class AtrairMoedas : MonoBehaviour
 	
 	public virtual void OnTriggerEnter (Collider c)
 	{
-		if (atrair && c.GetComponent<Collider>().gameObject.tag == "Moeda")
+		if (atrair && c.gameObject.tag == "Moeda")
 		{
 			StartCoroutine(Atrair(c.gameObject));
 			

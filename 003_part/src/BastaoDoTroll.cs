@@ -44,7 +44,7 @@ public class BastaoDoTroll : MonoBehaviour
 			if (troll)
 			{
 				StartCoroutine(troll.AcertouGolpe());
-				audioS.clip = sonsDaPaulada[(Random.Range(0, sonsDaPaulada.Length))];
+				audioS.clip = sonsDaPaulada[Random.Range(0, sonsDaPaulada.Length)];
 				audioS.Play();
 			}
 		}
@@ -53,6 +53,6 @@ public class BastaoDoTroll : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (particulas)
-			particulas.transform.position = jogador.transform.position;
+			particulas.transform.position = jogador.position;
 	}
 }

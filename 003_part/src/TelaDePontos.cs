@@ -175,7 +175,7 @@ public class TelaDePontos : MonoBehaviour {
 		Utilidades.SomDeClique();
 		// se o jogador tiver progresso na experiência do camelo, inicia animação de ganho da experiência
 		if(temProgressoCamelo && telaAtiva == TelasFimDeJogo.CAMELO_BLINDADO && !animouProgresso){
-			StartCoroutine_Auto(AnimarProgressoDoCamelo());
+			StartCoroutine(AnimarProgressoDoCamelo());
 		}
 
 		if(telasRestantes > 0){
