@@ -30,8 +30,7 @@ public class EsfihaController : PlayerController
         {
             var posicao = meshTransporte.transform.position;
             // The mesh sits 0.7 below the player.
-            var _position_y = meshTransporte.transform.position.y - 0.7f;
-            posicao.y = _position_y;
+            posicao.y = meshTransporte.transform.position.y - 0.7f;
             meshTransporte.transform.position = posicao;
         }    
         // Initial upward push when the vehicle starts.
@@ -84,11 +83,9 @@ public class EsfihaController : PlayerController
             if (subir)
             {
                 var rotacao = new Quaternion();
-                int _eulerAngles_z = 60;
-                Vector3 _eulerAngles = rotacao.eulerAngles;
-                float _eulerAngles_z0 = _eulerAngles_z;
-                _eulerAngles.z = _eulerAngles_z0;
-                rotacao.eulerAngles = _eulerAngles;
+                Vector3 angulos = rotacao.eulerAngles;
+                angulos.z = 60;
+                rotacao.eulerAngles = angulos;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 4);
             }
@@ -108,11 +105,9 @@ public class EsfihaController : PlayerController
             if (this.transform.rotation.eulerAngles.z > 0)
             {
                 var rotacao = new Quaternion();
-                int _eulerAngles_z = 0;
-                Vector3 _eulerAngles = rotacao.eulerAngles;
-                float _eulerAngles_z0 = _eulerAngles_z;
-                _eulerAngles.z = _eulerAngles_z0;
-                rotacao.eulerAngles = _eulerAngles;
+                Vector3 angulos = rotacao.eulerAngles;
+                angulos.z = 0;
+                rotacao.eulerAngles = angulos;
                 this.transform.rotation = Quaternion.Lerp(this.transform.rotation,
                 rotacao, Time.deltaTime * 3.5f);
             }
