@@ -1,7 +1,6 @@
-// Stand-in for the UnityScript runtime library: UnityScript.Lang.Array (the growable JavaScript-style array),
-// UnityBuiltins (parseInt) and UnityRuntimeServices (for-in enumeration with write-back).
+// Stand-in for the UnityScript runtime library: UnityScript.Lang.Array (the growable JavaScript-style array)
+// and UnityBuiltins (parseInt).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Boo.Lang.Runtime;
@@ -36,32 +35,5 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(string s) { return int.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture); }
 		public static int parseInt(float f) { return (int)f; }
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj)
-		{
-			if (obj == null) return new object[0].GetEnumerator();
-			if (obj is IEnumerator e) return e;
-			if (obj is IList list && !list.IsReadOnly) return new ListEnumerator(list);
-			return ((IEnumerable)obj).GetEnumerator();
-		}
-
-		// A for-in loop variable written in the body goes back into a list; other collections are left alone.
-		public static void Update(IEnumerator e, object newValue)
-		{
-			if (e is ListEnumerator le && le.index >= 0 && le.index < le.list.Count) le.list[le.index] = newValue;
-		}
-
-		private class ListEnumerator : IEnumerator
-		{
-			internal readonly IList list;
-			internal int index = -1;
-			internal ListEnumerator(IList list) { this.list = list; }
-			public object Current { get { return list[index]; } }
-			public bool MoveNext() { return ++index < list.Count; }
-			public void Reset() { index = -1; }
-		}
 	}
 }
